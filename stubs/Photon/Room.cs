@@ -1,0 +1,16 @@
+// Stands in for PUN's Room: the room this machine's client made.
+public class Room
+{
+    public Room(string _name, RoomOptions _options)
+    {
+        Name = _name;
+        open = _options.IsOpen;
+        visible = _options.IsVisible;
+        MaxPlayers = _options.MaxPlayers;
+    }
+
+    public string Name { get; }
+    public bool open { get; set; }
+    public bool visible { get; set; }
+    public int MaxPlayers { get; }
+}
