@@ -1,0 +1,70 @@
+// Stand-in for Unity's animation types: the state they hold, with no playback.
+namespace UnityEngine
+{
+    public enum AnimatorCullingMode
+    {
+        AlwaysAnimate,
+        CullUpdateTransforms,
+        CullCompletely,
+    }
+
+    public class AnimationEvent
+    {
+        public string functionName;
+        public string stringParameter;
+        public float time;
+    }
+
+    public class AnimationClip : Object
+    {
+        public AnimationEvent[] events = new AnimationEvent[0];
+        public float length;
+
+        public void SampleAnimation(GameObject _go, float _time)
+        {
+        }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        internal string m_Name;
+
+        public bool IsName(string _name)
+        {
+            return m_Name == _name;
+        }
+    }
+
+    public class Animator : Behaviour
+    {
+        public AnimatorCullingMode cullingMode;
+        public float speed = 1.0f;
+        string m_State = string.Empty;
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int _layer)
+        {
+            return new AnimatorStateInfo { m_Name = m_State };
+        }
+
+        public void Play(string _state)
+        {
+            m_State = _state;
+        }
+
+        public void SetTrigger(string _name)
+        {
+        }
+
+        public void SetBool(string _name, bool _value)
+        {
+        }
+
+        public void SetFloat(string _name, float _value)
+        {
+        }
+
+        public void SetInteger(string _name, int _value)
+        {
+        }
+    }
+}

@@ -1,0 +1,59 @@
+// Stand-in for Unity's Application: data folders, the log callback and quitting.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform
+    {
+        WindowsPlayer = 2,
+        LinuxPlayer = 13,
+    }
+
+    public static class Application
+    {
+        public delegate void LogCallback(string _condition, string _stackTrace, LogType _type);
+
+        public static event LogCallback logMessageReceived;
+
+        static string s_PersistentDataPath = Path.GetFullPath("userdata");
+
+        public static string persistentDataPath
+        {
+            get
+            {
+                Directory.CreateDirectory(s_PersistentDataPath);
+                return s_PersistentDataPath;
+            }
+            set
+            {
+                s_PersistentDataPath = Path.GetFullPath(value);
+                PlayerPrefs.Reload();
+            }
+        }
+
+        public static string dataPath { get { return Path.Combine(persistentDataPath, "Data"); } }
+        public static bool isPlaying { get { return true; } }
+        public static bool isEditor { get { return false; } }
+        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+        public static string version = "1.0";
+        public static int targetFrameRate = -1;
+        public static bool runInBackground;
+        public static bool isQuitting { get; private set; }
+
+        internal static void RaiseLog(string _text, LogType _type)
+        {
+            logMessageReceived?.Invoke(_text, Environment.StackTrace, _type);
+        }
+
+        public static void Quit()
+        {
+            isQuitting = true;
+        }
+
+        public static void OpenURL(string _url)
+        {
+            Debug.Log("OpenURL " + _url);
+        }
+    }
+}

@@ -1,0 +1,56 @@
+// Stand-in for Unity's Resources: objects the host registers, else JSON data files beside the program.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        internal static readonly Dictionary<string, Object> s_Registered = new Dictionary<string, Object>();
+
+        public static string Folder { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
+
+        public static void Register(string _path, Object _asset)
+        {
+            s_Registered[_path] = _asset;
+        }
+
+        public static T Load<T>(string _path) where T : class
+        {
+            return (T)Load(_path, typeof(T));
+        }
+
+        public static object Load(string _path, Type _type)
+        {
+            Object registered;
+            if (s_Registered.TryGetValue(_path, out registered) && _type.IsInstanceOfType(registered))
+            {
+                return registered;
+            }
+            string file = Path.Combine(Folder, _path + ".json");
+            if (File.Exists(file))
+            {
+                object asset = typeof(ScriptableObject).IsAssignableFrom(_type) ? ScriptableObject.CreateInstance(_type) : Activator.CreateInstance(_type, true);
+                JsonConvert.PopulateObject(File.ReadAllText(file), asset);
+                if (asset is Object o)
+                {
+                    o.name = Path.GetFileName(_path);
+                }
+                return asset;
+            }
+            if (typeof(Texture).IsAssignableFrom(_type) || typeof(Sprite).IsAssignableFrom(_type) || typeof(Material).IsAssignableFrom(_type))
+            {
+                Object art = (Object)Activator.CreateInstance(_type, true);
+                art.name = Path.GetFileName(_path);
+                return art;
+            }
+            return null;
+        }
+
+        public static void UnloadUnusedAssets()
+        {
+        }
+    }
+}

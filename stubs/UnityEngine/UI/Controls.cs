@@ -1,0 +1,253 @@
+// Stand-in for Unity's UI controls: buttons, dropdowns, fields and layout, holding their state.
+using System;
+using System.Collections.Generic;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    [Serializable]
+    public struct ColorBlock
+    {
+        public Color normalColor;
+        public Color highlightedColor;
+        public Color pressedColor;
+        public Color disabledColor;
+        public float colorMultiplier;
+        public float fadeDuration;
+    }
+
+    public class Selectable : UIBehaviour, ISelectHandler, IDeselectHandler
+    {
+        public bool interactable = true;
+        public ColorBlock colors;
+        public Graphic targetGraphic;
+
+        public virtual void Select()
+        {
+            if (EventSystem.current != null)
+            {
+                EventSystem.current.SetSelectedGameObject(gameObject);
+            }
+        }
+
+        public virtual void OnSelect(BaseEventData _eventData)
+        {
+        }
+
+        public virtual void OnDeselect(BaseEventData _eventData)
+        {
+        }
+
+        public bool IsInteractable()
+        {
+            return interactable;
+        }
+    }
+
+    public class Button : Selectable, IPointerClickHandler, ISubmitHandler
+    {
+        [Serializable]
+        public class ButtonClickedEvent : UnityEvent
+        {
+        }
+
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+        public virtual void OnPointerClick(PointerEventData _eventData)
+        {
+            if (_eventData.button == PointerEventData.InputButton.Left && isActiveAndEnabled && interactable)
+            {
+                onClick.Invoke();
+            }
+        }
+
+        public virtual void OnSubmit(BaseEventData _eventData)
+        {
+            if (isActiveAndEnabled && interactable)
+            {
+                onClick.Invoke();
+            }
+        }
+    }
+
+    public class Toggle : Selectable
+    {
+        [Serializable]
+        public class ToggleEvent : UnityEvent<bool>
+        {
+        }
+
+        public ToggleEvent onValueChanged = new ToggleEvent();
+        [SerializeField]
+        bool m_IsOn;
+
+        public bool isOn
+        {
+            get { return m_IsOn; }
+            set
+            {
+                if (m_IsOn != value)
+                {
+                    m_IsOn = value;
+                    onValueChanged.Invoke(value);
+                }
+            }
+        }
+    }
+
+    public class Dropdown : Selectable
+    {
+        [Serializable]
+        public class OptionData
+        {
+            public string text;
+            public Sprite image;
+
+            public OptionData()
+            {
+            }
+
+            public OptionData(string _text)
+            {
+                text = _text;
+            }
+        }
+
+        [Serializable]
+        public class DropdownEvent : UnityEvent<int>
+        {
+        }
+
+        public Text captionText;
+        public List<OptionData> options = new List<OptionData>();
+        public DropdownEvent onValueChanged = new DropdownEvent();
+        [SerializeField]
+        int m_Value;
+
+        public int value
+        {
+            get { return m_Value; }
+            set { Set(value, true); }
+        }
+
+        public void SetValueWithoutNotify(int _value)
+        {
+            Set(_value, false);
+        }
+
+        void Set(int _value, bool _notify)
+        {
+            _value = Mathf.Clamp(_value, 0, Math.Max(0, options.Count - 1));
+            if (_value == m_Value)
+            {
+                return;
+            }
+            m_Value = _value;
+            RefreshShownValue();
+            if (_notify)
+            {
+                onValueChanged.Invoke(_value);
+            }
+        }
+
+        public void RefreshShownValue()
+        {
+            if (captionText != null)
+            {
+                captionText.text = m_Value < options.Count ? options[m_Value].text : string.Empty;
+            }
+        }
+
+        public void ClearOptions()
+        {
+            options.Clear();
+            m_Value = 0;
+            RefreshShownValue();
+        }
+
+        public void AddOptions(List<OptionData> _options)
+        {
+            options.AddRange(_options);
+            RefreshShownValue();
+        }
+
+        public void AddOptions(List<string> _options)
+        {
+            foreach (string s in _options)
+            {
+                options.Add(new OptionData(s));
+            }
+            RefreshShownValue();
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        [Serializable]
+        public class SubmitEvent : UnityEvent<string>
+        {
+        }
+
+        public string text = string.Empty;
+        public int characterLimit;
+        public Text textComponent;
+        public SubmitEvent onEndEdit = new SubmitEvent();
+        public SubmitEvent onValueChanged = new SubmitEvent();
+        public bool isFocused { get; private set; }
+
+        public void ActivateInputField()
+        {
+            isFocused = true;
+        }
+
+        public void DeactivateInputField()
+        {
+            isFocused = false;
+        }
+    }
+
+    public class Scrollbar : Selectable
+    {
+        public float value;
+    }
+
+    public class ScrollRect : UIBehaviour
+    {
+        public RectTransform content;
+        public RectTransform viewport;
+        public float verticalNormalizedPosition = 1.0f;
+        public float horizontalNormalizedPosition;
+        public Scrollbar verticalScrollbar;
+    }
+
+    public class LayoutGroup : UIBehaviour
+    {
+    }
+
+    public class GridLayoutGroup : LayoutGroup
+    {
+        public Vector2 cellSize = new Vector2(100, 100);
+        public Vector2 spacing;
+        public int constraintCount = 2;
+    }
+
+    public class VerticalLayoutGroup : LayoutGroup
+    {
+    }
+
+    public class HorizontalLayoutGroup : LayoutGroup
+    {
+    }
+
+    public static class LayoutRebuilder
+    {
+        public static void ForceRebuildLayoutImmediate(RectTransform _layoutRoot)
+        {
+        }
+
+        public static void MarkLayoutForRebuild(RectTransform _rect)
+        {
+        }
+    }
+}
