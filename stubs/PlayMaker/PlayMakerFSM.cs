@@ -6,17 +6,7 @@ public class PlayMakerFSM : MonoBehaviour
 {
     Fsm m_Fsm;
 
-    public Fsm Fsm
-    {
-        get
-        {
-            if (m_Fsm == null || m_Fsm.Owner != this)
-            {
-                m_Fsm = new Fsm(this);
-            }
-            return m_Fsm;
-        }
-    }
+    public Fsm Fsm => m_Fsm ??= new Fsm(this);
 
     public string ActiveStateName => Fsm.ActiveStateName;
 
