@@ -49,6 +49,20 @@ namespace UnityEngine
             return null;
         }
 
+        public static T[] FindObjectsOfTypeAll<T>() where T : Object
+        {
+            List<T> all = new List<T>();
+            foreach (GameObject go in GameObject.s_All)
+            {
+                if (go is T g)
+                {
+                    all.Add(g);
+                }
+                all.AddRange(go.GetComponents<T>());
+            }
+            return all.ToArray();
+        }
+
         public static void UnloadUnusedAssets()
         {
         }

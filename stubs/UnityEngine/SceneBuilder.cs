@@ -9,17 +9,17 @@ namespace UnityEngine
     {
         public const int Depth = 2;
 
-        public static T Create<T>(string _name, Transform _parent = null) where T : Component
-        {
-            return (T)Create(typeof(T), _name, _parent);
-        }
-
-        public static Component Create(Type _type, string _name, Transform _parent = null)
+        /// <summary>The components in _also are added first, as a scene object holds them beside its script.</summary>
+        public static T Create<T>(string _name, Transform _parent = null, params Type[] _also) where T : Component
         {
             GameObject go = new GameObject(_name);
             go.m_ActiveSelf = false;
             go.transform.SetParent(_parent, false);
-            Component c = go.GetComponent(_type) ?? go.AddComponent(_type);
+            foreach (Type t in _also)
+            {
+                Fill(go.AddComponent(t), Depth);
+            }
+            T c = go.GetComponent<T>() ?? go.AddComponent<T>();
             Fill(c, Depth);
             go.SetActive(true);
             return c;

@@ -1,0 +1,7 @@
+namespace FTKLog
+{
+    public enum LogGroup
+    {
+        Combat,
+    }
+}
