@@ -1,0 +1,9 @@
+// Stands in for Rewired's ControllerType: the kind of input device.
+namespace Rewired
+{
+    public enum ControllerType
+    {
+        Mouse,
+        Joystick
+    }
+}
