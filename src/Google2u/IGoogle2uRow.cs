@@ -1,0 +1,7 @@
+namespace Google2u
+{
+    public interface IGoogle2uRow
+    {
+        string _EN { get; }
+    }
+}
