@@ -59,6 +59,16 @@ public class Shell
         {
             EngineLoop.RunSeconds(float.Parse(words[1], CultureInfo.InvariantCulture));
         }
+        else if (words[0] == "join" && words.Length > 1)
+        {
+            PhotonNetwork.RemotePlayerJoined(words[1]);
+            EngineLoop.RunFrames(2);
+        }
+        else if (words[0] == "leave" && words.Length > 1)
+        {
+            PhotonNetwork.RemotePlayerLeft(int.Parse(words[1]));
+            EngineLoop.RunFrames(2);
+        }
         else if (words[0] == "click" && words.Length > 1)
         {
             GameObject target = Find(words[1]);
@@ -80,7 +90,7 @@ public class Shell
         }
         else
         {
-            return "commands: <object path> <method> [arguments], click <object path>, wait <seconds>, show, quit\n";
+            return "commands: <object path> <method> [arguments], click <object path>, wait <seconds>, join <nickname>, leave <player id>, show, quit\n";
         }
         Dictionary<string, string> now = Snapshot();
         foreach (KeyValuePair<string, string> p in now.OrderBy(p => p.Key))

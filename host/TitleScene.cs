@@ -40,6 +40,7 @@ public static class TitleScene
             },
         };
 
+        SceneBuilder.Create<ContinueFSMManager>("ContinueFSMManager");
         SceneBuilder.Create<OnOffManager>("OnOffManager");
     }
 
