@@ -1,0 +1,12 @@
+public class GameStage
+{
+    public enum LoreTier
+    {
+    }
+
+    public enum GenericRewardTier
+    {
+        Mid,
+        High,
+    }
+}

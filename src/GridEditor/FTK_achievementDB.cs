@@ -1,0 +1,6 @@
+namespace GridEditor
+{
+    public class FTK_achievementDB
+    {
+    }
+}

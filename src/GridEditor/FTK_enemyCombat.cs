@@ -1,0 +1,18 @@
+using System;
+
+namespace GridEditor
+{
+    [Serializable]
+    public class FTK_enemyCombat : GEDataBase
+    {
+        public enum ID
+        {
+            None = -1,
+        }
+
+        [Serializable]
+        public class ItemDrops
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace GridEditor
+{
+    [Serializable]
+    public class GEDataBase
+    {
+        public string m_ID;
+    }
+}

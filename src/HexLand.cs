@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class HexLand : MonoBehaviour
+{
+    public enum Type
+    {
+        Sea,
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MiniHexDungeon : MonoBehaviour
+{
+    public enum DungeonType
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TownManager : MonoBehaviour
+{
+    public enum ShopType
+    {
+        All,
+    }
+}
