@@ -40,6 +40,7 @@ public static class TitleScene
             },
         };
 
+        SceneBuilder.Create<TableManager>("TableManager");
         SceneBuilder.Create<OnOffManager>("OnOffManager");
     }
 

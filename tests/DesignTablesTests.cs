@@ -7,8 +7,7 @@ public class DesignTablesTests
 {
     public DesignTablesTests()
     {
-        EngineLoop.Reset();
-        new GameObject("TableManager").AddComponent<TableManager>();
+        Scene.Title();
     }
 
     [Fact]
@@ -24,6 +23,7 @@ public class DesignTablesTests
         Assert.True(FTK_deadAdventurerDB.Get(FTK_deadAdventurer.ID.backer40).m_Backer);
         Assert.True(FTK_dungeonEncounterDB.GetDB().IsContain(FTK_dungeonEncounter.ID.SeaKingQuest));
         Assert.False(FTK_dlcDB.Get(FTK_dlc.ID.BackersPlus).IsPurchased());
+        Assert.Equal("Helmet Pail", FTK_customizeHelmetDB.Get(FTK_customizeHelmet.ID.helmetBucket).GetDisplayName());
     }
 
     [Fact]
