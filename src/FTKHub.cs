@@ -1,12 +1,61 @@
+using System.Collections.Generic;
 using Google2u;
 using UnityEngine;
 
+/// <summary>
+/// The game's hub: the scene's shared objects and the text lookup.
+/// </summary>
 public class FTKHub : MonoBehaviour
 {
+    static FTKHub gInstance;
+    public static FTKHub Instance
+    {
+        get
+        {
+            if (gInstance == null)
+            {
+                gInstance = FindObjectOfType<FTKHub>();
+            }
+            return gInstance;
+        }
+    }
+
+    public GameObject m_GuiMain;
+    public GameObject m_PlayerPrefab;
+    public Camera m_OverworldCamera;
+    public Movement m_Movement;
+
+    [System.NonSerialized]
+    public Diorama m_ActiveDiorama;
+    [System.NonSerialized]
+    public TimeOfDayProperties m_TimeOfDayProperties;
+    [System.NonSerialized]
+    public MiniHexInfo m_StartPOI;
+    [System.NonSerialized]
+    public List<CharacterOverworld> m_CharacterOverworlds = new List<CharacterOverworld>();
+
     public static string Localized<T>(string _key) where T : IGoogle2uDB
     {
         IGoogle2uDB table = (IGoogle2uDB)typeof(T).GetProperty("Instance").GetValue(null);
         IGoogle2uRow row = table.GetGenRow(_key);
         return row != null ? row._EN : _key;
+    }
+
+    public string GetItemDisplayName(GridEditor.FTK_itembase.ID _id)
+    {
+        return Localized<TextItems>("STR_" + _id);
+    }
+
+    public HexLand GetHexLand(HexLandID _id)
+    {
+        throw new System.NotImplementedException();
+    }
+
+    public void EnterFahrul(bool _isResuming)
+    {
+    }
+
+    public void CleanupDioramaObjects(bool _keepPlayers)
+    {
     }
 }

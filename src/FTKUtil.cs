@@ -1,9 +1,75 @@
+using System;
 using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
 
 public static class FTKUtil
 {
     public static List<T> ArrayToList<T>(T[] _array)
     {
         return new List<T>(_array);
+    }
+
+    public static T[] ListToArray<T>(List<T> _list)
+    {
+        return _list.ToArray();
+    }
+
+    /// <summary>
+    /// Rounds halves away from zero, so 2.5 gives 3 and -2.5 gives -3.
+    /// </summary>
+    public static int RoundToInt(float _f)
+    {
+        return (int)Math.Round(_f, MidpointRounding.AwayFromZero);
+    }
+
+    public static int Price(int _baseValue, float _multiplier)
+    {
+        throw new NotImplementedException();
+    }
+
+    public static void FillDropdown(Dropdown _dropdown, string[] _options, FTKLocalizationUI.TableName _table, int _selected)
+    {
+        _dropdown.ClearOptions();
+        List<string> options = new List<string>();
+        foreach (string option in _options)
+        {
+            options.Add(_table == FTKLocalizationUI.TableName.TextMenu ? FTKHub.Localized<Google2u.TextMenu>(option) : option);
+        }
+        _dropdown.AddOptions(options);
+        _dropdown.SetValueWithoutNotify(_selected);
+        _dropdown.RefreshShownValue();
+    }
+
+    /// <summary>
+    /// The rectangle a UI element covers, from its pivot position, size and scale.
+    /// </summary>
+    public static Rect GetScreenRect(RectTransform _rect, Canvas _canvas, bool _isItem)
+    {
+        Vector3 pos = _rect.position;
+        Vector3 scale = _rect.lossyScale;
+        Rect r = _rect.rect;
+        return new Rect(pos.x + r.x * scale.x, pos.y + r.y * scale.y, r.width * scale.x, r.height * scale.y);
+    }
+
+    public static bool DecodeJoinSecret(string _secret, out string _roomName, out CloudRegionCode _region, out string _version)
+    {
+        throw new NotImplementedException();
+    }
+
+    public static void SendEventSubFSM(Component _owner, string _event)
+    {
+        foreach (PlayMakerFSM fsm in _owner.GetComponents<PlayMakerFSM>())
+        {
+            fsm.SendEvent(_event);
+        }
+    }
+
+    public static void SetFSMGlobalGameObject(string _name, GameObject _go)
+    {
+    }
+
+    public static void SetFSMGlobalObject(string _name, UnityEngine.Object _object)
+    {
     }
 }

@@ -10,6 +10,11 @@ namespace Rewired
             readonly Player m_System = new Player();
             public readonly List<Player> Players = new List<Player>();
 
+            public Player GetSystemPlayer()
+            {
+                return m_System;
+            }
+
             public IList<Player> AllPlayers
             {
                 get

@@ -17,9 +17,29 @@ namespace UnityEngine.UI
         public float fadeDuration;
     }
 
+    [Serializable]
+    public struct Navigation
+    {
+        public enum Mode
+        {
+            None = 0,
+            Horizontal = 1,
+            Vertical = 2,
+            Automatic = 3,
+            Explicit = 4,
+        }
+
+        public Mode mode;
+        public Selectable selectOnUp;
+        public Selectable selectOnDown;
+        public Selectable selectOnLeft;
+        public Selectable selectOnRight;
+    }
+
     public class Selectable : UIBehaviour, ISelectHandler, IDeselectHandler
     {
         public bool interactable = true;
+        public Navigation navigation;
         public ColorBlock colors;
         public Graphic targetGraphic;
 

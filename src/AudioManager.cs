@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Sends the game's sound events to the sound engine.
+/// </summary>
+public class AudioManager : MonoBehaviour
+{
+    static AudioManager gInstance;
+    public static AudioManager Instance
+    {
+        get
+        {
+            if (gInstance == null)
+            {
+                gInstance = FindObjectOfType<AudioManager>();
+            }
+            return gInstance;
+        }
+    }
+
+    public void AudioEvent(string _event, GameObject _source)
+    {
+        AkSoundEngine.PostEvent(_event, _source != null ? _source : gameObject);
+    }
+
+    public void MainMenuToGameStartMusic()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+public class CanvasGroupID
+{
+    public string m_ID;
+
+    public CanvasGroupID(string _id)
+    {
+        m_ID = _id;
+    }
+}

@@ -1,0 +1,4 @@
+public static class CombatAutomation
+{
+    public static bool Auto;
+}

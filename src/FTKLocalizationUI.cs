@@ -1,0 +1,8 @@
+public class FTKLocalizationUI
+{
+    public enum TableName
+    {
+        None,
+        TextMenu,
+    }
+}

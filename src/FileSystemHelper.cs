@@ -1,0 +1,4 @@
+public static class FileSystemHelper
+{
+    public static readonly char DirectorySeparator = System.IO.Path.DirectorySeparatorChar;
+}

@@ -1,0 +1,7 @@
+namespace Google2u
+{
+    public sealed class TextLoreStore : TextTable
+    {
+        public static TextLoreStore Instance { get; } = new TextLoreStore();
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class HauntManager : MonoBehaviour
+{
+    public static bool IsBanditKingActive()
+    {
+        throw new System.NotImplementedException();
+    }
+}

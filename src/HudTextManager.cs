@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class HudTextManager : MonoBehaviour
+{
+    public enum HudTextID
+    {
+        CombatCommentary,
+    }
+}

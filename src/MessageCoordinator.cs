@@ -1,0 +1,33 @@
+using UnityEngine;
+
+/// <summary>
+/// Puts the game's story and portrait messages in turn; the continuation runs once a message is done.
+/// </summary>
+public class MessageCoordinator : MonoBehaviour
+{
+    public enum MessageType
+    {
+        IntroStory,
+        GeneralPortraitMsg,
+        GlobalMessageCOW,
+        ChaosChange,
+    }
+
+    static MessageCoordinator gInstance;
+    public static MessageCoordinator Instance
+    {
+        get
+        {
+            if (gInstance == null)
+            {
+                gInstance = FindObjectOfType<MessageCoordinator>();
+            }
+            return gInstance;
+        }
+    }
+
+    public void CoordinateMsg(ContinueFSM _cfsm, MessageType _type, object[] _args = null)
+    {
+        _cfsm.Continue();
+    }
+}

@@ -1,0 +1,7 @@
+using System;
+
+[Serializable]
+public class PlayerSerialize
+{
+    public string m_CharacterName;
+}

@@ -1,0 +1,6 @@
+namespace StartGameFE
+{
+    public class HouseRule : uiScreen
+    {
+    }
+}

@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// The character creation screen: one create panel a player slot.
+/// </summary>
+public class uiCharacterCreateRoot : MonoBehaviour
+{
+    public uiQuickPlayerCreate m_CreateUIPrefab;
+    public Transform[] m_CreateUITargets;
+    public Transform m_UIRoot;
+    public uiDidYouKnow m_DidyYouKnow;
+    public FTKSelectable m_StartButton;
+    public FTKSelectable m_BackButton;
+    public FTKSelectable m_RandomizeButton;
+    public Transform m_CoopButtons;
+    public Transform m_OneCharacterWarning;
+    public GameObject m_PressSpacePrompt;
+
+    public void Show()
+    {
+        gameObject.SetActive(true);
+    }
+
+    public uiQuickPlayerCreate CreateUI(int _slot, string _name, string _serializedData)
+    {
+        throw new System.NotImplementedException();
+    }
+
+    public void RemoveFromSelectable(FTKSelectable _selectable)
+    {
+    }
+
+    public void ShowSelectSlot()
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class uiDidYouKnow : MonoBehaviour
+{
+    public CanvasGroup m_CanvasGroup;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class uiHexStatus : MonoBehaviour
+{
+    public void MouseOff()
+    {
+        gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class uiItemDetail : MonoBehaviour
+{
+    public enum Mode
+    {
+        ItemDisplay,
+        Shop,
+    }
+}

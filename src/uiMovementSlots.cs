@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class uiMovementSlots : MonoBehaviour
+{
+    [System.NonSerialized]
+    public bool m_HasSlotRolled;
+}

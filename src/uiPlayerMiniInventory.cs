@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class uiPlayerMiniInventory : MonoBehaviour
+{
+    public void CloseMiniInventory()
+    {
+        gameObject.SetActive(false);
+    }
+}
