@@ -11,6 +11,11 @@ namespace GridEditor
             None = -1,
         }
 
+        public enum ModType
+        {
+            StatMod,
+        }
+
         public static FTK_characterModifier.ID GetEnum(string _id)
         {
             try

@@ -10,7 +10,19 @@ public static class PhotonNetwork
     static readonly Queue<Action> s_Pending = new Queue<Action>();
     static int s_NextActorID = 1;
 
-    public static bool offlineMode;
+    static bool s_OfflineMode;
+
+    /// <summary>As in PUN, offline mode counts as connected at once; rooms are then made on this machine only.</summary>
+    public static bool offlineMode
+    {
+        get { return s_OfflineMode; }
+        set
+        {
+            s_OfflineMode = value;
+            connectionState = value ? ConnectionState.Connected : ConnectionState.Disconnected;
+        }
+    }
+
     public static AuthenticationValues AuthValues;
     public static ConnectionState connectionState { get; private set; } = ConnectionState.Disconnected;
     public static Room room { get; private set; }
@@ -55,6 +67,7 @@ public static class PhotonNetwork
             }
             bool wasInRoom = room != null;
             LeaveRoom();
+            s_OfflineMode = false;
             connectionState = ConnectionState.Disconnected;
             if (wasInRoom)
             {

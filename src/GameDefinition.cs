@@ -1,0 +1,134 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Google2u;
+using GridEditor;
+using UnityEngine;
+
+/// <summary>
+/// One adventure or the tutorial: its texts, save name, game modes, difficulties and stages.
+/// </summary>
+public class GameDefinition : ScriptableObject
+{
+    public enum ModeType
+    {
+        Adventure,
+        EndlessDungeon,
+    }
+
+    [Serializable]
+    public class RealmProperties
+    {
+        public float m_TownCostMultiplier = 1f;
+    }
+
+    /// <summary>
+    /// The definition chosen on the title screen (uiStartGame.m_GameDefName), else the first one.
+    /// </summary>
+    public static GameDefinition Instance
+    {
+        get
+        {
+            string name = uiStartGame.Instance != null ? uiStartGame.Instance.m_GameDefName : null;
+            GameDefinition def;
+            GameDefManager.Instance.m_GameDefinitions.TryGetValue(string.IsNullOrEmpty(name) ? GameDefManager.Instance.m_FirstGameDef : name, out def);
+            return def;
+        }
+    }
+
+    public string m_GUID;
+    public string m_DisplayName;
+    public string m_DisplayInfoText;
+    public int m_SelectionPriority;
+    public string m_SaveFilename;
+    public ModeType m_ModeType;
+    public GameLogic.GameMode[] m_GameModes = new GameLogic.GameMode[0];
+    public Dictionary<GameDifficulty.DifficultyType, GameDifficulty> m_GameDifficulties = new Dictionary<GameDifficulty.DifficultyType, GameDifficulty>();
+    public List<string> m_DifficultyStat = new List<string>();
+    public Sprite m_AttractImage;
+    public bool m_HasTextIntro;
+    public bool m_RandomStartPlayer;
+    public bool m_UnlockProgress;
+    public GameStage[] m_StagesArray = new GameStage[0];
+    public FTK_talkingHead.ID m_GeneralMessageTalker;
+    public Dictionary<Quest.Reward, StapleQuestProperties> m_StapleQuests = new Dictionary<Quest.Reward, StapleQuestProperties>();
+
+    [NonSerialized]
+    int m_CurrentStage;
+
+    public string Name
+    {
+        get { return m_GUID; }
+    }
+
+    public bool IsTutorial()
+    {
+        return m_GUID == GameDefManager.Instance.m_TutorialGUID;
+    }
+
+    public string GetDisplayName()
+    {
+        return FTKHub.Localized<TextMenu>(m_DisplayName);
+    }
+
+    public string GetDisplayInfoText()
+    {
+        return FTKHub.Localized<TextMenu>(m_DisplayInfoText);
+    }
+
+    public string GetSaveFileID()
+    {
+        return m_SaveFilename;
+    }
+
+    /// <summary>
+    /// The place of the difficulty in the definition's list (the dropdown's order), or -1.
+    /// </summary>
+    public int GetIndexByDiff(GameDifficulty.DifficultyType _diff)
+    {
+        return m_GameDifficulties.Keys.ToList().IndexOf(_diff);
+    }
+
+    public GameDifficulty.DifficultyType GetDiffTypeByIndex(int _index)
+    {
+        return m_GameDifficulties.Keys.ElementAt(_index);
+    }
+
+    public GameLogic.GameMode[] GetSupportedGameMode()
+    {
+        return m_GameModes;
+    }
+
+    public static string[] GetSupportedGameModeString(GameLogic.GameMode[] _modes)
+    {
+        return Array.ConvertAll(_modes, _mode => FTKHub.Localized<TextMenu>(uiStartGame.Instance.m_GameModeNames[_mode]));
+    }
+
+    public GameStage GetGameStage()
+    {
+        return m_StagesArray[m_CurrentStage];
+    }
+
+    public void Initialize(FTK_realm.ID[] _preferredStartRealm)
+    {
+    }
+
+    public void ComputeMapInfo()
+    {
+    }
+
+    public bool IsStartPOI(MiniHexTown _town)
+    {
+        throw new NotImplementedException();
+    }
+
+    public TownProperties GetTownProperties(FTK_townStats.ID _town)
+    {
+        throw new NotImplementedException();
+    }
+
+    public RealmProperties GetRealmProperties(FTK_realm.ID _realm)
+    {
+        throw new NotImplementedException();
+    }
+}

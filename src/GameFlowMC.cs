@@ -1,0 +1,55 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// The run's flow kept by the master client: the players, whose turn it is and the map's readiness.
+/// </summary>
+public class GameFlowMC : FTKNetworkMC
+{
+    public class FTKPlayerInfo
+    {
+        public FTKPlayerID m_FTKPlayerID;
+
+        public FTKPlayerInfo(int _turnIndex, int _photonID)
+        {
+            m_FTKPlayerID = new FTKPlayerID(_turnIndex, _photonID);
+        }
+    }
+
+    public static int gMaxPlayers = 3;
+
+    static GameFlowMC gGameFlowMC;
+
+    public static GameFlowMC Instance
+    {
+        get
+        {
+            if (gGameFlowMC == null)
+            {
+                gGameFlowMC = FindObjectOfType<GameFlowMC>();
+            }
+            return gGameFlowMC;
+        }
+    }
+
+    [NonSerialized]
+    public bool m_IsMapReady;
+
+    [NonSerialized]
+    public float m_MapGenerationStartTime;
+
+    [NonSerialized]
+    public List<FTKPlayerInfo> m_PlayerInfos = new List<FTKPlayerInfo>();
+
+    [NonSerialized]
+    public List<HexInfo> m_BorderHexInfos = new List<HexInfo>();
+
+    [NonSerialized]
+    public FTKPlayerID m_PlayerCurrentTurn = FTKPlayerID.Null;
+
+    [PunRPC]
+    public void SetPlayerCurrentTurn(FTKPlayerID _player)
+    {
+        m_PlayerCurrentTurn = _player;
+    }
+}

@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// The game's hub in the scene: the game mode and its rooms, the shared lore unlocks and the world managers.
+/// </summary>
+public class GameLogic : FTKNetworkNonMC
+{
+    public enum GameMode
+    {
+        SinglePlayer,
+        Multiplayer,
+        LocalMultiplayer,
+    }
+
+    [Flags]
+    public enum SharedUnlocks
+    {
+        Unlock = 1,
+        Reveal = 2,
+    }
+
+    public const float HEX_UNIT = 1f;
+
+    public static GameMode gGameMode;
+
+    static GameLogic gGameLogic;
+
+    public static GameLogic Instance
+    {
+        get
+        {
+            if (gGameLogic == null)
+            {
+                gGameLogic = FindObjectOfType<GameLogic>();
+            }
+            return gGameLogic;
+        }
+    }
+
+    public TownManager m_TownManager;
+
+    public WeatherManager m_WeatherManager;
+
+    public DayManager m_DayManager;
+
+    public SanctumManager m_SanctumManager;
+
+    public DamageCalculator m_DamageCalculator;
+
+    public float m_TownTeleportSkillMod;
+
+    [NonSerialized]
+    public GameMode m_GameMode;
+
+    [NonSerialized]
+    public SharedUnlocks[] m_SharedUnlocks;
+
+    [NonSerialized]
+    public Dictionary<int, Quest> m_QuestTable = new Dictionary<int, Quest>();
+
+    [NonSerialized]
+    public List<HexLand> m_AllShoreHexes = new List<HexLand>();
+
+    public bool IsSinglePlayer()
+    {
+        return m_GameMode == GameMode.SinglePlayer;
+    }
+
+    public bool IsMultiplayer()
+    {
+        return m_GameMode == GameMode.Multiplayer;
+    }
+
+    public bool IsLocalMultiplayer()
+    {
+        return m_GameMode == GameMode.LocalMultiplayer;
+    }
+
+    public void CreateOfflineRoom(string _roomName)
+    {
+        PhotonNetwork.offlineMode = true;
+        PhotonNetwork.CreateRoom(_roomName);
+    }
+
+    public void CreateOnlineRoom(string _roomName, bool _isVisible)
+    {
+        PhotonNetwork.CreateRoom(_roomName, new RoomOptions { IsVisible = _isVisible });
+    }
+
+    /// <summary>
+    /// Raises the flag the title screen reads to show that new lore is in the store.
+    /// </summary>
+    public void SetNewLore()
+    {
+        PlayerPrefs.SetInt(StartGameFE.MainScreen.NEW_LORE, 1);
+    }
+
+    public void InitializePOIMapData()
+    {
+    }
+
+    public void RestartGame()
+    {
+    }
+
+    public void AnimateDecLife(Transform _target)
+    {
+    }
+
+    public List<MiniHexInfo> GetPOIList(MiniHexInfo.MiniHexType _type)
+    {
+        throw new NotImplementedException();
+    }
+
+    public CharacterOverworld GetCurrentCOW()
+    {
+        throw new NotImplementedException();
+    }
+
+    public CharacterOverworld GetCurrentCombatCOW()
+    {
+        throw new NotImplementedException();
+    }
+
+    public int GetServiceBaseCost(MiniHexServiceType _serviceType)
+    {
+        throw new NotImplementedException();
+    }
+}
