@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using Google2u;
 using GridEditor;
@@ -54,12 +53,8 @@ public class GameDifficulty
 
     bool IsHouseRules(GameFlow.Rules2 _rules)
     {
-        if (_rules == null)
-        {
-            return false;
-        }
-        float own;
-        return _rules.m_Params.Count != m_Rules.m_Params.Count
-            || _rules.m_Params.Any(_param => !m_Rules.m_Params.TryGetValue(_param.Key, out own) || own != _param.Value);
+        return _rules != null
+            && (_rules.m_Params.Count != m_Rules.m_Params.Count
+                || _rules.m_Params.Any(_param => !m_Rules.m_Params.TryGetValue(_param.Key, out float own) || own != _param.Value));
     }
 }

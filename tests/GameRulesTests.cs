@@ -68,6 +68,8 @@ public class GameRulesTests
     {
         Scene.Empty();
         GameLogic logic = SceneBuilder.Create<GameLogic>("GameLogic");
+        PhotonNetwork.Disconnect();
+        EngineLoop.RunFrame();
         logic.CreateOfflineRoom("OfflineSinglePlayer");
         EngineLoop.RunFrame();
         Assert.True(PhotonNetwork.offlineMode);
