@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class DamageCalculator : MonoBehaviour
+{
+    [System.NonSerialized]
+    public CharacterDummy m_UserPickAttackTarget;
+}
