@@ -2,12 +2,21 @@ using System;
 
 namespace GridEditor
 {
+    /// <summary>
+    /// An item: what it is worth and how many a shop stocks.
+    /// </summary>
     [Serializable]
     public class FTK_itembase : GEDataBase
     {
         public enum ID
         {
             None = -1,
+            conPrismaticFish = 0,
+            pipeUpgrade = 1,
+            townTeleport = 2,
         }
+
+        public int _goldValue;
+        public int _shopStock;
     }
 }

@@ -1,0 +1,7 @@
+public enum EncounterFinishAnim
+{
+    None,
+    Scatter,
+    FinishMovement,
+    SnapDeath,
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+namespace FTKHelp
+{
+    /// <summary>
+    /// Shows tutorial hints; m_CurrentFlasher is the hint on screen, if any.
+    /// </summary>
+    public class FTKTutorial : MonoBehaviour
+    {
+        public enum Type
+        {
+            Reviving,
+        }
+
+        private static FTKTutorial gFTKTutorial = null;
+        public static FTKTutorial Instance
+        {
+            get
+            {
+                if (gFTKTutorial == null)
+                {
+                    gFTKTutorial = UnityEngine.Object.FindObjectOfType<FTKTutorial>();
+                }
+                return gFTKTutorial;
+            }
+        }
+
+        public GameObject m_CurrentFlasher;
+
+        public void ShowTutorial(Type _type, bool _force, bool _wait)
+        {
+        }
+    }
+}

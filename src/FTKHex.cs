@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// The board's hex grid and the effects placed on its hexes.
+/// </summary>
+public class FTKHex : MonoBehaviour
+{
+    private static FTKHex gFTKHex = null;
+    public static FTKHex Instance
+    {
+        get
+        {
+            if (gFTKHex == null)
+            {
+                gFTKHex = UnityEngine.Object.FindObjectOfType<FTKHex>();
+            }
+            return gFTKHex;
+        }
+    }
+
+    public GameObject m_FxQuestLock;
+}

@@ -1,0 +1,4 @@
+public interface IFocusSlotCallBack
+{
+    void FocusSlotAnimateInterrupt();
+}

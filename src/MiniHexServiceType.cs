@@ -1,0 +1,9 @@
+public enum MiniHexServiceType
+{
+    Inn,
+    Healer,
+    Priest,
+    Meditation,
+    BoatRepair,
+    BoatReclaim,
+}

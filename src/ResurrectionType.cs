@@ -1,0 +1,10 @@
+public partial class CharacterOverworld
+{
+    public enum ResurrectionType
+    {
+        Normal,
+        Town,
+        Sanctum,
+        Combat,
+    }
+}
