@@ -15,6 +15,10 @@ public class CharacterDummy : FTKNetworkObject
     {
     }
 
+    public void PlayCharacterAbilityEvent(CharacterEventListener.CombatAnimTrigger _trigger)
+    {
+    }
+
     public void SpawnHudTextRPC(string _text, string _subText, HudTextManager.HudTextID _id, FTK_proficiencyTable.ID _proficiency)
     {
     }

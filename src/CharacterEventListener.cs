@@ -9,6 +9,7 @@ public class CharacterEventListener : MonoBehaviour
     {
         Revive,
         Resurrect,
+        ItemUse,
     }
 
     public Animator m_Animator;

@@ -5,6 +5,10 @@ using UnityEngine;
 /// </summary>
 public class FTKHex : MonoBehaviour
 {
+    public GameObject m_BrokenSanctum;
+    public GameObject m_BrokenSanctumGrand;
+    public System.Collections.Generic.Dictionary<MiniHexStoneHero.StoneHeroType, Material> m_StoneHeroMaterials = new System.Collections.Generic.Dictionary<MiniHexStoneHero.StoneHeroType, Material>();
+
     private static FTKHex gFTKHex = null;
     public static FTKHex Instance
     {

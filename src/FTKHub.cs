@@ -46,6 +46,11 @@ public class FTKHub : MonoBehaviour
         return Localized<TextItems>("STR_" + _id);
     }
 
+    public CharacterOverworld GetCharacterOverworldByFID(FTKPlayerID _id)
+    {
+        return m_CharacterOverworlds.Find(c => c.m_FTKPlayerID == _id);
+    }
+
     public HexLand GetHexLand(HexLandID _id)
     {
         throw new System.NotImplementedException();

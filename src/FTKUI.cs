@@ -59,6 +59,20 @@ public class FTKUI : MonoBehaviour
         _cfsm.Continue();
     }
 
+    /// <summary>
+    /// Key information in rich text: the text in the given colour, bold when asked.
+    /// </summary>
+    public static string GetKeyInfoRichText(Color32 _color, bool _bold, string _text)
+    {
+        string colored = string.Format("<color=#{0:X2}{1:X2}{2:X2}>{3}</color>", _color.r, _color.g, _color.b, _text);
+        return _bold ? "<b>" + colored + "</b>" : colored;
+    }
+
+    public static string GetPortraitMessageObjectiveString(string _title, string _objective, string _detail)
+    {
+        throw new System.NotImplementedException();
+    }
+
     public void EnableBattleStanceButtons()
     {
     }

@@ -49,6 +49,8 @@ public class GameDefinition : ScriptableObject
     public bool m_HasTextIntro;
     public bool m_RandomStartPlayer;
     public bool m_UnlockProgress;
+    public bool m_HideStoneHeroes;
+    public bool m_HideSanctums;
     public GameStage[] m_StagesArray = new GameStage[0];
     public FTK_talkingHead.ID m_GeneralMessageTalker;
     public Dictionary<Quest.Reward, StapleQuestProperties> m_StapleQuests = new Dictionary<Quest.Reward, StapleQuestProperties>();
@@ -102,6 +104,21 @@ public class GameDefinition : ScriptableObject
     public static string[] GetSupportedGameModeString(GameLogic.GameMode[] _modes)
     {
         return Array.ConvertAll(_modes, _mode => FTKHub.Localized<TextMenu>(uiStartGame.Instance.m_GameModeNames[_mode]));
+    }
+
+    public GameStage GetCappedStage(FTK_realm.ID _realm)
+    {
+        throw new System.NotImplementedException();
+    }
+
+    public string GetLastChaosWarning()
+    {
+        throw new System.NotImplementedException();
+    }
+
+    public string GetQuestHasFailedMsg()
+    {
+        throw new System.NotImplementedException();
     }
 
     public GameStage GetGameStage()

@@ -41,6 +41,11 @@ public class GameStage
         return (int)_tier < stage.m_LoreAmounts.Length ? stage.m_LoreAmounts[(int)_tier] : 0;
     }
 
+    public int GetXpReward(GenericRewardTier _tier)
+    {
+        throw new System.NotImplementedException();
+    }
+
     public FTK_progressionTier.ID GetCurrentProgressionTier()
     {
         return m_ProgressionTier;

@@ -60,6 +60,11 @@ public class HexLand : MonoBehaviour
         throw new NotImplementedException();
     }
 
+    public GridEditor.FTK_realm.ID GetRealm()
+    {
+        return m_HexInfo.m_Realm;
+    }
+
     public string GetRealmDisplayValue()
     {
         throw new NotImplementedException();

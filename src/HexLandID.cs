@@ -15,6 +15,24 @@ public class HexLandID
         m_SmallIndex = _smallIndex;
     }
 
+    public static byte[] Serialize(object _id)
+    {
+        HexLandID id = (HexLandID)_id;
+        byte[] bytes = new byte[8];
+        int offset = 0;
+        ExitGames.Client.Photon.Protocol.Serialize(id.m_BigIndex, bytes, ref offset);
+        ExitGames.Client.Photon.Protocol.Serialize(id.m_SmallIndex, bytes, ref offset);
+        return bytes;
+    }
+
+    public static object Deserialize(byte[] _bytes, ref int _offset)
+    {
+        int big, small;
+        ExitGames.Client.Photon.Protocol.Deserialize(out big, _bytes, ref _offset);
+        ExitGames.Client.Photon.Protocol.Deserialize(out small, _bytes, ref _offset);
+        return new HexLandID(big, small);
+    }
+
     public HexLand GetHexLand()
     {
         return FTKHub.Instance.GetHexLand(this);

@@ -70,4 +70,14 @@ public class LorePersistence : MonoBehaviour
     {
         PlayerPrefs.SetInt(LORE_KEY + "Reveal_" + _id, 1);
     }
+
+    public int GetCounterValue(FTK_statistic.ID _counter)
+    {
+        return PlayerPrefs.GetInt(LORE_KEY + "Counter_" + _counter);
+    }
+
+    public void SaveCounter(FTK_statistic.ID _counter, int _value)
+    {
+        PlayerPrefs.SetInt(LORE_KEY + "Counter_" + _counter, _value);
+    }
 }

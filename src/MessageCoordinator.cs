@@ -26,7 +26,7 @@ public class MessageCoordinator : MonoBehaviour
         }
     }
 
-    public void CoordinateMsg(ContinueFSM _cfsm, MessageType _type, object[] _args = null)
+    public void CoordinateMsg(ContinueFSM _cfsm, MessageType _type, params object[] _args)
     {
         _cfsm.Continue();
     }

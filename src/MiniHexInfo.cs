@@ -120,6 +120,56 @@ public class MiniHexInfo : FTKNetworkObject
         throw new NotImplementedException();
     }
 
+    [NonSerialized]
+    public bool m_Deactivated;
+    [NonSerialized]
+    public bool m_Hidden;
+
+    public virtual void DeactivateHex()
+    {
+        m_Deactivated = true;
+    }
+
+    public virtual void ActivateHex()
+    {
+        m_Deactivated = false;
+    }
+
+    public void ActiveFxToggle(bool _on)
+    {
+    }
+
+    public void FlashPoiFx()
+    {
+    }
+
+    public void HidePoi()
+    {
+        gameObject.SetActive(false);
+    }
+
+    [NonSerialized]
+    public GameObject m_AttachedObject;
+    [NonSerialized]
+    public AkEventID m_EnterSoundEvent;
+
+    public void AttachGameObject(GameObject _art, bool _worldPositionStays = false, float _height = 0.0f)
+    {
+        m_AttachedObject = _art;
+        _art.transform.SetParent(transform, _worldPositionStays);
+        _art.transform.localPosition = new Vector3(0.0f, _height, 0.0f);
+    }
+
+    public string GetPoiLockedDisplayString()
+    {
+        throw new NotImplementedException();
+    }
+
+    public virtual string GetFoundInfoString()
+    {
+        throw new NotImplementedException();
+    }
+
     public void DrawInRange(bool _show)
     {
     }

@@ -476,7 +476,7 @@ public class MiniHexTown : MiniHexInfo
             return;
         }
 
-        uiGameTrackerHUD.Instance.m_FlagAlert.DisplayFlagAlert(FTKHub.Localized<TextMisc>("STR_townRefresh"));
+        uiGameTrackerHUD.Instance.m_FlagAlert.DisplayFlagAlert(FTKHub.Localized<Google2u.TextMisc>("STR_townRefresh"));
     }
 
     public override void OnMouseOver()

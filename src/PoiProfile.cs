@@ -9,4 +9,6 @@ public class PoiProfile
     public string m_Effect;
     public Color m_EffectColor;
     public bool m_StateLocked;
+    public bool m_StateCleared;
+    public Color m_TitleColor;
 }

@@ -13,6 +13,7 @@ public class Quest
     }
 
     public int m_QuestID;
+    public object[] m_MessageParams = new object[0];
     public bool m_GeneratedProperly;
     public List<int> m_SubQuestIDs = new List<int>();
 

@@ -12,6 +12,8 @@ public class VisualParams : MonoBehaviour
     public class ColorTints
     {
         public Dictionary<FTK_characterModifier.ModType, Color> m_CharacterModTypeColor = new Dictionary<FTK_characterModifier.ModType, Color>();
+        public Color m_Gold;
+        public Color m_StoryQuestColor;
     }
 
     private static VisualParams gVisualParams = null;

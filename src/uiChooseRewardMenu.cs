@@ -176,7 +176,7 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 			Movement.Instance.StopTracking();
 			Movement.Instance.m_MovementFSM.SendEvent("chooseReward");
 		}
-		ContinueFSM yes = new ContinueFSM(delegate
+		ContinueFSM yes = new ContinueFSM(delegate()
 		{
 			this.InitializeTownTeleport2(_cow, _cfsm);
 		}, ContinueFSM.WaitClients.Self);

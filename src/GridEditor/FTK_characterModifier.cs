@@ -14,6 +14,12 @@ namespace GridEditor
         public enum ModType
         {
             StatMod,
+            DefendAttackOther,
+        }
+
+        public static string GetModDisplay(FTK_characterModifier _modifier, bool _format)
+        {
+            throw new System.NotImplementedException();
         }
 
         public static FTK_characterModifier.ID GetEnum(string _id)

@@ -21,6 +21,9 @@ namespace GridEditor
             creatureWolf = 6,
             creatureWyrm = 7,
             creatureSprite = 8,
+            StoneHeroBronze = 9,
+            StoneHeroSilver = 10,
+            StoneHeroGold = 11,
         }
 
         public FTK_loreCategory.ID m_Category = FTK_loreCategory.ID.None;
@@ -71,6 +74,11 @@ namespace GridEditor
         public FTK_statistic GetStatistic()
         {
             throw new NotImplementedException();
+        }
+
+        public FTK_statistic.ID GetStatisticID()
+        {
+            throw new System.NotImplementedException();
         }
 
         public static FTK_loreItem.ID GetEnum(string _id)

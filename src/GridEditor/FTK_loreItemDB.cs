@@ -22,6 +22,11 @@ namespace GridEditor
             return m_Array;
         }
 
+        public FTK_loreItem GetEntryByStringID(string _id)
+        {
+            return System.Array.Find(m_Array, _e => _e.m_ID == _id);
+        }
+
         public FTK_loreItem GetEntry(FTK_loreItem.ID _enumID)
         {
             try

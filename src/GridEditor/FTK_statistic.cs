@@ -18,6 +18,21 @@ namespace GridEditor
             STAT_WIN_SEAKING_EASY = 6,
             STAT_WIN_SEAKING_MEDIUM = 7,
             STAT_WIN_SEAKING_HARD = 8,
+            STAT_LU_STONE_HERO_TRIBUTES = 9,
+            STAT_HERO_STATUES_TRIBUTED = 10,
+            STAT_SANCTUMS_DEVOTED = 11,
+        }
+
+        public int m_StatValue;
+        public bool m_ShareStatsRequireAll;
+
+        /// <summary>
+        /// True once this statistic's value has reached its reveal value.
+        /// </summary>
+        public bool CheckRevealStat()
+        {
+            int? value = StatsAchievements.StatsAchievements.GetPlayerStatistic(GetEnum(m_ID)).Value;
+            return value.HasValue && value.Value >= m_StatValue;
         }
 
         public static FTK_statistic.ID GetEnum(string _id)

@@ -14,5 +14,18 @@ namespace GridEditor
         }
 
         public string m_ShipWrecked = string.Empty;
+
+        public static FTK_talkingHead.ID GetEnum(string _id)
+        {
+            try
+            {
+                return (FTK_talkingHead.ID)System.Enum.Parse(typeof(FTK_talkingHead.ID), _id, true);
+            }
+            catch (System.ArgumentException)
+            {
+                UnityEngine.Debug.LogWarning(_id + "- not found in " + "FTK_talkingHead");
+                return FTK_talkingHead.ID.None;
+            }
+        }
     }
 }

@@ -8,6 +8,9 @@ public class PhotonView : Photon.MonoBehaviour
 {
     public object[] instantiationData;
 
+    /// <summary>Every view belongs to this machine's one client.</summary>
+    public bool isMine { get { return true; } }
+
     public void RPC(string _methodName, PhotonTargets _target, params object[] _parameters)
     {
         if (_target == PhotonTargets.AllViaServer)

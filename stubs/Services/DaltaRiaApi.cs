@@ -9,6 +9,12 @@ public class DaltaRiaApi
 {
     public const string c_CloudStatesFileVariable = "CLOUD_STATES_FILE";
 
+    /// <summary>There is no warning server here: the answer is that there is no warning.</summary>
+    public void GetServerWarningMessage(CloudRegionCode _region, Action<string> _callback)
+    {
+        _callback(string.Empty);
+    }
+
     public void GetCloudStates(Action<ApiCloudStateResponse> _callback)
     {
         ApiCloudStateResponse response = new ApiCloudStateResponse { success = true };

@@ -61,6 +61,11 @@ namespace UnityEngine
         public byte b;
         public byte a;
 
+        public static implicit operator Color32(Color _c)
+        {
+            return new Color32((byte)Mathf.RoundToInt(Mathf.Clamp01(_c.r) * 255), (byte)Mathf.RoundToInt(Mathf.Clamp01(_c.g) * 255), (byte)Mathf.RoundToInt(Mathf.Clamp01(_c.b) * 255), (byte)Mathf.RoundToInt(Mathf.Clamp01(_c.a) * 255));
+        }
+
         public Color32(byte _r, byte _g, byte _b, byte _a)
         {
             r = _r;

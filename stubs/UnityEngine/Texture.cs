@@ -206,6 +206,14 @@ namespace UnityEngine
         {
             shader = _shader;
         }
+
+        public void SetColor(string _name, Color _value)
+        {
+            if (_name == "_Color")
+            {
+                color = _value;
+            }
+        }
     }
 
     public class Mesh : Object

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// A point the overworld camera can be told to follow.
+/// </summary>
+public class FollowHelper : MonoBehaviour
+{
+    public void SetCameraTarget(bool _instant)
+    {
+    }
+}

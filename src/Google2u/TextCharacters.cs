@@ -1,0 +1,7 @@
+namespace Google2u
+{
+    public sealed class TextCharacters : TextTable
+    {
+        public static TextCharacters Instance { get; } = new TextCharacters();
+    }
+}
