@@ -20,9 +20,17 @@ public class Shell
         return Resources.FindObjectsOfTypeAll<GameObject>().FirstOrDefault(g => PathOf(g.transform) == _path || PathOf(g.transform).EndsWith("/" + _path));
     }
 
+    /// <summary>
+    /// The object's path of names; a name that several siblings share gets the sibling's place, as in "Row#2".
+    /// </summary>
     public static string PathOf(Transform _t)
     {
-        return _t.parent == null ? _t.name : PathOf(_t.parent) + "/" + _t.name;
+        string name = _t.name;
+        if (_t.parent != null && _t.parent.Cast<Transform>().Count(s => s.name == name) > 1)
+        {
+            name += "#" + _t.GetSiblingIndex();
+        }
+        return _t.parent == null ? name : PathOf(_t.parent) + "/" + name;
     }
 
     static Dictionary<string, string> Snapshot()
@@ -33,7 +41,7 @@ public class Shell
             string path = PathOf(go.transform);
             Text text = go.GetComponent<Text>();
             Renderer r = go.GetComponent<Renderer>();
-            screen[path] = text != null && text.enabled ? "\"" + text.text + "\"" : r != null && r.material != null ? "[" + r.material.name + "]" : string.Empty;
+            screen[path] = text != null && text.enabled && text.text.Length > 0 ? "\"" + text.text + "\"" : r != null && r.material != null ? "[" + r.material.name + "]" : string.Empty;
         }
         return screen;
     }
@@ -130,11 +138,18 @@ public class Shell
                 {
                     continue;
                 }
-                object[] values = m.GetParameters().Select((p, i) => Convert(_args[i], p.ParameterType)).ToArray();
-                object ret = m.Invoke(b, values);
-                if (ret is System.Collections.IEnumerator e)
+                try
                 {
-                    b.StartCoroutine(e);
+                    object[] values = m.GetParameters().Select((p, i) => Convert(_args[i], p.ParameterType)).ToArray();
+                    object ret = m.Invoke(b, values);
+                    if (ret is System.Collections.IEnumerator e)
+                    {
+                        b.StartCoroutine(e);
+                    }
+                }
+                catch (TargetInvocationException xcp)
+                {
+                    Debug.LogException(xcp.InnerException);
                 }
                 return null;
             }

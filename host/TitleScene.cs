@@ -1,6 +1,11 @@
+using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using StartGameFE;
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
 
 /// <summary>
 /// The title scene, built in code as the saved scene would hold it.
@@ -9,8 +14,16 @@ public static class TitleScene
 {
     public static void Build(bool _capture = false)
     {
-        SceneBuilder.Create<uiOptionsMenu>("uiOptionsMenu");
-        SceneBuilder.Create<CameraCutManager>("CameraCutManager");
+        uiStartGame.gIsFirstTime = true;
+        foreach (Type manager in new[] { typeof(uiOptionsMenu), typeof(CameraCutManager), typeof(TableManager), typeof(FTKInput), typeof(FTKVersion),
+            typeof(GameCheat), typeof(AudioManager), typeof(MessageCoordinator), typeof(GameStart), typeof(FTKHub),
+            typeof(GameLogic), typeof(GameFlow), typeof(GameFlowMC), typeof(LorePersistence), typeof(VisualParams) })
+        {
+            SceneBuilder.Create<Component>(manager.Name, null, manager);
+        }
+        FTKUI ui = SceneBuilder.Create<FTKUI>("FTKUI");
+        ui.m_LoreLockIcons = Enumerable.Range(0, 4).Select(i => new Sprite { name = "LoreLock" + i }).ToArray();
+        SceneBuilder.Create<uiSystemDialog>("uiSystemDialog").gameObject.SetActive(false);
 
         CameraShakeManager shake = SceneBuilder.Create<CameraShakeManager>("MainCamera", null, typeof(Camera));
         shake.tag = "MainCamera";
@@ -39,10 +52,79 @@ public static class TitleScene
                 m_SeasonalMaterials = seasons.Select(s => new SelectScreenCamera.SeasonalMaterial { DioramaType = s, m_Material = new Material { name = "Ground" + s } }).ToArray(),
             },
         };
+        select.m_TitleSet.gameObject.AddComponent<Diorama>().m_PreviewTimeOfDay = TimeOfDayProperties.TimeOfDay.Dusk;
+        BuildTimeOfDay();
 
-        SceneBuilder.Create<TableManager>("TableManager");
+        BuildStartGame();
         SceneBuilder.Create<ContinueFSMManager>("ContinueFSMManager");
         SceneBuilder.Create<OnOffManager>("OnOffManager");
+    }
+
+    static void BuildTimeOfDay()
+    {
+        TimeOfDayProperties tod = SceneBuilder.Create<TimeOfDayProperties>("TimeOfDay");
+        TimeOfDayProperties.TimeOfDay[] times = (TimeOfDayProperties.TimeOfDay[])Enum.GetValues(typeof(TimeOfDayProperties.TimeOfDay));
+        tod.m_TODLightingValues = times.ToDictionary(t => t, t => new TimeOfDayProperties.TODLightingValue
+        {
+            m_LightingDuration = new TimeOfDayProperties.LightingDuration { TimeAmount = t == TimeOfDayProperties.TimeOfDay.Night ? 4 : 2 },
+            m_LightingValues = new TimeOfDayProperties.LightingValues
+            {
+                LightColor = Color.Lerp(Color.white, new Color(1.0f, 0.5f, 0.2f), (float)t / times.Length),
+                Intensity = t == TimeOfDayProperties.TimeOfDay.Night ? 0.0f : 1.0f - (float)t / times.Length,
+                m_MoonIntensity = t == TimeOfDayProperties.TimeOfDay.Night ? 0.5f : 0.0f,
+                Rotation = new Vector3(10.0f + 20.0f * (int)t, 30.0f, 0.0f),
+                SkyColor = Color.Lerp(new Color(0.5f, 0.7f, 1.0f), new Color(0.05f, 0.05f, 0.2f), (float)t / (times.Length - 1)),
+                EquatorColor = Color.grey,
+                GroundColor = Color.black,
+                AmbientIntensity = 1.0f - 0.1f * (int)t,
+                DaySoundAmount = t == TimeOfDayProperties.TimeOfDay.Night ? 0.0f : 100.0f,
+            },
+        });
+    }
+
+    static void BuildStartGame()
+    {
+        SceneBuilder.Create<uiStartGame>("uiStartGame", SetUpStartGame);
+    }
+
+    static void SetUpStartGame(uiStartGame start)
+    {
+        foreach (uiScreen screen in new uiScreen[] { start.m_MainScreen, start.m_GameConfig, start.m_HouseRule, start.m_WaitRoom, start.m_LoreStore,
+            start.m_Lobby, start.m_ResumeBrowser, start.m_BetaDisclamer, start.m_PrepareToDie })
+        {
+            screen.gameObject.SetActive(false);
+        }
+        start.m_CreateCharacterRoot.gameObject.SetActive(false);
+        Wire(start.m_PrepareToDie.gameObject.AddComponent<Button>(), start.OnPrepareToDie);
+        Child("Label", start.m_PrepareToDie.transform).gameObject.AddComponent<Text>().text = "Prepare to Die";
+
+        GameConfig config = start.m_GameConfig;
+        config.m_GameDefButtonPrefab.transform.SetParent(config.m_GameDefRoot, false);
+        Button defButton = config.m_GameDefButtonPrefab.gameObject.AddComponent<Button>();
+        config.m_GameDefButtonPrefab.m_UnitySelectable = defButton;
+        Wire(defButton, config.m_GameDefButtonPrefab.OnClick);
+        config.m_Trophies = Enumerable.Range(0, 3).Select(i => new GameConfig.Trophy { m_Back = Child("TrophyBack" + i, config.m_DungeonTrophyRoot.parent), m_Crown = Child("TrophyCrown" + i, config.m_DungeonTrophyRoot.parent) }).ToArray();
+        foreach (FTKInputFieldSelectable field in new[] { config.m_RoomMessage, config.m_Password })
+        {
+            field.transform.SetParent(Child(field.name + "Root", config.transform), false);
+            field.m_InputField = field.gameObject.AddComponent<InputField>();
+        }
+        config.m_RegionRoot.transform.SetParent(Child("RegionRoot", config.transform), false);
+        foreach (Dropdown dropdown in new[] { config.m_Difficulty, config.m_GameType, config.m_Region })
+        {
+            dropdown.captionText = Child("Label", dropdown.transform).gameObject.AddComponent<Text>();
+        }
+        config.m_Difficulty.onValueChanged.AddListener(config.OnChangeValueDiff);
+        config.m_GameType.onValueChanged.AddListener(config.OnChangeValueGameType);
+        config.m_Region.onValueChanged.AddListener(config.OnChangeValueRegion);
+        Wire(config.m_CreateGame, config.OnStartGame);
+        Wire(config.m_BackButton, config.OnBack);
+        Wire(config.m_HouseRuleButton, config.OnHouseRule);
+    }
+
+    static void Wire(Button _button, UnityAction _action)
+    {
+        _button.onClick.AddListener(_action);
     }
 
     static Transform Child(string _name, Transform _parent)

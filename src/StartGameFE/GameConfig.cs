@@ -268,8 +268,8 @@ namespace StartGameFE
 		public void OnChangeValueGameDef(string _gameDefName)
 		{
 			GameDefinition gameDefinition = GameDefManager.Instance.m_GameDefinitions[_gameDefName];
-			uiStartGame.Instance.m_GameDefName = gameDefinition.Name;
-			PlayerPrefs.SetString("GameDef", gameDefinition.Name);
+			uiStartGame.Instance.m_GameDefName = gameDefinition.name;
+			PlayerPrefs.SetString("GameDef", gameDefinition.name);
 			m_GameDefTitleText.text = gameDefinition.GetDisplayName();
 			m_GameDefInfo1Text.text = gameDefinition.GetDisplayInfoText();
 			m_GameDefInfo2Text.text = string.Empty;

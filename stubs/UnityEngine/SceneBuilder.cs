@@ -7,10 +7,16 @@ namespace UnityEngine
 {
     public static class SceneBuilder
     {
-        public const int Depth = 2;
+        public const int Depth = 3;
 
         /// <summary>The components in _also are added first, as a scene object holds them beside its script.</summary>
         public static T Create<T>(string _name, Transform _parent = null, params Type[] _also) where T : Component
+        {
+            return Create<T>(_name, null, _parent, _also);
+        }
+
+        /// <summary>_setup sets what the saved scene holds (values, inactive parts) before the scene wakes.</summary>
+        public static T Create<T>(string _name, Action<T> _setup, Transform _parent = null, params Type[] _also) where T : Component
         {
             GameObject go = new GameObject(_name);
             go.m_ActiveSelf = false;
@@ -21,6 +27,7 @@ namespace UnityEngine
             }
             T c = go.GetComponent<T>() ?? go.AddComponent<T>();
             Fill(c, Depth);
+            _setup?.Invoke(c);
             go.SetActive(true);
             return c;
         }
