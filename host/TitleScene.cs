@@ -98,6 +98,8 @@ public static class TitleScene
         Wire(start.m_PrepareToDie.gameObject.AddComponent<Button>(), start.OnPrepareToDie);
         Child("Label", start.m_PrepareToDie.transform).gameObject.AddComponent<Text>().text = "Prepare to Die";
 
+        SetUpLoreStore(start.m_LoreStore);
+
         GameConfig config = start.m_GameConfig;
         config.m_GameDefButtonPrefab.transform.SetParent(config.m_GameDefRoot, false);
         Button defButton = config.m_GameDefButtonPrefab.gameObject.AddComponent<Button>();
@@ -120,6 +122,10 @@ public static class TitleScene
         Wire(config.m_CreateGame, config.OnStartGame);
         Wire(config.m_BackButton, config.OnBack);
         Wire(config.m_HouseRuleButton, config.OnHouseRule);
+    }
+
+    static void SetUpLoreStore(uiLoreStore _store)
+    {
     }
 
     static void Wire(Button _button, UnityAction _action)
