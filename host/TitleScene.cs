@@ -15,6 +15,7 @@ public static class TitleScene
     public static void Build(bool _capture = false)
     {
         uiStartGame.gIsFirstTime = true;
+        uiStartGame.m_CloudCallbackResponse = null;
         foreach (Type manager in new[] { typeof(uiOptionsMenu), typeof(CameraCutManager), typeof(TableManager), typeof(FTKInput), typeof(FTKVersion),
             typeof(GameCheat), typeof(AudioManager), typeof(MessageCoordinator), typeof(GameStart), typeof(FTKHub),
             typeof(GameLogic), typeof(GameFlow), typeof(GameFlowMC), typeof(LorePersistence), typeof(VisualParams) })

@@ -16,6 +16,8 @@ public static class Scene
 
     public static string Empty()
     {
+        PhotonNetwork.Disconnect();
+        EngineLoop.RunFrame();
         EngineLoop.Reset();
         string data = Path.Combine(Path.GetTempPath(), "ftk-tests", Path.GetRandomFileName());
         Application.persistentDataPath = data;

@@ -253,7 +253,6 @@ namespace StartGameFE
 			{
 				SetPrefsInt("GameType", (int)m_GameModes[_v]);
 			}
-			SetPrefsInt("GameType", (int)m_GameModes[_v]);
 			GameLogic.Instance.m_GameMode = m_GameModes[_v];
 			bool flag = GameLogic.Instance.m_GameMode == GameLogic.GameMode.Multiplayer;
 			m_RoomMessage.transform.parent.gameObject.SetActive(flag);

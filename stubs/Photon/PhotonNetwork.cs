@@ -57,18 +57,19 @@ public static class PhotonNetwork
         return true;
     }
 
+    /// <summary>Leaves at once; the callbacks follow on the next frame.</summary>
     public static void Disconnect()
     {
+        if (connectionState == ConnectionState.Disconnected)
+        {
+            return;
+        }
+        bool wasInRoom = room != null;
+        LeaveRoom();
+        s_OfflineMode = false;
+        connectionState = ConnectionState.Disconnected;
         Defer(() =>
         {
-            if (connectionState == ConnectionState.Disconnected)
-            {
-                return;
-            }
-            bool wasInRoom = room != null;
-            LeaveRoom();
-            s_OfflineMode = false;
-            connectionState = ConnectionState.Disconnected;
             if (wasInRoom)
             {
                 Callback(b => b.OnLeftRoom());
