@@ -6,6 +6,29 @@ using Xunit;
 public class TitleSceneTests
 {
     [Fact]
+    public void HostStartsIntoTheTitleScene()
+    {
+        Scene.Empty();
+        TextWriter stdout = System.Console.Out;
+        TextReader stdin = System.Console.In;
+        StringWriter output = new StringWriter();
+        System.Console.SetOut(output);
+        System.Console.SetIn(new StringReader("bogus\nquit\n"));
+        try
+        {
+            Assert.Equal(0, Program.Main(new[] { "--data", Application.persistentDataPath }));
+        }
+        finally
+        {
+            System.Console.SetOut(stdout);
+            System.Console.SetIn(stdin);
+        }
+        Assert.Contains("uiStartGame/m_PrepareToDie/Label: \"Prepare to Die\"", output.ToString());
+        Assert.Contains("commands:", output.ToString());
+        Assert.NotNull(ContinueFSMManager.Instance);
+    }
+
+    [Fact]
     public void SetForTitleFromTheHostShowsTheSeasonsDioramaAndMaterial()
     {
         Scene.Title();
