@@ -126,6 +126,43 @@ public static class TitleScene
 
     static void SetUpLoreStore(uiLoreStore _store)
     {
+        UnityEngine.Object.DestroyImmediate(_store.m_ItemDisplay.gameObject);
+        UnityEngine.Object.DestroyImmediate(_store.m_LastSelected.gameObject);
+        UnityEngine.Object.DestroyImmediate(_store.m_SelectableParent.gameObject);
+        _store.m_SelectableParent = _store.m_ScrollRect.content;
+        _store.m_LoreRoot.SetParent(_store.m_SelectableParent, false);
+
+        Transform prefabs = Child("Prefabs", _store.transform);
+        prefabs.gameObject.SetActive(false);
+        _store.m_RowPrefab.transform.SetParent(prefabs, false);
+        _store.m_RowPrefab.AddComponent<GridLayoutGroup>().constraintCount = 3;
+        Child("Title", _store.m_RowPrefab.transform).gameObject.AddComponent<Text>();
+        UnityEngine.Object.DestroyImmediate(_store.m_CardPrefab);
+        _store.m_CardPrefab = SceneBuilder.Create<uiLoreCard>("m_CardPrefab", card =>
+        {
+            UnityEngine.Object.DestroyImmediate(card.m_UnitySelectable.gameObject);
+            card.m_UnitySelectable = card.gameObject.AddComponent<Button>();
+            ((Button)card.m_UnitySelectable).onClick.AddPersistentListener(card.OnClick);
+            card.m_CostDisplay.transform.SetParent(card.m_CostRoot, false);
+            card.m_CostImage.transform.SetParent(card.m_CostRoot, false);
+            card.m_Highlight.gameObject.SetActive(false);
+        }, prefabs).gameObject;
+
+        Transform open = Child("LoreStoreButton", _store.GetComponentInParent<uiStartGame>().m_MainScreen.transform);
+        Child("Label", open).gameObject.AddComponent<Text>().text = "Lore Store";
+        Wire(open.gameObject.AddComponent<Button>(), () =>
+        {
+            uiScreen.CloseCurrent();
+            _store.gameObject.SetActive(true);
+            _store.Show();
+        });
+
+        uiLoreConfirm confirm = _store.m_ConfirmHud;
+        UnityEngine.Object.DestroyImmediate(confirm.m_Owner.gameObject);
+        confirm.m_Owner = _store;
+        Wire(Child("Yes", confirm.m_ChoiceButtons).gameObject.AddComponent<Button>(), confirm.OnYes);
+        Wire(Child("No", confirm.m_ChoiceButtons).gameObject.AddComponent<Button>(), confirm.OnNo);
+        Wire(Child("Okay", confirm.m_OkayButtons).gameObject.AddComponent<Button>(), confirm.OnOkay);
     }
 
     static void Wire(Button _button, UnityAction _action)

@@ -40,9 +40,8 @@ public class uiLoreCard : uiFTKButton
 		// Cost text is set for every state but only shown while revealed.
 		m_CostDisplay.text = m_LoreItem.GetLoreCost().ToString();
 		m_LoreImage.sprite = m_LoreItem.m_Render;
-		// m_UnlockStageIndex indexes the lock icon array directly, so every item reaching a card
-		// needs an index inside that array's range.
-		m_LockedImage.sprite = FTKUI.Instance.m_LoreLockIcons[m_LoreItem.m_UnlockStageIndex];
+		// Entries of stage -1 have no stage and show the first stage's lock.
+		m_LockedImage.sprite = FTKUI.Instance.m_LoreLockIcons[Mathf.Max(0, m_LoreItem.m_UnlockStageIndex)];
 		// Unlocked wins over revealed, so a bought item never shows a price again.
 		if (_li.IsUnlock())
 		{

@@ -125,10 +125,6 @@ namespace StartGameFE
 					list4.AddRange(list3);
 					if (list4.Count > 0)
 					{
-						// num counts every category in the group, including empty ones, so the key
-						// is set only when the group's first category has items; otherwise later
-						// items go to the key left from an earlier group, or to None if none was
-						// set.
 						if (num == 0)
 						{
 							key = FTK_loreCategory.GetEnum(item2.m_ID);
@@ -159,7 +155,7 @@ namespace StartGameFE
 							dictionary2[key].Add(FTK_loreItem.GetEnum(item3.m_ID));
 						}
 					}
-					num++;
+					num += list4.Count;
 				}
 			}
 			CreateItemCardsWithNavigation(dictionary2);
