@@ -30,7 +30,14 @@ public static class Program
         string line;
         while ((line = Console.ReadLine()) != null && line.Trim() != "quit")
         {
-            Console.Write(shell.Execute(line));
+            try
+            {
+                Console.Write(shell.Execute(line));
+            }
+            catch (Exception xcp)
+            {
+                Debug.LogException(xcp);
+            }
         }
         return 0;
     }

@@ -105,7 +105,7 @@ public static class TitleScene
         config.m_GameDefButtonPrefab.transform.SetParent(config.m_GameDefRoot, false);
         Button defButton = config.m_GameDefButtonPrefab.gameObject.AddComponent<Button>();
         config.m_GameDefButtonPrefab.m_UnitySelectable = defButton;
-        Wire(defButton, config.m_GameDefButtonPrefab.OnClick);
+        defButton.onClick.AddPersistentListener(config.m_GameDefButtonPrefab.OnClick);
         config.m_Trophies = Enumerable.Range(0, 3).Select(i => new GameConfig.Trophy { m_Back = Child("TrophyBack" + i, config.m_DungeonTrophyRoot.parent), m_Crown = Child("TrophyCrown" + i, config.m_DungeonTrophyRoot.parent) }).ToArray();
         foreach (FTKInputFieldSelectable field in new[] { config.m_RoomMessage, config.m_Password })
         {
