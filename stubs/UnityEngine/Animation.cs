@@ -38,7 +38,6 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public AnimatorCullingMode cullingMode;
-        public float speed = 1.0f;
         string m_State = string.Empty;
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int _layer)
@@ -55,16 +54,5 @@ namespace UnityEngine
         {
         }
 
-        public void SetBool(string _name, bool _value)
-        {
-        }
-
-        public void SetFloat(string _name, float _value)
-        {
-        }
-
-        public void SetInteger(string _name, int _value)
-        {
-        }
     }
 }

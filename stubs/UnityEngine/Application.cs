@@ -4,12 +4,6 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform
-    {
-        WindowsPlayer = 2,
-        LinuxPlayer = 13,
-    }
-
     public static class Application
     {
         public delegate void LogCallback(string _condition, string _stackTrace, LogType _type);
@@ -34,26 +28,11 @@ namespace UnityEngine
 
         public static string dataPath { get { return Path.Combine(persistentDataPath, "Data"); } }
         public static bool isPlaying { get { return true; } }
-        public static bool isEditor { get { return false; } }
-        public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-        public static string version = "1.0";
-        public static int targetFrameRate = -1;
-        public static bool runInBackground;
-        public static bool isQuitting { get; private set; }
 
         internal static void RaiseLog(string _text, LogType _type)
         {
             logMessageReceived?.Invoke(_text, Environment.StackTrace, _type);
         }
 
-        public static void Quit()
-        {
-            isQuitting = true;
-        }
-
-        public static void OpenURL(string _url)
-        {
-            Debug.Log("OpenURL " + _url);
-        }
     }
 }

@@ -16,14 +16,7 @@ namespace UnityEngine
     {
         public RenderTexture targetTexture;
         public RenderingPath renderingPath = RenderingPath.UsePlayerSettings;
-        public float fieldOfView = 60.0f;
-        public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000.0f;
-        public bool orthographic;
-        public float orthographicSize = 5.0f;
-        public int cullingMask = -1;
         public float depth;
-        public Color backgroundColor = Color.black;
 
         public static Camera main
         {
@@ -39,7 +32,6 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public Material material;
-        public Material sharedMaterial;
         Material[] m_Materials = new Material[0];
 
         public Material[] materials
@@ -48,11 +40,6 @@ namespace UnityEngine
             set { m_Materials = value; }
         }
 
-        public Material[] sharedMaterials
-        {
-            get { return m_Materials; }
-            set { m_Materials = value; }
-        }
     }
 
     public class MeshRenderer : Renderer
@@ -74,7 +61,6 @@ namespace UnityEngine
     {
         public Color color = Color.white;
         public float intensity = 1.0f;
-        public float range = 10.0f;
         public LightType type = LightType.Point;
     }
 }

@@ -45,22 +45,12 @@ namespace UnityEngine
     {
         readonly Func<bool> m_Predicate;
 
-        public WaitUntil(Func<bool> _predicate)
-        {
-            m_Predicate = _predicate;
-        }
-
         public override bool keepWaiting { get { return !m_Predicate(); } }
     }
 
     public sealed class WaitWhile : CustomYieldInstruction
     {
         readonly Func<bool> m_Predicate;
-
-        public WaitWhile(Func<bool> _predicate)
-        {
-            m_Predicate = _predicate;
-        }
 
         public override bool keepWaiting { get { return m_Predicate(); } }
     }
@@ -69,12 +59,6 @@ namespace UnityEngine
     {
         public float waitTime;
         readonly float m_Until;
-
-        public WaitForSecondsRealtime(float _time)
-        {
-            waitTime = _time;
-            m_Until = Time.realtimeSinceStartup + _time;
-        }
 
         public override bool keepWaiting { get { return Time.realtimeSinceStartup < m_Until; } }
     }

@@ -46,11 +46,6 @@ namespace UnityEngine
             Write(LogType.Warning, _message);
         }
 
-        public static void LogWarningFormat(string _format, params object[] _args)
-        {
-            Write(LogType.Warning, string.Format(_format, _args));
-        }
-
         public static void LogError(object _message)
         {
             Write(LogType.Error, _message);
@@ -59,11 +54,6 @@ namespace UnityEngine
         public static void LogError(object _message, Object _context)
         {
             Write(LogType.Error, _message);
-        }
-
-        public static void LogErrorFormat(string _format, params object[] _args)
-        {
-            Write(LogType.Error, string.Format(_format, _args));
         }
 
         public static void LogException(Exception _exception)

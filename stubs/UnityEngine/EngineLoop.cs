@@ -24,7 +24,6 @@ namespace UnityEngine
             public MonoBehaviour m_Owner;
             public string m_Method;
             public float m_Time;
-            public float m_Repeat;
         }
 
         static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
@@ -225,9 +224,9 @@ namespace UnityEngine
             Finish(_r);
         }
 
-        internal static void Invoke(MonoBehaviour _owner, string _method, float _delay, float _repeat)
+        internal static void Invoke(MonoBehaviour _owner, string _method, float _delay)
         {
-            s_Invokes.Add(new PendingInvoke { m_Owner = _owner, m_Method = _method, m_Time = Time.time + _delay, m_Repeat = _repeat });
+            s_Invokes.Add(new PendingInvoke { m_Owner = _owner, m_Method = _method, m_Time = Time.time + _delay });
         }
 
         internal static void CancelInvoke(MonoBehaviour _owner, string _method)
@@ -248,14 +247,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                if (i.m_Repeat > 0.0f)
-                {
-                    i.m_Time += i.m_Repeat;
-                }
-                else
-                {
-                    s_Invokes.Remove(i);
-                }
+                s_Invokes.Remove(i);
                 if (i.m_Owner != null && i.m_Owner.isActiveAndEnabled)
                 {
                     i.m_Owner.Message(i.m_Method);

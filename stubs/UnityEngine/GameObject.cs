@@ -70,21 +70,10 @@ namespace UnityEngine
             {
                 return;
             }
-            List<MonoBehaviour> before = Behaviours(true).Where(b => b.IsLive).ToList();
             m_ActiveSelf = _value;
-            if (_value)
+            foreach (MonoBehaviour b in Behaviours(true))
             {
-                foreach (MonoBehaviour b in Behaviours(true))
-                {
-                    b.CheckLive();
-                }
-            }
-            else
-            {
-                foreach (MonoBehaviour b in before)
-                {
-                    b.CheckLive();
-                }
+                b.CheckLive();
             }
         }
 
@@ -219,16 +208,6 @@ namespace UnityEngine
                 }
             }
             return null;
-        }
-
-        public static GameObject FindWithTag(string _tag)
-        {
-            return s_All.FirstOrDefault(g => g.activeInHierarchy && g.tag == _tag);
-        }
-
-        public static GameObject FindGameObjectWithTag(string _tag)
-        {
-            return FindWithTag(_tag);
         }
 
         public void SendMessage(string _method)

@@ -8,16 +8,12 @@ namespace UnityEngine
         public const float PI = (float)Math.PI;
         public const float Deg2Rad = PI / 180.0f;
         public const float Rad2Deg = 180.0f / PI;
-        public const float Infinity = float.PositiveInfinity;
-        public const float NegativeInfinity = float.NegativeInfinity;
-        public const float Epsilon = float.Epsilon;
 
         public static float Clamp(float _v, float _min, float _max) { return _v < _min ? _min : _v > _max ? _max : _v; }
         public static int Clamp(int _v, int _min, int _max) { return _v < _min ? _min : _v > _max ? _max : _v; }
         public static float Clamp01(float _v) { return Clamp(_v, 0.0f, 1.0f); }
         public static float Lerp(float _a, float _b, float _t) { return _a + (_b - _a) * Clamp01(_t); }
         public static float LerpUnclamped(float _a, float _b, float _t) { return _a + (_b - _a) * _t; }
-        public static float InverseLerp(float _a, float _b, float _v) { return _a != _b ? Clamp01((_v - _a) / (_b - _a)) : 0.0f; }
         public static float Max(float _a, float _b) { return Math.Max(_a, _b); }
         public static int Max(int _a, int _b) { return Math.Max(_a, _b); }
         public static float Max(params float[] _v) { float m = _v[0]; foreach (float f in _v) m = Math.Max(m, f); return m; }
@@ -32,15 +28,9 @@ namespace UnityEngine
         public static float Cos(float _f) { return (float)Math.Cos(_f); }
         public static float Atan2(float _y, float _x) { return (float)Math.Atan2(_y, _x); }
         public static float Floor(float _f) { return (float)Math.Floor(_f); }
-        public static float Ceil(float _f) { return (float)Math.Ceiling(_f); }
         public static float Round(float _f) { return (float)Math.Round(_f, MidpointRounding.ToEven); }
-        public static int FloorToInt(float _f) { return (int)Math.Floor(_f); }
-        public static int CeilToInt(float _f) { return (int)Math.Ceiling(_f); }
         public static int RoundToInt(float _f) { return (int)Math.Round(_f, MidpointRounding.ToEven); }
-        public static bool Approximately(float _a, float _b) { return Math.Abs(_b - _a) < Math.Max(1e-6f * Math.Max(Math.Abs(_a), Math.Abs(_b)), 1e-5f); }
         public static float Repeat(float _t, float _length) { return Clamp(_t - Floor(_t / _length) * _length, 0.0f, _length); }
-        public static float MoveTowards(float _cur, float _target, float _maxDelta) { return Math.Abs(_target - _cur) <= _maxDelta ? _target : _cur + Sign(_target - _cur) * _maxDelta; }
-        public static float SmoothStep(float _from, float _to, float _t) { _t = Clamp01(_t); _t = -2.0f * _t * _t * _t + 3.0f * _t * _t; return _to * _t + _from * (1.0f - _t); }
 
         static readonly int[] s_Perm = MakePermutation();
 

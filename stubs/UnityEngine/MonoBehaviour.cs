@@ -127,12 +127,7 @@ namespace UnityEngine
 
         public void Invoke(string _method, float _delay)
         {
-            EngineLoop.Invoke(this, _method, _delay, -1.0f);
-        }
-
-        public void InvokeRepeating(string _method, float _delay, float _repeatRate)
-        {
-            EngineLoop.Invoke(this, _method, _delay, _repeatRate);
+            EngineLoop.Invoke(this, _method, _delay);
         }
 
         public void CancelInvoke()
@@ -150,9 +145,5 @@ namespace UnityEngine
             return EngineLoop.IsInvoking(this, _method);
         }
 
-        public static void print(object _message)
-        {
-            Debug.Log(_message);
-        }
     }
 }

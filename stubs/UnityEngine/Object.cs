@@ -14,11 +14,6 @@ namespace UnityEngine
 
         public virtual string name { get { return m_Name; } set { m_Name = value; } }
 
-        public int GetInstanceID()
-        {
-            return m_InstanceId;
-        }
-
         public override string ToString()
         {
             return name + " (" + GetType().Name + ")";
@@ -83,10 +78,6 @@ namespace UnityEngine
         internal virtual void DestroyNow()
         {
             m_Destroyed = true;
-        }
-
-        public static void DontDestroyOnLoad(Object _o)
-        {
         }
 
         public static T FindObjectOfType<T>() where T : Object
@@ -154,9 +145,4 @@ namespace UnityEngine
         }
     }
 
-    public enum HideFlags
-    {
-        None = 0,
-        HideAndDontSave = 61,
-    }
 }

@@ -63,16 +63,6 @@ namespace UnityEngine
             return Get(_key, _default);
         }
 
-        public static void SetFloat(string _key, float _value)
-        {
-            Set(_key, _value);
-        }
-
-        public static float GetFloat(string _key, float _default = 0.0f)
-        {
-            return Get(_key, _default);
-        }
-
         public static void SetString(string _key, string _value)
         {
             Set(_key, _value);
@@ -94,12 +84,6 @@ namespace UnityEngine
             {
                 Save();
             }
-        }
-
-        public static void DeleteAll()
-        {
-            Prefs.Clear();
-            Save();
         }
 
         public static void Save()

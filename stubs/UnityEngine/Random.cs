@@ -5,11 +5,6 @@ namespace UnityEngine
     {
         static System.Random s_Random = new System.Random();
 
-        public static void InitState(int _seed)
-        {
-            s_Random = new System.Random(_seed);
-        }
-
         public static float value { get { return (float)s_Random.NextDouble(); } }
 
         public static int Range(int _min, int _max)
@@ -22,18 +17,5 @@ namespace UnityEngine
             return _min + (float)s_Random.NextDouble() * (_max - _min);
         }
 
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                Vector3 v;
-                do
-                {
-                    v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
-                }
-                while (v.sqrMagnitude > 1.0f);
-                return v;
-            }
-        }
     }
 }

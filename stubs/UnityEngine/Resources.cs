@@ -63,8 +63,5 @@ namespace UnityEngine
             return all.ToArray();
         }
 
-        public static void UnloadUnusedAssets()
-        {
-        }
     }
 }

@@ -43,7 +43,8 @@ namespace UnityEngine
             Transform owner = (_target as Component)?.transform;
             foreach (FieldInfo f in Cloner.SerializedFields(_target.GetType()))
             {
-                if (f.GetValue(_target) != null && !(f.GetValue(_target) is Object o && o == null))
+                object current = f.GetValue(_target);
+                if (current != null && !(current is Object o && o == null))
                 {
                     continue;
                 }

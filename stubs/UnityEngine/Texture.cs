@@ -18,19 +18,11 @@ namespace UnityEngine
         Clamp,
     }
 
-    public enum FilterMode
-    {
-        Point,
-        Bilinear,
-        Trilinear,
-    }
-
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
         public TextureWrapMode wrapMode;
-        public FilterMode filterMode;
     }
 
     public class Texture2D : Texture
@@ -62,16 +54,6 @@ namespace UnityEngine
                     m_Pixels[(y + _destY) * width + x + _destX] = new Color32(0, 0, 0, 255);
                 }
             }
-        }
-
-        public void SetPixel(int _x, int _y, Color _c)
-        {
-            m_Pixels[_y * width + _x] = new Color32((byte)(_c.r * 255), (byte)(_c.g * 255), (byte)(_c.b * 255), (byte)(_c.a * 255));
-        }
-
-        public Color GetPixel(int _x, int _y)
-        {
-            return m_Pixels[_y * width + _x];
         }
 
         public void Apply()
@@ -158,9 +140,6 @@ namespace UnityEngine
             return true;
         }
 
-        public void Release()
-        {
-        }
     }
 
     public class Sprite : Object

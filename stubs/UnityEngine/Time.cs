@@ -8,11 +8,7 @@ namespace UnityEngine
 
         public static float time { get { return (float)s_Time; } }
         public static float deltaTime { get { return Step * timeScale; } }
-        public static float unscaledDeltaTime { get { return Step; } }
-        public static float unscaledTime { get { return (float)s_Time; } }
         public static float realtimeSinceStartup { get { return (float)s_Time; } }
-        public static float timeSinceLevelLoad { get { return (float)s_Time; } }
-        public static float fixedDeltaTime = Step;
         public static float timeScale = 1.0f;
         public static float maximumDeltaTime = 0.3333333f;
         public static int frameCount { get; private set; }

@@ -30,13 +30,12 @@ namespace UnityEngine
 
         public void SetParent(Transform _parent, bool _worldPositionStays)
         {
-            if (_parent == m_Parent && !ReferenceEquals(_parent, null) == !ReferenceEquals(m_Parent, null))
+            if (ReferenceEquals(_parent, m_Parent))
             {
                 return;
             }
             Vector3 pos = position;
             Quaternion rot = rotation;
-            List<MonoBehaviour> before = gameObject.Behaviours(true).Where(b => b.IsLive).ToList();
             m_Parent?.m_Children.Remove(this);
             m_Parent = _parent;
             m_Parent?.m_Children.Add(this);
@@ -45,7 +44,7 @@ namespace UnityEngine
                 position = pos;
                 rotation = rot;
             }
-            foreach (MonoBehaviour b in before.Union(gameObject.Behaviours(true)))
+            foreach (MonoBehaviour b in gameObject.Behaviours(true))
             {
                 b.CheckLive();
             }
@@ -59,45 +58,6 @@ namespace UnityEngine
         public int GetSiblingIndex()
         {
             return m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this);
-        }
-
-        public void SetSiblingIndex(int _index)
-        {
-            if (m_Parent != null)
-            {
-                m_Parent.m_Children.Remove(this);
-                m_Parent.m_Children.Insert(Mathf.Clamp(_index, 0, m_Parent.m_Children.Count), this);
-            }
-        }
-
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
-        public void SetAsLastSibling()
-        {
-            SetSiblingIndex(int.MaxValue);
-        }
-
-        public void DetachChildren()
-        {
-            foreach (Transform t in m_Children.ToList())
-            {
-                t.SetParent(null);
-            }
-        }
-
-        public bool IsChildOf(Transform _parent)
-        {
-            for (Transform t = this; t != null; t = t.m_Parent)
-            {
-                if (t == _parent)
-                {
-                    return true;
-                }
-            }
-            return false;
         }
 
         public Transform Find(string _path)
@@ -168,12 +128,6 @@ namespace UnityEngine
             set { rotation = Quaternion.Euler(value); }
         }
 
-        public Vector3 localEulerAngles
-        {
-            get { return localRotation.eulerAngles; }
-            set { localRotation = Quaternion.Euler(value); }
-        }
-
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 right { get { return rotation * Vector3.right; } }
         public Vector3 up { get { return rotation * Vector3.up; } }
@@ -188,16 +142,6 @@ namespace UnityEngine
             Vector3 s = lossyScale;
             Vector3 v = Quaternion.Inverse(rotation) * (_p - position);
             return new Vector3(v.x / s.x, v.y / s.y, v.z / s.z);
-        }
-
-        public void Translate(Vector3 _v)
-        {
-            position += rotation * _v;
-        }
-
-        public void Rotate(Vector3 _euler)
-        {
-            localRotation = localRotation * Quaternion.Euler(_euler);
         }
 
         public void LookAt(Vector3 _target)

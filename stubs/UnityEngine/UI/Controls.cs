@@ -10,11 +10,7 @@ namespace UnityEngine.UI
     public struct ColorBlock
     {
         public Color normalColor;
-        public Color highlightedColor;
-        public Color pressedColor;
         public Color disabledColor;
-        public float colorMultiplier;
-        public float fadeDuration;
     }
 
     [Serializable]
@@ -41,7 +37,6 @@ namespace UnityEngine.UI
         public bool interactable = true;
         public Navigation navigation;
         public ColorBlock colors;
-        public Graphic targetGraphic;
 
         public virtual void Select()
         {
@@ -57,11 +52,6 @@ namespace UnityEngine.UI
 
         public virtual void OnDeselect(BaseEventData _eventData)
         {
-        }
-
-        public bool IsInteractable()
-        {
-            return interactable;
         }
     }
 
@@ -122,7 +112,6 @@ namespace UnityEngine.UI
         public class OptionData
         {
             public string text;
-            public Sprite image;
 
             public OptionData()
             {
@@ -210,21 +199,9 @@ namespace UnityEngine.UI
         }
 
         public string text = string.Empty;
-        public int characterLimit;
-        public Text textComponent;
-        public SubmitEvent onEndEdit = new SubmitEvent();
         public SubmitEvent onValueChanged = new SubmitEvent();
         public bool isFocused { get; private set; }
 
-        public void ActivateInputField()
-        {
-            isFocused = true;
-        }
-
-        public void DeactivateInputField()
-        {
-            isFocused = false;
-        }
     }
 
     public class Scrollbar : Selectable
@@ -235,10 +212,6 @@ namespace UnityEngine.UI
     public class ScrollRect : UIBehaviour
     {
         public RectTransform content;
-        public RectTransform viewport;
-        public float verticalNormalizedPosition = 1.0f;
-        public float horizontalNormalizedPosition;
-        public Scrollbar verticalScrollbar;
     }
 
     public class LayoutGroup : UIBehaviour
@@ -247,8 +220,6 @@ namespace UnityEngine.UI
 
     public class GridLayoutGroup : LayoutGroup
     {
-        public Vector2 cellSize = new Vector2(100, 100);
-        public Vector2 spacing;
         public int constraintCount = 2;
     }
 
@@ -266,8 +237,5 @@ namespace UnityEngine.UI
         {
         }
 
-        public static void MarkLayoutForRebuild(RectTransform _rect)
-        {
-        }
     }
 }

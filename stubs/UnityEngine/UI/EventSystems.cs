@@ -17,7 +17,6 @@ namespace UnityEngine.EventSystems
         public InputButton button;
         public Vector2 position;
         public GameObject pointerEnter;
-        public int clickCount = 1;
 
         public PointerEventData(EventSystem _eventSystem)
         {

@@ -35,16 +35,6 @@ namespace UnityEngine.Events
             m_Listeners.Add(_call);
         }
 
-        public void RemoveListener(UnityAction _call)
-        {
-            m_Listeners.Remove(_call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            m_Listeners.Clear();
-        }
-
         public void Invoke()
         {
             foreach (PersistentCall c in m_PersistentCalls.Where(c => c.m_Target != null))
@@ -67,16 +57,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> _call)
         {
             m_Listeners.Add(_call);
-        }
-
-        public void RemoveListener(UnityAction<T0> _call)
-        {
-            m_Listeners.Remove(_call);
-        }
-
-        public void RemoveAllListeners()
-        {
-            m_Listeners.Clear();
         }
 
         public void Invoke(T0 _arg0)

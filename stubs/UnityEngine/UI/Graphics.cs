@@ -7,14 +7,9 @@ namespace UnityEngine.UI
     {
         public Color color = Color.white;
         public Material material;
-        public bool raycastTarget = true;
 
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
 
-        public void CrossFadeAlpha(float _alpha, float _duration, bool _ignoreTimeScale)
-        {
-            color = new Color(color.r, color.g, color.b, _alpha);
-        }
     }
 
     public class MaskableGraphic : Graphic
@@ -25,8 +20,6 @@ namespace UnityEngine.UI
     {
         public string text = string.Empty;
         public FontStyle fontStyle;
-        public int fontSize = 14;
-        public TextAnchor alignment;
     }
 
     public class Image : MaskableGraphic
@@ -41,13 +34,11 @@ namespace UnityEngine.UI
 
         public Sprite sprite;
         public Type type;
-        public float fillAmount = 1.0f;
     }
 
     public class RawImage : MaskableGraphic
     {
         public Texture texture;
-        public Rect uvRect = new Rect(0, 0, 1, 1);
     }
 }
 
@@ -61,28 +52,13 @@ namespace UnityEngine
         BoldAndItalic,
     }
 
-    public enum TextAnchor
-    {
-        UpperLeft,
-        UpperCenter,
-        UpperRight,
-        MiddleLeft,
-        MiddleCenter,
-        MiddleRight,
-        LowerLeft,
-        LowerCenter,
-        LowerRight,
-    }
-
     public class CanvasGroup : Component
     {
         public float alpha = 1.0f;
         public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 
     public class Canvas : Behaviour
     {
-        public int sortingOrder;
     }
 }
