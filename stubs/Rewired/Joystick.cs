@@ -1,13 +1,10 @@
-// Stands in for Rewired's Joystick: no device is attached here; a host or test taps its buttons.
-using UnityEngine;
-
+// Stands in for Rewired's Joystick: a joystick the scene lists; with no device attached, its buttons are never down.
 namespace Rewired
 {
     public class Joystick
     {
         public int id;
         public string name;
-        int m_TapFrame = -1;
 
         public Joystick(int _id, string _name)
         {
@@ -15,19 +12,14 @@ namespace Rewired
             name = _name;
         }
 
-        public void Tap()
-        {
-            m_TapFrame = Time.frameCount + 1;
-        }
-
         public bool GetAnyButton()
         {
-            return m_TapFrame == Time.frameCount;
+            return false;
         }
 
         public bool GetAnyButtonUp()
         {
-            return m_TapFrame == Time.frameCount;
+            return false;
         }
     }
 }

@@ -1,6 +1,5 @@
-// Stands in for Rewired's Player: no input device here; buttons are down only in the frame after a host or test taps them.
+// Stands in for Rewired's Player: there is no input device here, so no button is ever down.
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace Rewired
 {
@@ -37,27 +36,15 @@ namespace Rewired
         }
 
         public readonly ControllerHelper controllers = new ControllerHelper();
-        readonly HashSet<string> m_Tapped = new HashSet<string>();
-        int m_TapFrame = -1;
-
-        public void Tap(string _action)
-        {
-            if (m_TapFrame != Time.frameCount + 1)
-            {
-                m_Tapped.Clear();
-                m_TapFrame = Time.frameCount + 1;
-            }
-            m_Tapped.Add(_action);
-        }
 
         public bool GetButtonDown(string _action)
         {
-            return m_TapFrame == Time.frameCount && m_Tapped.Contains(_action);
+            return false;
         }
 
         public bool GetAnyButtonUp()
         {
-            return m_TapFrame == Time.frameCount;
+            return false;
         }
     }
 }
