@@ -14,11 +14,7 @@ namespace UnityEngine
 
         public static string persistentDataPath
         {
-            get
-            {
-                Directory.CreateDirectory(s_PersistentDataPath);
-                return s_PersistentDataPath;
-            }
+            get { return s_PersistentDataPath; }
             set
             {
                 s_PersistentDataPath = Path.GetFullPath(value);

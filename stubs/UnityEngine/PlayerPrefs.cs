@@ -88,6 +88,7 @@ namespace UnityEngine
 
         public static void Save()
         {
+            Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllText(FilePath, JsonConvert.SerializeObject(Prefs));
         }
     }
