@@ -100,6 +100,7 @@ public static class TitleScene
         Child("Label", start.m_PrepareToDie.transform).gameObject.AddComponent<Text>().text = "Prepare to Die";
 
         SetUpLoreStore(start.m_LoreStore);
+        SetUpResume(start);
 
         GameConfig config = start.m_GameConfig;
         config.m_GameDefButtonPrefab.transform.SetParent(config.m_GameDefRoot, false);
@@ -164,6 +165,22 @@ public static class TitleScene
         Wire(Child("Yes", confirm.m_ChoiceButtons).gameObject.AddComponent<Button>(), confirm.OnYes);
         Wire(Child("No", confirm.m_ChoiceButtons).gameObject.AddComponent<Button>(), confirm.OnNo);
         Wire(Child("Okay", confirm.m_OkayButtons).gameObject.AddComponent<Button>(), confirm.OnOkay);
+    }
+
+    static void SetUpResume(uiStartGame _start)
+    {
+        ResumeBrowser browser = _start.m_ResumeBrowser;
+        Transform prefabs = Child("Prefabs", browser.transform);
+        prefabs.gameObject.SetActive(false);
+        UnityEngine.Object.DestroyImmediate(browser.m_RunPrefab.gameObject);
+        browser.m_RunPrefab = Child("m_RunPrefab", prefabs).gameObject.AddComponent<Button>();
+        Child("Label", browser.m_RunPrefab.transform).gameObject.AddComponent<Text>();
+
+        uiCharacterCreateRoot root = _start.m_CreateCharacterRoot;
+        root.m_CreateUIPrefab.transform.SetParent(Child("Prefabs", root.transform), false);
+        root.m_CreateUIPrefab.transform.parent.gameObject.SetActive(false);
+        root.m_CreateUIPrefab.m_PlayerNameInput.m_InputField = root.m_CreateUIPrefab.m_PlayerNameInput.gameObject.AddComponent<InputField>();
+        root.m_CreateUITargets = Enumerable.Range(0, GameFlowMC.gMaxPlayers).Select(i => Child("Slot" + i, root.m_UIRoot)).ToArray();
     }
 
     static void Wire(Button _button, UnityAction _action)

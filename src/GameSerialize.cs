@@ -2,6 +2,8 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Text;
+using FullInspector;
+using UnityEngine;
 
 /// <summary>
 /// A saved run: its summary and the serialized game and players.
@@ -30,34 +32,90 @@ public class GameSerialize
     public GameStates m_GameStates = new GameStates();
     public PlayerSerialize[] m_PlayerSerialize = new PlayerSerialize[0];
 
+    static readonly Encoding s_Encoding = new UTF8Encoding(false, true);
+
+    /// <summary>
+    /// The content gzipped, or null when it cannot be encoded.
+    /// </summary>
     public static byte[] Compress(string _content)
     {
-        MemoryStream output = new MemoryStream();
-        using (GZipStream zip = new GZipStream(output, CompressionLevel.Optimal))
+        try
         {
-            byte[] bytes = Encoding.UTF8.GetBytes(_content);
-            zip.Write(bytes, 0, bytes.Length);
+            MemoryStream output = new MemoryStream();
+            using (GZipStream zip = new GZipStream(output, CompressionLevel.Optimal))
+            {
+                byte[] bytes = s_Encoding.GetBytes(_content);
+                zip.Write(bytes, 0, bytes.Length);
+            }
+            return output.ToArray();
         }
-        return output.ToArray();
+        catch (Exception e)
+        {
+            Debug.LogError("Compress failed: " + e.Message);
+            return null;
+        }
     }
 
+    /// <summary>
+    /// A file's content: gzipped as Compress writes it, or plain as the old saves kept it.
+    /// </summary>
+    public static string Decompress(byte[] _data)
+    {
+        if (_data.Length < 2 || _data[0] != 0x1f || _data[1] != 0x8b)
+        {
+            return s_Encoding.GetString(_data);
+        }
+        using (GZipStream zip = new GZipStream(new MemoryStream(_data), CompressionMode.Decompress))
+        using (StreamReader reader = new StreamReader(zip, s_Encoding))
+        {
+            return reader.ReadToEnd();
+        }
+    }
+
+    /// <summary>
+    /// The run's summary, or null when the file is not a save.
+    /// </summary>
     public static GameInfo GetGameInfo(string _file)
     {
-        throw new NotImplementedException();
+        try
+        {
+            return GetGameSerialize(_file).m_GameInfo;
+        }
+        catch (Exception e)
+        {
+            Debug.LogError("Not a saved game: " + _file + " (" + e.Message + ")");
+            return null;
+        }
     }
 
     public static GameSerialize GetGameSerialize(string _file)
     {
-        throw new NotImplementedException();
+        string content = Decompress(File.ReadAllBytes(_file));
+        GameSerialize gs = SerializationHelpers.DeserializeFromContent<GameSerialize, FullSerializerSerializer>(content);
+        if (gs == null)
+        {
+            throw new InvalidDataException("empty save");
+        }
+        return gs;
     }
 
     public static void Load(string _file, uiStartGame.OnLoadGameFinishedDelegate _callOnFinished)
     {
-        throw new NotImplementedException();
+        GameSerialize gs;
+        try
+        {
+            gs = GetGameSerialize(_file);
+        }
+        catch (Exception e)
+        {
+            Debug.LogError("Load game failed: " + _file + " (" + e.Message + ")");
+            return;
+        }
+        _callOnFinished(gs);
     }
 
     public void DeserializeFinal(Action _callOnFinished)
     {
-        throw new NotImplementedException();
+        _callOnFinished();
     }
 }

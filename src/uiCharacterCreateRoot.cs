@@ -23,7 +23,12 @@ public class uiCharacterCreateRoot : MonoBehaviour
 
     public uiQuickPlayerCreate CreateUI(int _slot, string _name, string _serializedData)
     {
-        throw new System.NotImplementedException();
+        uiQuickPlayerCreate ui = Instantiate(m_CreateUIPrefab, m_CreateUITargets[_slot], false);
+        ui.m_TurnIndex = _slot;
+        ui.m_SerializedData = _serializedData;
+        ui.m_PlayerNameInput.text = _name;
+        uiStartGame.Instance.RegisterUI(ui);
+        return ui;
     }
 
     public void RemoveFromSelectable(FTKSelectable _selectable)

@@ -308,7 +308,7 @@ public class uiStartGame : FTKNetworkMC, OnOffManager.ISingleton
 
         // Produces the save folder, then the definition's file name, an underscore and the mode
         // file. For solo this ends in "_solo.bin". An unknown mode leaves the mode part empty.
-        string file = SAVE_PATH_SLASH + real_name + "_" + saveMode;
+        string file = GetSavePathSlash() + real_name + "_" + saveMode;
         return file;
     }
 

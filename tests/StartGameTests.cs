@@ -129,9 +129,9 @@ public class StartGameTests
     public void SaveNamesFollowTheAdventureModeAndDate()
     {
         string data = Scene.Title();
-        Assert.Equal(uiStartGame.SAVE_PATH_SLASH + "kingdom_solo.bin", Start.GetSaveFileFullName("Kingdom", GameLogic.GameMode.SinglePlayer));
-        Assert.Equal(uiStartGame.SAVE_PATH_SLASH + "seaking_online.bin", Start.GetSaveFileFullName("SeaKing", GameLogic.GameMode.Multiplayer));
         string save = Path.Combine(data, "save") + Path.DirectorySeparatorChar;
+        Assert.Equal(save + "kingdom_solo.bin", Start.GetSaveFileFullName("Kingdom", GameLogic.GameMode.SinglePlayer));
+        Assert.Equal(save + "seaking_online.bin", Start.GetSaveFileFullName("SeaKing", GameLogic.GameMode.Multiplayer));
 
         Start.m_GameDefName = "Kingdom";
         DateTime now = DateTime.UtcNow;
