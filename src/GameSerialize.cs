@@ -32,10 +32,8 @@ public class GameSerialize
     public GameStates m_GameStates = new GameStates();
     public PlayerSerialize[] m_PlayerSerialize = new PlayerSerialize[0];
 
-    static readonly Encoding s_Encoding = new UTF8Encoding(false, true);
-
     /// <summary>
-    /// The content gzipped, or null when it cannot be encoded.
+    /// The content gzipped, or null when compressing fails.
     /// </summary>
     public static byte[] Compress(string _content)
     {
@@ -44,7 +42,7 @@ public class GameSerialize
             MemoryStream output = new MemoryStream();
             using (GZipStream zip = new GZipStream(output, CompressionLevel.Optimal))
             {
-                byte[] bytes = s_Encoding.GetBytes(_content);
+                byte[] bytes = Encoding.UTF8.GetBytes(_content);
                 zip.Write(bytes, 0, bytes.Length);
             }
             return output.ToArray();
@@ -63,10 +61,10 @@ public class GameSerialize
     {
         if (_data.Length < 2 || _data[0] != 0x1f || _data[1] != 0x8b)
         {
-            return s_Encoding.GetString(_data);
+            return Encoding.UTF8.GetString(_data);
         }
         using (GZipStream zip = new GZipStream(new MemoryStream(_data), CompressionMode.Decompress))
-        using (StreamReader reader = new StreamReader(zip, s_Encoding))
+        using (StreamReader reader = new StreamReader(zip, Encoding.UTF8))
         {
             return reader.ReadToEnd();
         }
