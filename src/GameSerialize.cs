@@ -32,26 +32,15 @@ public class GameSerialize
     public GameStates m_GameStates = new GameStates();
     public PlayerSerialize[] m_PlayerSerialize = new PlayerSerialize[0];
 
-    /// <summary>
-    /// The content gzipped, or null when compressing fails.
-    /// </summary>
     public static byte[] Compress(string _content)
     {
-        try
+        MemoryStream output = new MemoryStream();
+        using (GZipStream zip = new GZipStream(output, CompressionLevel.Optimal))
         {
-            MemoryStream output = new MemoryStream();
-            using (GZipStream zip = new GZipStream(output, CompressionLevel.Optimal))
-            {
-                byte[] bytes = Encoding.UTF8.GetBytes(_content);
-                zip.Write(bytes, 0, bytes.Length);
-            }
-            return output.ToArray();
+            byte[] bytes = Encoding.UTF8.GetBytes(_content);
+            zip.Write(bytes, 0, bytes.Length);
         }
-        catch (Exception e)
-        {
-            Debug.LogError("Compress failed: " + e.Message);
-            return null;
-        }
+        return output.ToArray();
     }
 
     /// <summary>
