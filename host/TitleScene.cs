@@ -59,6 +59,14 @@ public static class TitleScene
         BuildStartGame();
         SceneBuilder.Create<ContinueFSMManager>("ContinueFSMManager");
         SceneBuilder.Create<OnOffManager>("OnOffManager");
+
+        Transform prefabs = Prefabs.Build();
+        SceneBuilder.Create<OffscreenCamManager>("OffscreenCamManager", m =>
+        {
+            UnityEngine.Object.DestroyImmediate(m.m_OffscreenCameraPrefab.gameObject);
+            m.m_OffscreenCameraPrefab = prefabs.Find("OffscreenCamera").GetComponent<OffscreenCamera>();
+        });
+        SceneBuilder.Create<ProcessBestiary>("ProcessBestiary");
     }
 
     static void BuildTimeOfDay()

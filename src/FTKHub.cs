@@ -24,6 +24,8 @@ public class FTKHub : MonoBehaviour
     public GameObject m_PlayerPrefab;
     public Camera m_OverworldCamera;
     public Movement m_Movement;
+    public GameObject m_DioramaObjects;
+    public int m_OffscreenAA = 2;
 
     [System.NonSerialized]
     public Diorama m_ActiveDiorama;
@@ -44,6 +46,30 @@ public class FTKHub : MonoBehaviour
     public string GetItemDisplayName(GridEditor.FTK_itembase.ID _id)
     {
         return Localized<TextItems>("STR_" + _id);
+    }
+
+    /// <summary>
+    /// A copy of the item's model, parked inactive under the hub until the caller shows it.
+    /// </summary>
+    public Transform CreateLootDisplayObject(GridEditor.FTK_itembase.ID _id)
+    {
+        GameObject display = Instantiate(GridEditor.FTK_itembase.GetItemBase(_id).m_Prefab, transform);
+        display.SetActive(false);
+        return display.transform;
+    }
+
+    public GameObject GetEnemyPrefab(string _id)
+    {
+        return GridEditor.FTK_enemyCombatDB.Get((GridEditor.FTK_enemyCombat.ID)System.Enum.Parse(typeof(GridEditor.FTK_enemyCombat.ID), _id)).m_EnemyAsset.gameObject;
+    }
+
+    public static void SetEncounterLayer(GameObject _go)
+    {
+        int layer = LayerMask.NameToLayer("Encounter");
+        foreach (Transform t in _go.GetComponentsInChildren<Transform>(true))
+        {
+            t.gameObject.layer = layer;
+        }
     }
 
     public CharacterOverworld GetCharacterOverworldByFID(FTKPlayerID _id)

@@ -28,6 +28,42 @@ public static class FTKUtil
         throw new NotImplementedException();
     }
 
+    /// <summary>
+    /// The first transform of that name below _root, depth first; _root itself is not matched.
+    /// </summary>
+    public static Transform FindTransformRecursive(Transform _root, string _name)
+    {
+        foreach (Transform child in _root)
+        {
+            if (child.name == _name)
+            {
+                return child;
+            }
+            Transform found = FindTransformRecursive(child, _name);
+            if (found != null)
+            {
+                return found;
+            }
+        }
+        return null;
+    }
+
+    public static void SetLightProbe(GameObject _go, bool _use)
+    {
+        foreach (Renderer r in _go.GetComponentsInChildren<Renderer>(true))
+        {
+            r.useLightProbes = _use;
+        }
+    }
+
+    public static void SetUpdateOffscreen(GameObject _go, bool _update)
+    {
+        foreach (SkinnedMeshRenderer r in _go.GetComponentsInChildren<SkinnedMeshRenderer>(true))
+        {
+            r.updateWhenOffscreen = _update;
+        }
+    }
+
     public static void FillDropdown(Dropdown _dropdown, string[] _options, FTKLocalizationUI.TableName _table, int _selected)
     {
         _dropdown.ClearOptions();

@@ -17,6 +17,8 @@ public class MiniHexInfo : FTKNetworkObject
     {
         None,
         Town,
+        Enemy,
+        EnemyCamp,
     }
 
     public class MenuPOIDisplayValues

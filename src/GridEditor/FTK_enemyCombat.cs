@@ -8,11 +8,17 @@ namespace GridEditor
         public enum ID
         {
             None = -1,
+            wolfA = 0,
+            wolfB = 1,
+            bandit = 2,
         }
 
         [Serializable]
         public class ItemDrops
         {
         }
+
+        public CharacterEventListener m_EnemyAsset;
+        public Weapon m_WeaponAsset;
     }
 }

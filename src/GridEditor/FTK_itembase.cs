@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 namespace GridEditor
 {
@@ -16,7 +17,20 @@ namespace GridEditor
             townTeleport = 2,
         }
 
+        public enum ObjectType
+        {
+            item,
+            weapon,
+        }
+
         public int _goldValue;
         public int _shopStock;
+        public ObjectType m_ObjectType;
+        public GameObject m_Prefab;
+
+        public static FTK_itembase GetItemBase(ID _id)
+        {
+            return FTK_itemsDB.GetDB().GetEntry(_id);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 namespace GridEditor
 {
@@ -16,5 +17,6 @@ namespace GridEditor
         public bool m_RealmCapital;
         public TownManager.ShopType[] m_Shops = new TownManager.ShopType[0];
         public int[] m_ItemsPerShop = new int[0];
+        public GameObject m_RenderAsset;
     }
 }

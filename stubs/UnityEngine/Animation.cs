@@ -25,6 +25,11 @@ namespace UnityEngine
         }
     }
 
+    public class RuntimeAnimatorController : Object
+    {
+        public AnimationClip[] animationClips = new AnimationClip[0];
+    }
+
     public struct AnimatorStateInfo
     {
         internal string m_Name;
@@ -38,7 +43,9 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public AnimatorCullingMode cullingMode;
+        public RuntimeAnimatorController runtimeAnimatorController;
         string m_State = string.Empty;
+        System.Collections.Generic.Dictionary<int, float> m_LayerWeights = new System.Collections.Generic.Dictionary<int, float>();
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int _layer)
         {
@@ -52,6 +59,11 @@ namespace UnityEngine
 
         public void SetTrigger(string _name)
         {
+        }
+
+        public void SetLayerWeight(int _layer, float _weight)
+        {
+            m_LayerWeights[_layer] = _weight;
         }
 
     }

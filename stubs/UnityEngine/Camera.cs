@@ -31,6 +31,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
+        public bool useLightProbes = true;
         public Material material;
         Material[] m_Materials = new Material[0];
 
@@ -48,6 +49,7 @@ namespace UnityEngine
 
     public class SkinnedMeshRenderer : Renderer
     {
+        public bool updateWhenOffscreen;
     }
 
     public enum LightType

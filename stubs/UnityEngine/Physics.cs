@@ -43,7 +43,7 @@ namespace UnityEngine
 
     public static class LayerMask
     {
-        static readonly string[] s_Layers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+        static readonly string[] s_Layers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Encounter" };
 
         public static int NameToLayer(string _name)
         {

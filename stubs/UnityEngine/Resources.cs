@@ -29,11 +29,15 @@ namespace UnityEngine
             {
                 return registered;
             }
+            if (registered is GameObject prefab && typeof(Component).IsAssignableFrom(_type))
+            {
+                return prefab.GetComponent(_type);
+            }
             string file = Path.Combine(Folder, _path + ".json");
             if (File.Exists(file))
             {
                 object asset = typeof(ScriptableObject).IsAssignableFrom(_type) ? ScriptableObject.CreateInstance(_type) : Activator.CreateInstance(_type, true);
-                JsonConvert.PopulateObject(File.ReadAllText(file), asset);
+                JsonConvert.PopulateObject(File.ReadAllText(file), asset, new JsonSerializerSettings { Converters = { new AssetReference() } });
                 if (asset is Object o)
                 {
                     o.name = Path.GetFileName(_path);
@@ -47,6 +51,40 @@ namespace UnityEngine
                 return art;
             }
             return null;
+        }
+
+        /// <summary>A data file names an asset field's prefab or asset by its Resources path, as a saved reference would point at it.</summary>
+        class AssetReference : JsonConverter
+        {
+            public override bool CanConvert(Type _type)
+            {
+                return typeof(Object).IsAssignableFrom(_type);
+            }
+
+            public override bool CanWrite
+            {
+                get { return false; }
+            }
+
+            public override object ReadJson(JsonReader _reader, Type _type, object _existing, JsonSerializer _serializer)
+            {
+                if (_reader.TokenType == JsonToken.Null)
+                {
+                    return null;
+                }
+                if (_reader.TokenType != JsonToken.String)
+                {
+                    object inst = _existing ?? Cloner.New(_type);
+                    _serializer.Populate(_reader, inst);
+                    return inst;
+                }
+                return Load((string)_reader.Value, _type);
+            }
+
+            public override void WriteJson(JsonWriter _writer, object _value, JsonSerializer _serializer)
+            {
+                throw new NotSupportedException();
+            }
         }
 
         public static T[] FindObjectsOfTypeAll<T>() where T : Object
