@@ -41,9 +41,9 @@ public class ProcessBestiary : BaseBehavior
         // Rebuilds the list from a text file with one enemy ID per line. A line that fails to
         // parse is retried with "A" appended.
         m_Info.m_List = new List<BestiaryInfo.Info>();
-        // This path is relative to the working directory with Windows separators, so it only
-        // resolves from the project root.
-        var lines = System.IO.File.ReadAllLines(".\\Assets\\code\\Tools\\BestiaryScreenshot\\ScreenShotList.txt");
+        // This path is relative to the working directory, so it only resolves from the project
+        // root.
+        var lines = System.IO.File.ReadAllLines(".\\Assets\\code\\Tools\\BestiaryScreenshot\\ScreenShotList.txt".Replace('\\', Path.DirectorySeparatorChar));
         foreach (var line in lines)
         {
             try

@@ -17,6 +17,7 @@ namespace UnityEngine
         internal static readonly List<GameObject> s_All = new List<GameObject>();
         internal readonly List<Component> m_Components = new List<Component>();
         internal bool m_ActiveSelf = true;
+        internal bool m_IsAsset;
         Transform m_Transform;
 
         public string tag = "Untagged";
@@ -158,8 +159,22 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool _includeInactive)
         {
             return m_Transform.SelfAndDescendants()
-                .Where(t => _includeInactive || t.gameObject.activeInHierarchy)
+                .Where(t => _includeInactive || t.gameObject.ActiveFrom(this))
                 .SelectMany(t => t.gameObject.GetComponents<T>()).ToArray();
+        }
+
+        /// <summary>A prefab asset (registered in Resources) stands outside the scene: only the flags from its root down count.</summary>
+        bool ActiveFrom(GameObject _root)
+        {
+            if (m_Destroyed || !m_ActiveSelf)
+            {
+                return false;
+            }
+            if (this == _root && m_IsAsset)
+            {
+                return true;
+            }
+            return m_Transform.parent == null || m_Transform.parent.gameObject.ActiveFrom(_root);
         }
 
         public T GetComponentInParent<T>()

@@ -15,6 +15,10 @@ namespace UnityEngine
         public static void Register(string _path, Object _asset)
         {
             s_Registered[_path] = _asset;
+            if (_asset is GameObject go)
+            {
+                go.m_IsAsset = true;
+            }
         }
 
         public static T Load<T>(string _path) where T : class
