@@ -95,6 +95,8 @@ public class PicturesTests
         Assert.Equal(new[] { "claws(Clone)", "sword(Clone)" }, posed.Select(c => c.GetComponentInChildren<Weapon>().name));
         Assert.All(posed, c => Assert.Equal("WeaponHolder", c.GetComponentInChildren<Weapon>().transform.parent.name));
         Assert.All(posed, c => Assert.Equal(Vector3.zero, c.transform.position));
+        Assert.Throws<System.ArgumentException>(() => bestiary.SetupNext());
+        Assert.Equal(2, bestiary.m_Index);
     }
 
     [Fact]

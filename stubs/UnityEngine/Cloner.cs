@@ -41,6 +41,10 @@ namespace UnityEngine
 
         internal static Object Clone(Object _original, Transform _parent, Vector3? _pos, Quaternion? _rot)
         {
+            if (_original == null)
+            {
+                throw new ArgumentException("The Object you want to instantiate is null.");
+            }
             GameObject src = _original as GameObject ?? (_original as Component)?.gameObject;
             Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             if (src == null)
