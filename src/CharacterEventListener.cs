@@ -36,8 +36,6 @@ public class CharacterEventListener : MonoBehaviour
     public CharacterOverworld m_CharacterOverworld;
     [System.NonSerialized]
     public OffscreenCamera m_OffscreenCamera;
-    [System.NonSerialized]
-    public DisplayLayer m_DisplayLayer;
 
     Transform m_WeaponHolder;
     GameObject m_Weapon;
@@ -49,7 +47,6 @@ public class CharacterEventListener : MonoBehaviour
     public void InitializeOverworldHex(string _name, bool _offscreen)
     {
         gameObject.name = _name;
-        m_UpdateOffscreen = _offscreen;
     }
 
     /// <summary>
@@ -57,7 +54,6 @@ public class CharacterEventListener : MonoBehaviour
     /// </summary>
     public void SetDisplayLayer(DisplayLayer _layer, int _layerFlag)
     {
-        m_DisplayLayer = _layer;
         int layer = _layer == DisplayLayer.Encounter ? LayerMask.NameToLayer("Encounter") : LayerMask.NameToLayer("Default");
         foreach (Transform t in GetComponentsInChildren<Transform>(true))
         {
