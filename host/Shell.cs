@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using Steamworks;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -77,6 +78,20 @@ public class Shell
             PhotonNetwork.RemotePlayerLeft(int.Parse(words[1]));
             EngineLoop.RunFrames(2);
         }
+        else if (words[0] == "fail" && words.Length > 1)
+        {
+            PhotonNetwork.ConnectionFailed((DisconnectCause)Enum.Parse(typeof(DisconnectCause), words[1], true));
+            EngineLoop.RunFrames(2);
+        }
+        else if (words[0] == "lobby" && words.Length > 2)
+        {
+            SteamMatchmaking.SetLobbyData(new CSteamID(ulong.Parse(words[1])), "joininfo", words[2]);
+        }
+        else if (words[0] == "invite" && words.Length > 1)
+        {
+            SteamMatchmaking.InviteAccepted(new CSteamID(ulong.Parse(words[1])));
+            EngineLoop.RunFrames(2);
+        }
         else if (words[0] == "click" && words.Length > 1)
         {
             GameObject target = Find(words[1]);
@@ -98,7 +113,7 @@ public class Shell
         }
         else
         {
-            return "commands: <object path> <method> [arguments], click <object path>, wait <seconds>, join <nickname>, leave <player id>, show, quit\n";
+            return "commands: <object path> <method> [arguments], click <object path>, wait <seconds>, join <nickname>, leave <player id>, fail <disconnect cause>, lobby <id> <join info>, invite <lobby id>, show, quit\n";
         }
         Dictionary<string, string> now = Snapshot();
         foreach (KeyValuePair<string, string> p in now.OrderBy(p => p.Key))

@@ -16,6 +16,7 @@ public static class TitleScene
     {
         uiStartGame.gIsFirstTime = true;
         uiStartGame.m_CloudCallbackResponse = null;
+        UnityEngine.SceneManagement.SceneManager.SetBuildScene(0, () => Reload(_capture));
         foreach (Type manager in new[] { typeof(uiOptionsMenu), typeof(CameraCutManager), typeof(TableManager), typeof(FTKInput), typeof(FTKVersion),
             typeof(GameCheat), typeof(AudioManager), typeof(MessageCoordinator), typeof(GameStart), typeof(FTKHub),
             typeof(GameLogic), typeof(GameFlow), typeof(GameFlowMC), typeof(LorePersistence), typeof(VisualParams) })
@@ -61,7 +62,17 @@ public static class TitleScene
         SceneBuilder.Create<OnOffManager>("OnOffManager");
     }
 
-    static void BuildTimeOfDay()
+    /// <summary>The title scene loaded again in the same run: the run's statics stay as they are.</summary>
+    static void Reload(bool _capture)
+    {
+        bool firstTime = uiStartGame.gIsFirstTime;
+        ApiCloudStateResponse cloud = uiStartGame.m_CloudCallbackResponse;
+        Build(_capture);
+        uiStartGame.gIsFirstTime = firstTime;
+        uiStartGame.m_CloudCallbackResponse = cloud;
+    }
+
+        static void BuildTimeOfDay()
     {
         TimeOfDayProperties tod = SceneBuilder.Create<TimeOfDayProperties>("TimeOfDay");
         TimeOfDayProperties.TimeOfDay[] times = (TimeOfDayProperties.TimeOfDay[])Enum.GetValues(typeof(TimeOfDayProperties.TimeOfDay));
@@ -100,6 +111,7 @@ public static class TitleScene
         Child("Label", start.m_PrepareToDie.transform).gameObject.AddComponent<Text>().text = "Prepare to Die";
 
         SetUpLoreStore(start.m_LoreStore);
+        SetUpOnline(start);
 
         GameConfig config = start.m_GameConfig;
         config.m_GameDefButtonPrefab.transform.SetParent(config.m_GameDefRoot, false);
@@ -123,6 +135,19 @@ public static class TitleScene
         Wire(config.m_CreateGame, config.OnStartGame);
         Wire(config.m_BackButton, config.OnBack);
         Wire(config.m_HouseRuleButton, config.OnHouseRule);
+    }
+
+    static void SetUpOnline(uiStartGame _start)
+    {
+        _start.m_ConnectingToServerText.text = FTKHub.Localized<Google2u.TextMenu>("STR_Connecting");
+        _start.m_ConnectingToServerText.gameObject.SetActive(false);
+        _start.m_WaitRoom.m_PlayerPrefab.transform.SetParent(Child("Prefabs", _start.m_WaitRoom.transform), false);
+        _start.m_WaitRoom.m_PlayerPrefab.transform.parent.gameObject.SetActive(false);
+        _start.m_Lobby.m_RoomPrefab.transform.SetParent(Child("Prefabs", _start.m_Lobby.transform), false);
+        _start.m_Lobby.m_RoomPrefab.transform.parent.gameObject.SetActive(false);
+        uiSystemDialog dialog = uiSystemDialog.Instance;
+        Wire(dialog.m_NoButton, dialog.OnNo);
+        Wire(Child("m_YesButton", dialog.transform).gameObject.AddComponent<Button>(), dialog.OnYes);
     }
 
     static void SetUpLoreStore(uiLoreStore _store)

@@ -52,9 +52,23 @@ public static class FTKUtil
         return new Rect(pos.x + r.x * scale.x, pos.y + r.y * scale.y, r.width * scale.x, r.height * scale.y);
     }
 
+    /// <summary>
+    /// Reads a join secret of the form room|region|version.
+    /// </summary>
     public static bool DecodeJoinSecret(string _secret, out string _roomName, out CloudRegionCode _region, out string _version)
     {
-        throw new NotImplementedException();
+        _roomName = string.Empty;
+        _region = CloudRegionCode.none;
+        _version = string.Empty;
+        string[] parts = (_secret ?? string.Empty).Split('|');
+        if (parts.Length != 3 || parts[0].Length == 0 || !Enum.TryParse(parts[1], out _region) || !Enum.IsDefined(typeof(CloudRegionCode), _region))
+        {
+            _region = CloudRegionCode.none;
+            return false;
+        }
+        _roomName = parts[0];
+        _version = parts[2];
+        return true;
     }
 
     public static void SendEventSubFSM(Component _owner, string _event)

@@ -101,8 +101,13 @@ public class GameLogic : FTKNetworkNonMC
     {
     }
 
+    /// <summary>
+    /// Leaves the network and loads the title scene again; the title's first frame picks up a pending invite.
+    /// </summary>
     public void RestartGame()
     {
+        PhotonNetwork.Disconnect();
+        UnityEngine.SceneManagement.SceneManager.LoadScene(0);
     }
 
     public void AnimateDecLife(Transform _target)

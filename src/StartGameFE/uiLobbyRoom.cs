@@ -1,10 +1,12 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace StartGameFE
 {
     public class uiLobbyRoom : FTKSelectable
     {
         public Transform m_Highlight;
+        public Text m_Name;
 
         public void SetSelected(bool _selected)
         {

@@ -8,7 +8,9 @@ public static class PhotonNetwork
     static readonly PhotonPlayer s_Player = new PhotonPlayer(true, -1, string.Empty);
     static readonly List<PhotonPlayer> s_Players = new List<PhotonPlayer> { s_Player };
     static readonly Queue<Action> s_Pending = new Queue<Action>();
+    static readonly List<RoomInfo> s_RoomList = new List<RoomInfo>();
     static int s_NextActorID = 1;
+    static DisconnectCause? s_ConnectFailure;
 
     static bool s_OfflineMode;
 
@@ -29,7 +31,18 @@ public static class PhotonNetwork
     public static PhotonPlayer player => s_Player;
     public static PhotonPlayer[] playerList => s_Players.ToArray();
     public static PhotonPlayer[] otherPlayers => s_Players.FindAll(p => !p.IsLocal).ToArray();
-    public static bool isMasterClient => true;
+    public static bool isMasterClient => offlineMode || room != null;
+
+    /// <summary>The rooms other clients made, as the lobby lists them (test or host command).</summary>
+    public static RoomInfo[] GetRoomList()
+    {
+        return s_RoomList.ToArray();
+    }
+
+    public static void RemoteRoomListed(RoomInfo _room)
+    {
+        s_RoomList.Add(_room);
+    }
 
     public static bool ConnectToRegion(CloudRegionCode _region, string _gameVersion)
     {
@@ -51,15 +64,58 @@ public static class PhotonNetwork
         connectionState = ConnectionState.Connecting;
         Defer(() =>
         {
+            if (s_ConnectFailure.HasValue)
+            {
+                DisconnectCause cause = s_ConnectFailure.Value;
+                s_ConnectFailure = null;
+                connectionState = ConnectionState.Disconnected;
+                if (cause == DisconnectCause.InvalidAuthentication)
+                {
+                    Callback(b => b.OnCustomAuthenticationFailed("Custom authentication failed"));
+                }
+                else
+                {
+                    Callback(b => b.OnFailedToConnectToPhoton(cause));
+                }
+                Callback(b => b.OnDisconnectedFromPhoton());
+                return;
+            }
             connectionState = ConnectionState.Connected;
             Callback(b => b.OnJoinedLobby());
         });
         return true;
     }
 
+    /// <summary>
+    /// The server fails this client (test or host command): a live connection is lost; otherwise the next
+    /// or pending connect fails, InvalidAuthentication as a refused custom authentication.
+    /// </summary>
+    public static void ConnectionFailed(DisconnectCause _cause)
+    {
+        if (connectionState != ConnectionState.Connected || offlineMode)
+        {
+            s_ConnectFailure = _cause;
+            return;
+        }
+        bool wasInRoom = room != null;
+        LeaveRoom();
+        connectionState = ConnectionState.Disconnected;
+        Defer(() =>
+        {
+            Callback(b => b.OnConnectionFail(_cause));
+            if (wasInRoom)
+            {
+                Callback(b => b.OnLeftRoom());
+            }
+            Callback(b => b.OnDisconnectedFromPhoton());
+        });
+    }
+
     /// <summary>Leaves at once; the callbacks follow on the next frame.</summary>
     public static void Disconnect()
     {
+        s_ConnectFailure = null;
+        s_RoomList.Clear();
         if (connectionState == ConnectionState.Disconnected)
         {
             return;

@@ -7,10 +7,12 @@ public class Room
         open = _options.IsOpen;
         visible = _options.IsVisible;
         MaxPlayers = _options.MaxPlayers;
+        CustomProperties = _options.CustomRoomProperties ?? new ExitGames.Client.Photon.Hashtable();
     }
 
     public string Name { get; }
     public bool open { get; set; }
     public bool visible { get; set; }
     public int MaxPlayers { get; }
+    public ExitGames.Client.Photon.Hashtable CustomProperties { get; }
 }

@@ -115,7 +115,4 @@ namespace UnityEngine.Serialization
 
 namespace UnityEngine.SceneManagement
 {
-    public static class SceneManager
-    {
-    }
 }
