@@ -83,6 +83,10 @@ public class Shell
             PhotonNetwork.ConnectionFailed((DisconnectCause)Enum.Parse(typeof(DisconnectCause), words[1], true));
             EngineLoop.RunFrames(2);
         }
+        else if (words[0] == "room" && words.Length > 1)
+        {
+            PhotonNetwork.RemoteRoomListed(new RoomInfo { Name = words[1], PlayerCount = 1, MaxPlayers = (byte)GameFlowMC.gMaxPlayers });
+        }
         else if (words[0] == "lobby" && words.Length > 2)
         {
             SteamMatchmaking.SetLobbyData(new CSteamID(ulong.Parse(words[1])), "joininfo", words[2]);
@@ -113,7 +117,7 @@ public class Shell
         }
         else
         {
-            return "commands: <object path> <method> [arguments], click <object path>, wait <seconds>, join <nickname>, leave <player id>, fail <disconnect cause>, lobby <id> <join info>, invite <lobby id>, show, quit\n";
+            return "commands: <object path> <method> [arguments], click <object path>, wait <seconds>, join <nickname>, leave <player id>, fail <disconnect cause>, room <name>, lobby <id> <join info>, invite <lobby id>, show, quit\n";
         }
         Dictionary<string, string> now = Snapshot();
         foreach (KeyValuePair<string, string> p in now.OrderBy(p => p.Key))

@@ -145,6 +145,10 @@ public static class TitleScene
         _start.m_WaitRoom.m_PlayerPrefab.transform.parent.gameObject.SetActive(false);
         _start.m_Lobby.m_RoomPrefab.transform.SetParent(Child("Prefabs", _start.m_Lobby.transform), false);
         _start.m_Lobby.m_RoomPrefab.transform.parent.gameObject.SetActive(false);
+        Transform prefabs = Child("Prefabs", _start.transform);
+        prefabs.gameObject.SetActive(false);
+        UnityEngine.Object.DestroyImmediate(_start.m_ChatBoxPrefab.gameObject);
+        _start.m_ChatBoxPrefab = SceneBuilder.Create<uiChatBox>("m_ChatBoxPrefab", null, prefabs);
         uiSystemDialog dialog = uiSystemDialog.Instance;
         Wire(dialog.m_NoButton, dialog.OnNo);
         Wire(Child("m_YesButton", dialog.transform).gameObject.AddComponent<Button>(), dialog.OnYes);

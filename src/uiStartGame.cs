@@ -2470,6 +2470,7 @@ public class uiStartGame : FTKNetworkMC, OnOffManager.ISingleton
         base.OnConnectionFail(cause);
 
         Debug.Log("OnConnectionFail: " + cause);
+        m_DisconnectCause = cause;
         if (enabled)
         {
             // A drop once in a room or in character setup goes back to the main menu. A drop while

@@ -36,6 +36,8 @@ namespace GridEditor
         public Sprite m_Render;
         public string m_DisplayName = string.Empty;
         public string m_Description = string.Empty;
+        [LookupString(typeof(FTK_statisticDB), "m_ID", true)]
+        public string m_Statistic = string.Empty;
 
         public int GetLoreCost()
         {
@@ -71,14 +73,18 @@ namespace GridEditor
             return LorePersistence.Instance.m_CloudAvailable.TryGetValue(GetEnum(m_ID), out available) && available;
         }
 
+        /// <summary>
+        /// The statistic this entry follows, or null for an entry that names none.
+        /// </summary>
         public FTK_statistic GetStatistic()
         {
-            throw new NotImplementedException();
+            FTK_statistic.ID id = GetStatisticID();
+            return id == FTK_statistic.ID.None ? null : FTK_statisticDB.Get(id);
         }
 
         public FTK_statistic.ID GetStatisticID()
         {
-            throw new System.NotImplementedException();
+            return string.IsNullOrEmpty(m_Statistic) ? FTK_statistic.ID.None : FTK_statistic.GetEnum(m_Statistic);
         }
 
         public static FTK_loreItem.ID GetEnum(string _id)

@@ -64,6 +64,10 @@ public static class PhotonNetwork
         connectionState = ConnectionState.Connecting;
         Defer(() =>
         {
+            if (connectionState != ConnectionState.Connecting)
+            {
+                return;
+            }
             if (s_ConnectFailure.HasValue)
             {
                 DisconnectCause cause = s_ConnectFailure.Value;
