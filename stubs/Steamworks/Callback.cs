@@ -8,7 +8,7 @@ namespace Steamworks
     public class Callback<T>
     {
         static readonly List<Callback<T>> s_Registered = new List<Callback<T>>();
-        static readonly List<T> s_Pending = new List<T>();
+        static readonly List<(T, int)> s_Pending = new List<(T, int)>();
 
         readonly Action<T> m_Func;
 
@@ -26,17 +26,20 @@ namespace Steamworks
 
         internal static void Post(T _param)
         {
-            s_Pending.Add(_param);
+            s_Pending.Add((_param, Time.frameCount));
             EngineLoop.frameUpdate -= Dispatch;
             EngineLoop.frameUpdate += Dispatch;
         }
 
         static void Dispatch()
         {
-            EngineLoop.frameUpdate -= Dispatch;
-            List<T> pending = new List<T>(s_Pending);
-            s_Pending.Clear();
-            foreach (T param in pending)
+            List<(T, int)> pending = s_Pending.FindAll(p => p.Item2 != Time.frameCount);
+            s_Pending.RemoveAll(p => p.Item2 != Time.frameCount);
+            if (s_Pending.Count == 0)
+            {
+                EngineLoop.frameUpdate -= Dispatch;
+            }
+            foreach ((T param, int _) in pending)
             {
                 foreach (Callback<T> callback in s_Registered.ToArray())
                 {
