@@ -146,6 +146,10 @@ public class Shell
                     {
                         b.StartCoroutine(e);
                     }
+                    else if (m.ReturnType != typeof(void))
+                    {
+                        Debug.Log(_method + ": " + ret);
+                    }
                 }
                 catch (TargetInvocationException xcp)
                 {

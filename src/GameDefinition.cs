@@ -58,6 +58,9 @@ public class GameDefinition : ScriptableObject
     [NonSerialized]
     int m_CurrentStage;
 
+    [NonSerialized]
+    public StoryQuest m_MainQuest;
+
     public string Name
     {
         get { return m_GUID; }
@@ -128,10 +131,43 @@ public class GameDefinition : ScriptableObject
 
     public void Initialize(FTK_realm.ID[] _preferredStartRealm)
     {
+        InitializeStoryQuest();
     }
 
     public void ComputeMapInfo()
     {
+        ComputeStoryQuestMapInfo();
+    }
+
+    /// <summary>
+    /// The current stage's story quest comes into the scene from its prefab, its sub-quests collected.
+    /// </summary>
+    void InitializeStoryQuest()
+    {
+        m_MainQuest = null;
+        GameStage stage = GetGameStage();
+        if (!string.IsNullOrEmpty(stage.m_StoryQuest))
+        {
+            m_MainQuest = Instantiate(Resources.Load<StoryQuest>(stage.m_StoryQuest));
+            m_MainQuest.Initialize(stage, true, null, null);
+        }
+    }
+
+    /// <summary>
+    /// Each quest of the story quest's hierarchy takes its board places, then the main quest and its
+    /// sub-quests enter the game's quest table.
+    /// </summary>
+    void ComputeStoryQuestMapInfo()
+    {
+        if (m_MainQuest == null)
+        {
+            return;
+        }
+        foreach (StoryQuest quest in m_MainQuest.GetComponentsInChildren<StoryQuest>())
+        {
+            quest.ComputeMapInfo();
+        }
+        new Quest(m_MainQuest, 0);
     }
 
     public bool IsStartPOI(MiniHexTown _town)

@@ -63,6 +63,9 @@ public class GameLogic : FTKNetworkNonMC
     [NonSerialized]
     public List<HexLand> m_AllShoreHexes = new List<HexLand>();
 
+    [NonSerialized]
+    public Dictionary<MiniHexInfo.MiniHexType, List<MiniHexInfo>> m_MiniHexList = new Dictionary<MiniHexInfo.MiniHexType, List<MiniHexInfo>>();
+
     public bool IsSinglePlayer()
     {
         return m_GameMode == GameMode.SinglePlayer;

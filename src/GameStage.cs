@@ -29,6 +29,11 @@ public class GameStage
     public int[] m_LoreAmounts = new int[0];
 
     /// <summary>
+    /// The Resources path of the stage's story quest prefab, if the stage has one.
+    /// </summary>
+    public string m_StoryQuest;
+
+    /// <summary>
     /// The lore of the tier at this stage, or at the definition's stage of the given progression tier.
     /// </summary>
     public int GetLoreAmount(LoreTier _tier, FTK_progressionTier.ID _progressionTier)

@@ -1,3 +1,5 @@
+using GridEditor;
+
 /// <summary>
 /// A dungeon on the board, cleared once its encounters are beaten.
 /// </summary>
@@ -5,6 +7,12 @@ public class MiniHexDungeon : MiniHexInfo
 {
     public enum DungeonType
     {
+    }
+
+    public enum Type
+    {
+        Regular,
+        Main_Quest,
     }
 
     public enum EncounterType
@@ -16,6 +24,13 @@ public class MiniHexDungeon : MiniHexInfo
     }
 
     public bool m_Cleared;
+    public Type m_Type;
+    public FTK_dungeonEncounter.ID m_ID = FTK_dungeonEncounter.ID.None;
+
+    public FTK_dungeonEncounter GetDBEntry()
+    {
+        return FTK_dungeonEncounterDB.GetDB().GetEntry(m_ID);
+    }
 
     public bool IsDungeonCleared()
     {

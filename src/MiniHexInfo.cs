@@ -17,6 +17,7 @@ public class MiniHexInfo : FTKNetworkObject
     {
         None,
         Town,
+        Dungeon,
     }
 
     public class MenuPOIDisplayValues

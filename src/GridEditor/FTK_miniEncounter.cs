@@ -8,6 +8,11 @@ namespace GridEditor
     [Serializable]
     public class FTK_miniEncounter : GEDataBase
     {
+        public enum ID
+        {
+            None = -1,
+        }
+
         public enum TrainerType
         {
             PhysDef,

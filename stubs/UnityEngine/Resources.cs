@@ -2,7 +2,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace UnityEngine
 {
@@ -30,6 +32,12 @@ namespace UnityEngine
                 return registered;
             }
             string file = Path.Combine(Folder, _path + ".json");
+            if (File.Exists(file) && (_type == typeof(GameObject) || typeof(Component).IsAssignableFrom(_type)))
+            {
+                GameObject prefab = Prefab(JObject.Parse(File.ReadAllText(file)), PrefabRoot());
+                Register(_path, prefab);
+                return _type == typeof(GameObject) ? prefab : prefab.GetComponent(_type);
+            }
             if (File.Exists(file))
             {
                 object asset = typeof(ScriptableObject).IsAssignableFrom(_type) ? ScriptableObject.CreateInstance(_type) : Activator.CreateInstance(_type, true);
@@ -47,6 +55,38 @@ namespace UnityEngine
                 return art;
             }
             return null;
+        }
+
+        /// <summary>
+        /// A prefab file: the object's m_Name, its components by type name with their fields, and its m_Children.
+        /// Loaded prefabs are kept under an inactive root, as assets outside the scene.
+        /// </summary>
+        static GameObject Prefab(JObject _data, Transform _parent)
+        {
+            GameObject go = new GameObject((string)_data["m_Name"]);
+            go.transform.SetParent(_parent, false);
+            foreach (JProperty p in _data.Properties().Where(p => p.Name != "m_Name" && p.Name != "m_Children"))
+            {
+                Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(p.Name)).First(t => t != null);
+                JsonConvert.PopulateObject(p.Value.ToString(), go.AddComponent(type));
+            }
+            foreach (JObject child in _data["m_Children"] ?? new JArray())
+            {
+                Prefab(child, go.transform);
+            }
+            return go;
+        }
+
+        static GameObject s_PrefabRoot;
+
+        static Transform PrefabRoot()
+        {
+            if (!GameObject.s_All.Contains(s_PrefabRoot))
+            {
+                s_PrefabRoot = new GameObject("Resources");
+                s_PrefabRoot.SetActive(false);
+            }
+            return s_PrefabRoot.transform;
         }
 
         public static T[] FindObjectsOfTypeAll<T>() where T : Object
