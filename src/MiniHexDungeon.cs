@@ -23,9 +23,23 @@ public class MiniHexDungeon : MiniHexInfo
         LockedChestMimic,
     }
 
+    public enum InstantiationDataDungeon
+    {
+        DungeonID = InstantiationData.COUNT,
+        Type,
+        COUNT
+    }
+
     public bool m_Cleared;
     public Type m_Type;
     public FTK_dungeonEncounter.ID m_ID = FTK_dungeonEncounter.ID.None;
+
+    public override void Awake2()
+    {
+        base.Awake2();
+        m_ID = (FTK_dungeonEncounter.ID)m_PhotonView.instantiationData[(int)InstantiationDataDungeon.DungeonID];
+        m_Type = (Type)m_PhotonView.instantiationData[(int)InstantiationDataDungeon.Type];
+    }
 
     public FTK_dungeonEncounter GetDBEntry()
     {
