@@ -18,12 +18,15 @@ public static class TitleScene
         uiStartGame.m_CloudCallbackResponse = null;
         foreach (Type manager in new[] { typeof(uiOptionsMenu), typeof(CameraCutManager), typeof(TableManager), typeof(FTKInput), typeof(FTKVersion),
             typeof(GameCheat), typeof(AudioManager), typeof(MessageCoordinator), typeof(GameStart), typeof(FTKHub),
-            typeof(GameLogic), typeof(GameFlow), typeof(GameFlowMC), typeof(LorePersistence), typeof(VisualParams) })
+            typeof(GameLogic), typeof(GameFlow), typeof(GameFlowMC), typeof(LorePersistence), typeof(VisualParams),
+            typeof(HexGenerator), typeof(EncounterSession), typeof(EncounterSessionMC), typeof(uiGameTrackerHUD), typeof(GameEventManager),
+            typeof(uiActionPointLabel), typeof(uiLocationMenuDisplay) })
         {
             SceneBuilder.Create<Component>(manager.Name, null, manager);
         }
-        FTKUI ui = SceneBuilder.Create<FTKUI>("FTKUI");
+        FTKUI ui = SceneBuilder.Create<FTKUI>("FTKUI", u => Hide(u.m_PoiNameTagPrefab.transform, u.transform));
         ui.m_LoreLockIcons = Enumerable.Range(0, 4).Select(i => new Sprite { name = "LoreLock" + i }).ToArray();
+        BuildWorld();
         SceneBuilder.Create<uiSystemDialog>("uiSystemDialog").gameObject.SetActive(false);
 
         CameraShakeManager shake = SceneBuilder.Create<CameraShakeManager>("MainCamera", null, typeof(Camera));
@@ -54,6 +57,7 @@ public static class TitleScene
             },
         };
         select.m_TitleSet.gameObject.AddComponent<Diorama>().m_PreviewTimeOfDay = TimeOfDayProperties.TimeOfDay.Dusk;
+        select.gameObject.AddComponent<Animator>().m_TriggerStates["pan"] = "complete";
         BuildTimeOfDay();
 
         BuildStartGame();
@@ -64,6 +68,7 @@ public static class TitleScene
     static void BuildTimeOfDay()
     {
         TimeOfDayProperties tod = SceneBuilder.Create<TimeOfDayProperties>("TimeOfDay");
+        tod.m_Transition = 0.5f;
         TimeOfDayProperties.TimeOfDay[] times = (TimeOfDayProperties.TimeOfDay[])Enum.GetValues(typeof(TimeOfDayProperties.TimeOfDay));
         tod.m_TODLightingValues = times.ToDictionary(t => t, t => new TimeOfDayProperties.TODLightingValue
         {
@@ -96,6 +101,7 @@ public static class TitleScene
             screen.gameObject.SetActive(false);
         }
         start.m_CreateCharacterRoot.gameObject.SetActive(false);
+        SetUpCharacterCreate(start);
         Wire(start.m_PrepareToDie.gameObject.AddComponent<Button>(), start.OnPrepareToDie);
         Child("Label", start.m_PrepareToDie.transform).gameObject.AddComponent<Text>().text = "Prepare to Die";
 
@@ -123,6 +129,96 @@ public static class TitleScene
         Wire(config.m_CreateGame, config.OnStartGame);
         Wire(config.m_BackButton, config.OnBack);
         Wire(config.m_HouseRuleButton, config.OnHouseRule);
+    }
+
+    /// <summary>
+    /// The in-world parts the title scene holds: the board's hex art, the player prefab the network
+    /// makes the characters from, the overworld camera and the art the location tables name.
+    /// </summary>
+    static void BuildWorld()
+    {
+        GameLogic logic = GameLogic.Instance;
+        logic.m_TownTeleportSkillMod = 0.02f;
+        logic.m_PlayerLevelXp = new[] { 0, 30, 80, 150, 240, 350, 500, 700, 950, 1250 };
+
+        FTKHex hex = SceneBuilder.Create<FTKHex>("FTKHex", h => Hide(h.m_FxQuestLock.transform, h.transform));
+        foreach (MiniHexStoneHero.StoneHeroType type in Enum.GetValues(typeof(MiniHexStoneHero.StoneHeroType)))
+        {
+            hex.m_StoneHeroMaterials[type] = new Material { name = "StoneHero" + type };
+        }
+        Transform art = Child("Art", hex.transform);
+        art.gameObject.SetActive(false);
+        GameObject sanctum = Child("SanctumArt", art).gameObject;
+        sanctum.AddComponent<MeshRenderer>().materials = new[] { new Material { name = "SanctumStone" }, new Material { name = "SanctumGlow" } };
+        Child("Light", sanctum.transform).gameObject.AddComponent<Light>();
+        foreach (GridEditor.FTK_sanctumStats row in GridEditor.FTK_sanctumStatsDB.GetDB().m_Array)
+        {
+            row.m_ArtAsset = sanctum;
+            row.m_ArtAssetGrand = sanctum;
+            row.m_SoundID = new AkEventID();
+        }
+        GameObject statue = Child("StoneHeroArt", art).gameObject;
+        statue.AddComponent<MeshRenderer>().materials = new[] { new Material { name = "Statue" } };
+        foreach (GridEditor.FTK_stoneHero row in GridEditor.FTK_stoneHeroDB.GetDB().m_Array)
+        {
+            row.m_ArtAsset = statue;
+        }
+
+        FTKHub hub = FTKHub.Instance;
+        OverworldCamera overworld = hub.m_OverworldCamera.gameObject.AddComponent<OverworldCamera>();
+        overworld.m_Camera = hub.m_OverworldCamera;
+        hub.m_OverworldCamera.enabled = false;
+        hub.m_OverworldCamera.gameObject.SetActive(false);
+        hub.m_GuiMain.SetActive(false);
+
+        Transform prefabs = Child("Prefabs", hub.transform);
+        prefabs.gameObject.SetActive(false);
+        UnityEngine.Object.DestroyImmediate(hub.m_PlayerPrefab);
+        CharacterOverworld player = SceneBuilder.Create<CharacterOverworld>("PlayerPrefab", cow =>
+        {
+            UnityEngine.Object.DestroyImmediate(cow.m_CharacterStats.gameObject);
+            cow.m_CharacterStats = cow.GetComponent<CharacterStats>();
+            cow.m_Avatar.m_Animator.Play("Idle");
+            Child("Label", cow.m_UIPlayMainHud.m_TurnIndicator.transform).gameObject.AddComponent<Text>().text = "Turn";
+            cow.m_UIPlayMainHud.m_TurnIndicator.SetActive(false);
+            cow.m_UIPlayMainHud.m_Death.SetActive(false);
+            cow.m_UIPlayMainHud.m_HudText.gameObject.SetActive(false);
+            cow.m_UIPlayMainHud.gameObject.SetActive(false);
+            Child("Dummy", cow.transform).gameObject.AddComponent<CharacterDummy>();
+        }, prefabs, typeof(PhotonView), typeof(CharacterStats));
+        hub.m_PlayerPrefab = player.gameObject;
+        Resources.Register(player.name, player.gameObject);
+    }
+
+    static void SetUpCharacterCreate(uiStartGame _start)
+    {
+        uiCharacterCreateRoot root = _start.m_CreateCharacterRoot;
+        root.m_UIRoot.gameObject.SetActive(false);
+        root.m_CreateUITargets = Enumerable.Range(0, GameFlowMC.gMaxPlayers).Select(i => Child("Slot" + i, root.m_UIRoot)).ToArray();
+        uiQuickPlayerCreate create = root.m_CreateUIPrefab;
+        Hide(create.transform, root.transform);
+        create.m_MainColorArray = new[] { new Color(0.8f, 0.1f, 0.1f), new Color(0.1f, 0.2f, 0.8f), new Color(0.1f, 0.6f, 0.2f) };
+        create.m_SkinColorArray = new[] { new Color(1.0f, 0.85f, 0.7f), new Color(0.6f, 0.4f, 0.25f) };
+        create.m_HairColorArray = new[] { Color.black, new Color(0.5f, 0.3f, 0.1f), new Color(0.9f, 0.8f, 0.3f) };
+        create.m_PlayerNameInput.m_InputField = create.m_PlayerNameInput.gameObject.AddComponent<InputField>();
+        create.m_ReadyMark.SetActive(false);
+        Child("Label", create.m_ReadyMark.transform).gameObject.AddComponent<Text>().text = "Ready";
+
+        _start.m_EnterFahrulButton.SetParent(root.transform, false);
+        _start.m_EnterFahrulButton.gameObject.SetActive(false);
+        Wire(_start.m_EnterFahrulButton.gameObject.AddComponent<Button>(), _start.EnterFahrul);
+        Child("Label", _start.m_EnterFahrulButton).gameObject.AddComponent<Text>().text = "Enter Fahrul";
+        _start.m_RandomizePartyButton.gameObject.AddComponent<Button>();
+    }
+
+    /// <summary>
+    /// A prefab the scene keeps out of sight, under an inactive holder.
+    /// </summary>
+    static void Hide(Transform _prefab, Transform _owner)
+    {
+        Transform holder = Child(_prefab.name + "Holder", _owner);
+        holder.gameObject.SetActive(false);
+        _prefab.SetParent(holder, false);
     }
 
     static void SetUpLoreStore(uiLoreStore _store)

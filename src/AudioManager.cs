@@ -25,5 +25,7 @@ public class AudioManager : MonoBehaviour
 
     public void MainMenuToGameStartMusic()
     {
+        AudioEvent("Stop_main_menu_music", null);
+        AudioEvent("Unmute_All_Exploration_Audio", null);
     }
 }

@@ -20,6 +20,29 @@ public partial class CharacterOverworld
         Attack,
     }
 
+    /// <summary>
+    /// The slots of the instantiation data a character is made with.
+    /// </summary>
+    public enum InstantiationData
+    {
+        IsLoading,
+        TurnIndex,
+        PhotonID,
+        CharacterName,
+        PlayerClass,
+        HexParentIndex,
+        HexIndex,
+        MainColor,
+        SkinColor,
+        HairColor,
+        IsNewCharacter,
+        SkinType,
+        Helmet,
+        Backpack,
+        Armor,
+        COUNT
+    }
+
     public class BoatBeforeEncounter
     {
         public bool m_WasOnBoat;
@@ -53,6 +76,50 @@ public partial class CharacterOverworld
     public MovementMode m_MovementMode;
     [System.NonSerialized]
     public BoatBeforeEncounter m_BoatBeforeEncounter = new BoatBeforeEncounter();
+    [System.NonSerialized]
+    public bool m_IsLoading;
+    [System.NonSerialized]
+    public FTK_playerGameStart.SkinType m_SkinType;
+    [System.NonSerialized]
+    public Color m_SkinColor;
+    [System.NonSerialized]
+    public Color m_HairColor;
+
+    /// <summary>
+    /// A character made by the network takes its player, name, class and looks from the
+    /// instantiation data, joins the hub's characters in turn order and stands on its hex.
+    /// </summary>
+    public override void OnPhotonInstantiate(PhotonMessageInfo _info)
+    {
+        object[] data = m_PhotonView.instantiationData;
+        m_IsLoading = (bool)data[(int)InstantiationData.IsLoading];
+        m_FTKPlayerID = new FTKPlayerID((int)data[(int)InstantiationData.TurnIndex], (int)data[(int)InstantiationData.PhotonID]);
+        name = "Player" + (m_FTKPlayerID.TurnIndex + 1);
+        m_CharacterStats.m_CharacterName = (string)data[(int)InstantiationData.CharacterName];
+        m_CharacterStats.m_ColorMain = (Color)data[(int)InstantiationData.MainColor];
+        m_SkinColor = (Color)data[(int)InstantiationData.SkinColor];
+        m_HairColor = (Color)data[(int)InstantiationData.HairColor];
+        m_SkinType = (FTK_playerGameStart.SkinType)data[(int)InstantiationData.SkinType];
+        if ((bool)data[(int)InstantiationData.IsNewCharacter])
+        {
+            m_CharacterStats.SetStartingValues((FTK_playerGameStart.ID)data[(int)InstantiationData.PlayerClass]);
+        }
+        m_UIPlayMainHud.m_CharacterOverworld = this;
+        m_CurrentDummy = GetComponentInChildren<CharacterDummy>();
+        m_CurrentDummy.m_CharacterOverworld = this;
+        m_CurrentDummy.FID = m_FTKPlayerID;
+        EncounterSession.Instance.m_PlayerDummies[m_FTKPlayerID] = m_CurrentDummy;
+
+        int place = FTKHub.Instance.m_CharacterOverworlds.FindIndex(_cow => _cow.m_FTKPlayerID.TurnIndex > m_FTKPlayerID.TurnIndex);
+        FTKHub.Instance.m_CharacterOverworlds.Insert(place < 0 ? FTKHub.Instance.m_CharacterOverworlds.Count : place, this);
+        SnapToRPC((int)data[(int)InstantiationData.HexParentIndex], (int)data[(int)InstantiationData.HexIndex], true, false);
+    }
+
+    [PunRPC]
+    public void StateDataDeserializeDone()
+    {
+        m_IsLoading = false;
+    }
 
     public bool IsOwner { get { return m_FTKPlayerID.PhotonID == PhotonNetwork.player.ID; } }
 
@@ -73,12 +140,12 @@ public partial class CharacterOverworld
 
     public bool IsInAirShip()
     {
-        throw new System.NotImplementedException();
+        return m_HexLand != null && m_HexLand.m_AirPOI != null && m_HexLand.m_AirPOI.m_CarryingPlayers.Contains(this);
     }
 
     public bool IsInAir()
     {
-        throw new System.NotImplementedException();
+        return IsInAirShip() && !m_HexLand.m_AirPOI.IsOnLand();
     }
 
     public void SetVisible(bool _visible)
@@ -88,30 +155,57 @@ public partial class CharacterOverworld
 
     public void SetCameraTarget(bool _instant)
     {
+        m_FollowHelper.SetCameraTarget(_instant);
     }
 
+    /// <summary>
+    /// Moves the character from its hex onto _hexLand; an arrival counts as a visit to the hex's
+    /// point of interest.
+    /// </summary>
     public void SnapTo(HexLand _hexLand, bool _instant, bool _arrive)
     {
+        if (m_HexLand != null)
+        {
+            m_HexLand.m_PlayersInHex.Remove(this);
+        }
+        m_HexLand = _hexLand;
+        m_HexLand.m_PlayersInHex.Add(this);
+        transform.position = m_HexLand.transform.position;
+        if (_arrive)
+        {
+            ArrivedOnHexLand(m_HexLand);
+        }
     }
 
+    [PunRPC]
     public void SnapToRPC(int _parentIndex, int _index, bool _instant, bool _arrive)
     {
+        SnapTo(FTKHub.Instance.GetHexLand(new HexLandID(_parentIndex, _index)), _instant, _arrive);
     }
 
     public void ArrivedOnHexLand(HexLand _hexLand)
     {
+        MiniHexInfo poi = _hexLand.GetPOI();
+        if (poi != null && !poi.m_VisitedBy.Contains(m_FTKPlayerID))
+        {
+            poi.m_VisitedBy.Add(m_FTKPlayerID);
+        }
     }
 
     public void AttackMoveToFinish(bool _wasOnBoat, HexLandID _boatHex, Vector3 _startLook, ContinueFSM _cfsm)
     {
     }
 
+    [PunRPC]
     public void SetOverworldAnimRPC(string _anim)
     {
+        m_Avatar.m_Animator.SetTrigger(_anim);
     }
 
+    [PunRPC]
     public void SpawnHudTextRPC(string _text, string _subText)
     {
+        m_UIPlayMainHud.ShowHudText(_text, _subText);
     }
 
     public void ResetPlayerAction()

@@ -28,6 +28,35 @@ public class CharacterStats : FTKNetworkNonMC
     public int MaxFocus;
     public int SpentFocus;
     public float ShopPriceModifier = 1.0f;
+    public FTK_playerGameStart.ID m_PlayerClass = FTK_playerGameStart.ID.None;
+    public Color m_ColorMain;
+    public int m_HealthCurrent;
+    public int m_FocusPoints;
+    public int m_PlayerLevel = 1;
+    public int m_PoisonLvl;
+    public List<FTK_characterModifier.ID> m_ActiveCurses = new List<FTK_characterModifier.ID>();
+    public Dictionary<FTK_weaponStats2.SkillType, float> m_StatModifiers = new Dictionary<FTK_weaponStats2.SkillType, float>();
+
+    /// <summary>
+    /// A new character takes its class's starting values: full health and focus, its gold and level.
+    /// </summary>
+    public void SetStartingValues(FTK_playerGameStart.ID _class)
+    {
+        FTK_playerGameStart start = FTK_playerGameStartDB.GetDB().GetEntry(_class);
+        m_PlayerClass = _class;
+        MaxHealth = start.m_MaxHealth;
+        MaxFocus = start.m_MaxFocus;
+        m_HealthCurrent = MaxHealth;
+        m_FocusPoints = MaxFocus;
+        m_Gold = start.m_Gold;
+        m_PlayerLevel = start.m_Level;
+        m_PlayerXP = 0;
+    }
+
+    [PunRPC]
+    public void StateDataDeserializeDone()
+    {
+    }
 
     public void SetIsMyTurn(bool _myTurn)
     {
@@ -41,7 +70,8 @@ public class CharacterStats : FTKNetworkNonMC
 
     public int GetXpTillNextPlayerLevel()
     {
-        throw new System.NotImplementedException();
+        int[] levelXp = GameLogic.Instance.m_PlayerLevelXp;
+        return levelXp[Mathf.Min(m_PlayerLevel, levelXp.Length - 1)] - m_PlayerXP;
     }
 
     public void RemoveSanctum()
@@ -56,22 +86,30 @@ public class CharacterStats : FTKNetworkNonMC
 
     public void UpdateFocusPoints(int _focus, bool _notify = true)
     {
+        m_FocusPoints = Mathf.Min(m_FocusPoints + _focus, MaxFocus);
     }
 
     public void GainSpecificHealth(int _health, bool _notify, bool _isRevive)
     {
+        m_HealthCurrent = Mathf.Min(m_HealthCurrent + _health, MaxHealth);
     }
 
     public void SetPoison(int _poison, bool _notify, bool _fromCombat)
     {
+        m_PoisonLvl = Mathf.Max(_poison, 0);
     }
 
     public void RemoveAllActiveCurses(bool _notify)
     {
+        m_ActiveCurses.Clear();
     }
 
     public void AugmentAllCharacterStats(float _amount)
     {
+        foreach (FTK_weaponStats2.SkillType skill in System.Enum.GetValues(typeof(FTK_weaponStats2.SkillType)))
+        {
+            AugmentCharacterStat(skill, _amount);
+        }
     }
 
     public void AugmentCharacterOther(FTK_miniEncounter.TrainerType _type, float _amount)
@@ -80,6 +118,8 @@ public class CharacterStats : FTKNetworkNonMC
 
     public void AugmentCharacterStat(FTK_weaponStats2.SkillType _skill, float _amount)
     {
+        m_StatModifiers.TryGetValue(_skill, out float modifier);
+        m_StatModifiers[_skill] = modifier + _amount;
     }
 
     public List<MultiChoose> GetEquipWeaponCombatChoices()

@@ -1,3 +1,5 @@
+using UnityEngine;
+
 public class CheckCameraToTargetDist
 {
     float m_Distance;
@@ -9,6 +11,7 @@ public class CheckCameraToTargetDist
 
     public bool CloseEnough()
     {
-        throw new System.NotImplementedException();
+        OverworldCamera cam = OverworldCamera.Instance;
+        return cam.m_Target == null || Vector3.Distance(cam.transform.position, cam.m_Target.position) <= m_Distance;
     }
 }

@@ -53,11 +53,33 @@ public class FTKHub : MonoBehaviour
 
     public HexLand GetHexLand(HexLandID _id)
     {
-        throw new System.NotImplementedException();
+        return GameStart.Instance.m_Board.GetChild(_id.m_BigIndex).GetChild(_id.m_SmallIndex).GetComponent<HexLand>();
     }
 
+    /// <summary>
+    /// The title set gives way to the board: the overworld camera and the players' huds come on,
+    /// the round's time of day is lit, the screen fades back in and the current character's turn
+    /// begins.
+    /// </summary>
     public void EnterFahrul(bool _isResuming)
     {
+        SelectScreenCamera.Instance.m_TitleSet.gameObject.SetActive(false);
+        SelectScreenCamera.Instance.gameObject.SetActive(false);
+        m_OverworldCamera.gameObject.SetActive(true);
+        m_OverworldCamera.enabled = true;
+        m_TimeOfDayProperties.HardSetTimeOfDay(GameFlow.Instance.m_RoundCount);
+        FTKUI.Instance.m_FadeScreen.alpha = 0.0f;
+        FTKUI.Instance.m_FadeScreen.gameObject.SetActive(false);
+        foreach (CharacterOverworld cow in m_CharacterOverworlds)
+        {
+            cow.m_UIPlayMainHud.gameObject.SetActive(true);
+            cow.m_UIPlayMainHud.UpdateHud();
+        }
+        CharacterOverworld current = GameFlowMC.Instance.m_PlayerCurrentTurn.GetCow();
+        if (PhotonNetwork.isMasterClient)
+        {
+            current.RPCAllSelf("BeginTurn", _isResuming);
+        }
     }
 
     public void CleanupDioramaObjects(bool _keepPlayers)

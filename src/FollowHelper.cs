@@ -7,5 +7,6 @@ public class FollowHelper : MonoBehaviour
 {
     public void SetCameraTarget(bool _instant)
     {
+        OverworldCamera.Instance.SetTarget(transform, _instant);
     }
 }

@@ -54,6 +54,13 @@ public class GameDefinition : ScriptableObject
     public GameStage[] m_StagesArray = new GameStage[0];
     public FTK_talkingHead.ID m_GeneralMessageTalker;
     public Dictionary<Quest.Reward, StapleQuestProperties> m_StapleQuests = new Dictionary<Quest.Reward, StapleQuestProperties>();
+    public string m_Map = "Fahrul";
+    public FTK_realm.ID m_StartRealm = FTK_realm.ID.Plains;
+
+    [NonSerialized]
+    FTK_realm.ID m_ChosenStartRealm;
+    [NonSerialized]
+    List<FTK_realm.ID> m_MapRealms = new List<FTK_realm.ID>();
 
     [NonSerialized]
     int m_CurrentStage;
@@ -106,9 +113,14 @@ public class GameDefinition : ScriptableObject
         return Array.ConvertAll(_modes, _mode => FTKHub.Localized<TextMenu>(uiStartGame.Instance.m_GameModeNames[_mode]));
     }
 
+    /// <summary>
+    /// The stage of a realm: the realms count from the start realm in the board's order, one stage
+    /// each, and none is past the game's current stage.
+    /// </summary>
     public GameStage GetCappedStage(FTK_realm.ID _realm)
     {
-        throw new System.NotImplementedException();
+        int realmStage = Math.Max(0, m_MapRealms.IndexOf(_realm) - m_MapRealms.IndexOf(m_ChosenStartRealm));
+        return m_StagesArray[Math.Min(realmStage, m_CurrentStage)];
     }
 
     public string GetLastChaosWarning()
@@ -128,15 +140,31 @@ public class GameDefinition : ScriptableObject
 
     public void Initialize(FTK_realm.ID[] _preferredStartRealm)
     {
+        m_CurrentStage = 0;
+        m_ChosenStartRealm = _preferredStartRealm != null && _preferredStartRealm.Length > 0 ? _preferredStartRealm[0] : m_StartRealm;
     }
 
+    /// <summary>
+    /// The realms of the built board, in the order its lands come.
+    /// </summary>
     public void ComputeMapInfo()
     {
+        m_MapRealms.Clear();
+        foreach (HexLand hl in GameStart.Instance.m_Board.GetComponentsInChildren<HexLand>())
+        {
+            if (!m_MapRealms.Contains(hl.GetRealm()))
+            {
+                m_MapRealms.Add(hl.GetRealm());
+            }
+        }
     }
 
+    /// <summary>
+    /// The characters start at the capital of the start realm.
+    /// </summary>
     public bool IsStartPOI(MiniHexTown _town)
     {
-        throw new NotImplementedException();
+        return _town.m_HexLand.GetRealm() == m_ChosenStartRealm && FTK_townStatsDB.GetDB().GetEntry(_town.m_ID).m_RealmCapital;
     }
 
     public TownProperties GetTownProperties(FTK_townStats.ID _town)

@@ -110,7 +110,7 @@ public class GameFlow : FTKNetworkNonMC
 
     public bool AreAllCharacterDead()
     {
-        throw new NotImplementedException();
+        return FTKHub.Instance.m_CharacterOverworlds.TrueForAll(_cow => _cow.m_WaitForRespawn);
     }
 
     public void RemoveScourge()

@@ -51,6 +51,11 @@ public class GameLogic : FTKNetworkNonMC
 
     public float m_TownTeleportSkillMod;
 
+    /// <summary>
+    /// The XP a character needs for each player level: entry n is the total for level n + 1.
+    /// </summary>
+    public int[] m_PlayerLevelXp = new int[0];
+
     [NonSerialized]
     public GameMode m_GameMode;
 
@@ -62,6 +67,12 @@ public class GameLogic : FTKNetworkNonMC
 
     [NonSerialized]
     public List<HexLand> m_AllShoreHexes = new List<HexLand>();
+
+    [NonSerialized]
+    public Dictionary<MiniHexInfo.MiniHexType, List<MiniHexInfo>> m_MiniHexList = new Dictionary<MiniHexInfo.MiniHexType, List<MiniHexInfo>>();
+
+    [NonSerialized]
+    public Dictionary<GridEditor.FTK_realm.ID, Vector3> m_RealmAverageCenters = new Dictionary<GridEditor.FTK_realm.ID, Vector3>();
 
     public bool IsSinglePlayer()
     {
@@ -97,8 +108,44 @@ public class GameLogic : FTKNetworkNonMC
         PlayerPrefs.SetInt(StartGameFE.MainScreen.NEW_LORE, 1);
     }
 
+    /// <summary>
+    /// Gathers the board's points of interest by kind, its shore hexes and the average centre of
+    /// each realm's land hexes.
+    /// </summary>
     public void InitializePOIMapData()
     {
+        m_MiniHexList.Clear();
+        foreach (MiniHexInfo.MiniHexType type in Enum.GetValues(typeof(MiniHexInfo.MiniHexType)))
+        {
+            m_MiniHexList[type] = new List<MiniHexInfo>();
+        }
+        m_AllShoreHexes.Clear();
+        m_RealmAverageCenters.Clear();
+        Dictionary<GridEditor.FTK_realm.ID, int> counts = new Dictionary<GridEditor.FTK_realm.ID, int>();
+        foreach (HexLand hl in GameStart.Instance.m_Board.GetComponentsInChildren<HexLand>())
+        {
+            if (hl.m_POI != null)
+            {
+                m_MiniHexList[hl.m_POI.m_MiniHexType].Add(hl.m_POI);
+            }
+            if (hl.IsShore())
+            {
+                m_AllShoreHexes.Add(hl);
+            }
+            if (!hl.IsWater())
+            {
+                GridEditor.FTK_realm.ID realm = hl.GetRealm();
+                Vector3 sum;
+                m_RealmAverageCenters.TryGetValue(realm, out sum);
+                m_RealmAverageCenters[realm] = sum + hl.transform.position;
+                counts.TryGetValue(realm, out int count);
+                counts[realm] = count + 1;
+            }
+        }
+        foreach (KeyValuePair<GridEditor.FTK_realm.ID, int> count in counts)
+        {
+            m_RealmAverageCenters[count.Key] /= count.Value;
+        }
     }
 
     public void RestartGame()
@@ -111,17 +158,17 @@ public class GameLogic : FTKNetworkNonMC
 
     public List<MiniHexInfo> GetPOIList(MiniHexInfo.MiniHexType _type)
     {
-        throw new NotImplementedException();
+        return m_MiniHexList[_type];
     }
 
     public CharacterOverworld GetCurrentCOW()
     {
-        throw new NotImplementedException();
+        return GameFlowMC.Instance.m_PlayerCurrentTurn.GetCow();
     }
 
     public CharacterOverworld GetCurrentCombatCOW()
     {
-        throw new NotImplementedException();
+        return FTKHub.Instance.m_CharacterOverworlds.Find(_cow => _cow.m_CharacterStats.m_IsCombatTurn);
     }
 
     public int GetServiceBaseCost(MiniHexServiceType _serviceType)

@@ -51,7 +51,11 @@ public class GameStage
         return m_ProgressionTier;
     }
 
+    [NonSerialized]
+    public bool m_ProgressUnlocked;
+
     public void UnlockProgress()
     {
+        m_ProgressUnlocked = true;
     }
 }

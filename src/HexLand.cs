@@ -10,6 +10,8 @@ public class HexLand : MonoBehaviour
     public enum Type
     {
         Sea,
+        Land,
+        Mountain,
     }
 
     public int m_ParentIndex;
@@ -19,6 +21,8 @@ public class HexLand : MonoBehaviour
     public MiniHexInfo m_POI;
     public MiniHexAirShip m_AirPOI;
     public List<CharacterOverworld> m_PlayersInHex = new List<CharacterOverworld>();
+    [NonSerialized]
+    public List<HexLand> m_Neighbors = new List<HexLand>();
 
     public MiniHexInfo GetPOI()
     {
@@ -32,12 +36,12 @@ public class HexLand : MonoBehaviour
 
     public bool IsWater()
     {
-        throw new NotImplementedException();
+        return m_Type == Type.Sea;
     }
 
     public bool IsShore()
     {
-        throw new NotImplementedException();
+        return !IsWater() && m_Neighbors.Exists(n => n.IsWater());
     }
 
     public bool HasVacantWaterNeighbor()
@@ -47,12 +51,31 @@ public class HexLand : MonoBehaviour
 
     public bool CanTravel()
     {
-        throw new NotImplementedException();
+        return m_Type != Type.Mountain;
     }
 
+    /// <summary>
+    /// The nearest land hex, this one's neighbours first, with no point of interest and nobody on it.
+    /// </summary>
     public HexLand GetNearEmpty()
     {
-        throw new NotImplementedException();
+        List<HexLand> seen = new List<HexLand> { this };
+        for (int i = 0; i < seen.Count; ++i)
+        {
+            foreach (HexLand n in seen[i].m_Neighbors)
+            {
+                if (seen.Contains(n))
+                {
+                    continue;
+                }
+                if (!n.IsWater() && n.CanTravel() && n.GetPOI() == null && n.m_PlayersInHex.Count == 0)
+                {
+                    return n;
+                }
+                seen.Add(n);
+            }
+        }
+        return null;
     }
 
     public HexLand GetRandomFleeHex()
@@ -67,6 +90,6 @@ public class HexLand : MonoBehaviour
 
     public string GetRealmDisplayValue()
     {
-        throw new NotImplementedException();
+        return FTKHub.Localized<Google2u.TextMisc>("STR_realm" + GetRealm());
     }
 }

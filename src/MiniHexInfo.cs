@@ -10,6 +10,9 @@ public class MiniHexInfo : FTKNetworkObject
 {
     public enum InstantiationData
     {
+        HexParentIndex,
+        HexIndex,
+        MiniHexType,
         COUNT
     }
 
@@ -17,6 +20,12 @@ public class MiniHexInfo : FTKNetworkObject
     {
         None,
         Town,
+        Sanctum,
+        StoneHero,
+        Dungeon,
+        Utility,
+        Portal,
+        SafeCamp,
     }
 
     public class MenuPOIDisplayValues
@@ -42,6 +51,20 @@ public class MiniHexInfo : FTKNetworkObject
     public Dictionary<FTK_itembase.ID, int> m_ShopItemStock = new Dictionary<FTK_itembase.ID, int>();
     public ItemContainer m_ShopItemStockCurrent = new ItemContainer();
 
+    /// <summary>
+    /// The point of interest takes its hex and kind from the instantiation data, stands on the hex
+    /// and reads its own slots in Awake2.
+    /// </summary>
+    public override void OnPhotonInstantiate(PhotonMessageInfo _info)
+    {
+        object[] data = m_PhotonView.instantiationData;
+        m_HexLand = FTKHub.Instance.GetHexLand(new HexLandID((int)data[(int)InstantiationData.HexParentIndex], (int)data[(int)InstantiationData.HexIndex]));
+        m_MiniHexType = (MiniHexType)data[(int)InstantiationData.MiniHexType];
+        m_HexLand.m_POI = this;
+        transform.SetParent(m_HexLand.transform, false);
+        Awake2();
+    }
+
     public virtual void Awake2()
     {
     }
@@ -61,7 +84,7 @@ public class MiniHexInfo : FTKNetworkObject
 
     public virtual string GetPOIDisplayValue()
     {
-        throw new NotImplementedException();
+        return FTKHub.Localized<Google2u.TextMisc>("STR_" + GetIDString());
     }
 
     public virtual MenuPOIDisplayValues GetMenuDisplayValues()

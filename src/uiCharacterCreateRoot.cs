@@ -21,9 +21,18 @@ public class uiCharacterCreateRoot : MonoBehaviour
         gameObject.SetActive(true);
     }
 
+    /// <summary>
+    /// A slot's create panel on the slot's place, named and registered with the title screen.
+    /// </summary>
     public uiQuickPlayerCreate CreateUI(int _slot, string _name, string _serializedData)
     {
-        throw new System.NotImplementedException();
+        uiQuickPlayerCreate ui = Instantiate(m_CreateUIPrefab, m_CreateUITargets[_slot], false);
+        ui.m_TurnIndex = _slot;
+        ui.m_SerializedData = _serializedData;
+        ui.m_PlayerNameInput.text = _name;
+        ui.UpdateDisplay();
+        uiStartGame.Instance.RegisterUI(ui);
+        return ui;
     }
 
     public void RemoveFromSelectable(FTKSelectable _selectable)

@@ -18,5 +18,10 @@ namespace GridEditor
             Male,
             Female,
         }
+
+        public int m_MaxHealth;
+        public int m_MaxFocus;
+        public int m_Gold;
+        public int m_Level = 1;
     }
 }

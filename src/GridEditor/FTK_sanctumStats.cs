@@ -5,6 +5,7 @@ namespace GridEditor
         public enum ID
         {
             None = -1,
+            ForestSanctum = 0,
         }
 
         public UnityEngine.GameObject m_ArtAsset;

@@ -11,6 +11,9 @@ namespace GridEditor
         public enum ID
         {
             None = -1,
+            PlainsTown = 0,
+            ForestTown = 1,
+            CoastTown = 2,
         }
 
         public bool m_RealmCapital;

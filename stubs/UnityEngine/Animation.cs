@@ -40,6 +40,9 @@ namespace UnityEngine
         public AnimatorCullingMode cullingMode;
         string m_State = string.Empty;
 
+        /// <summary>The controller's graph as scene data: a trigger moves the base layer to the named state.</summary>
+        public System.Collections.Generic.Dictionary<string, string> m_TriggerStates = new System.Collections.Generic.Dictionary<string, string>();
+
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int _layer)
         {
             return new AnimatorStateInfo { m_Name = m_State };
@@ -52,6 +55,11 @@ namespace UnityEngine
 
         public void SetTrigger(string _name)
         {
+            string state;
+            if (m_TriggerStates.TryGetValue(_name, out state))
+            {
+                m_State = state;
+            }
         }
 
     }

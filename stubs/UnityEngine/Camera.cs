@@ -32,6 +32,7 @@ namespace UnityEngine
     {
         public bool enabled = true;
         public Material material;
+        [SerializeField]
         Material[] m_Materials = new Material[0];
 
         public Material[] materials

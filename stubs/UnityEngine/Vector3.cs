@@ -46,6 +46,13 @@ namespace UnityEngine
             return (_a - _b).magnitude;
         }
 
+        public static Vector3 MoveTowards(Vector3 _current, Vector3 _target, float _maxDistanceDelta)
+        {
+            Vector3 d = _target - _current;
+            float m = d.magnitude;
+            return m <= _maxDistanceDelta || m == 0.0f ? _target : _current + d / m * _maxDistanceDelta;
+        }
+
         public static float Dot(Vector3 _a, Vector3 _b)
         {
             return _a.x * _b.x + _a.y * _b.y + _a.z * _b.z;
