@@ -17,6 +17,10 @@ public static class Program
             {
                 data = _args[++i];
             }
+            else if (_args[i] == "--seed" && i + 1 < _args.Length)
+            {
+                UnityEngine.Random.InitState(int.Parse(_args[++i]));
+            }
             else if (_args[i] == "--capture")
             {
                 capture = true;

@@ -24,7 +24,11 @@ public static class TitleScene
         {
             SceneBuilder.Create<Component>(manager.Name, null, manager);
         }
-        FTKUI ui = SceneBuilder.Create<FTKUI>("FTKUI", u => Hide(u.m_PoiNameTagPrefab.transform, u.transform));
+        FTKUI ui = SceneBuilder.Create<FTKUI>("FTKUI", u =>
+        {
+            Hide(u.m_PoiNameTagPrefab.transform, u.transform);
+            u.m_MessageAlert.gameObject.SetActive(false);
+        });
         ui.m_LoreLockIcons = Enumerable.Range(0, 4).Select(i => new Sprite { name = "LoreLock" + i }).ToArray();
         BuildWorld();
         SceneBuilder.Create<uiSystemDialog>("uiSystemDialog").gameObject.SetActive(false);
@@ -141,7 +145,12 @@ public static class TitleScene
         logic.m_TownTeleportSkillMod = 0.02f;
         logic.m_PlayerLevelXp = new[] { 0, 30, 80, 150, 240, 350, 500, 700, 950, 1250 };
 
-        FTKHex hex = SceneBuilder.Create<FTKHex>("FTKHex", h => Hide(h.m_FxQuestLock.transform, h.transform));
+        FTKHex hex = SceneBuilder.Create<FTKHex>("FTKHex", h =>
+        {
+            Hide(h.m_FxQuestLock.transform, h.transform);
+            Hide(h.m_BrokenSanctum.transform, h.transform);
+            Hide(h.m_BrokenSanctumGrand.transform, h.transform);
+        });
         foreach (MiniHexStoneHero.StoneHeroType type in Enum.GetValues(typeof(MiniHexStoneHero.StoneHeroType)))
         {
             hex.m_StoneHeroMaterials[type] = new Material { name = "StoneHero" + type };

@@ -244,9 +244,8 @@ public partial class CharacterOverworld : FTKNetworkNonMC
 			SpawnHudTextRPC( FTKHub.Localized<TextMisc>( "STR_HudRespawn" ), string.Empty );
 			SetCameraTarget( false );
 
-			// Town respawn charges the XP penalty; the value returned by GetTownRespawnXpPenalty
-			// is passed unchanged to UpdateXP.
-			m_CharacterStats.UpdateXP( GetTownRespawnXpPenalty(), false, false );
+			// Town respawn charges the XP penalty.
+			m_CharacterStats.UpdateXP( -GetTownRespawnXpPenalty(), false, false );
 
 			if( m_EnteredDungeon )
 				SetEnteredDungeon( false );

@@ -117,6 +117,16 @@ public class GameFlow : FTKNetworkNonMC
     {
     }
 
+    /// <summary>
+    /// Every character has moved: the round count goes on and the time of day follows it.
+    /// </summary>
+    [PunRPC]
+    public void EndRound()
+    {
+        m_RoundCount++;
+        FTKHub.Instance.m_TimeOfDayProperties.SetTimeOfDay();
+    }
+
     [PunRPC]
     public void SetLifePool(int _lifePool)
     {

@@ -52,4 +52,21 @@ public class GameFlowMC : FTKNetworkMC
     {
         m_PlayerCurrentTurn = _player;
     }
+
+    /// <summary>
+    /// The current character's turn ends and the next in turn order begins; when the turn comes
+    /// back round to the first player, the round ends first.
+    /// </summary>
+    [PunRPC]
+    public void EndTurn()
+    {
+        m_PlayerCurrentTurn.GetCow().RPCAllSelf("EndTurn", null);
+        int next = (m_PlayerInfos.FindIndex(_info => _info.m_FTKPlayerID == m_PlayerCurrentTurn) + 1) % m_PlayerInfos.Count;
+        if (next == GameFlow.Instance.m_StartTurnIndex)
+        {
+            GameFlow.Instance.RPCAllSelf("EndRound", null);
+        }
+        RPCAllSelf("SetPlayerCurrentTurn", m_PlayerInfos[next].m_FTKPlayerID);
+        m_PlayerCurrentTurn.GetCow().RPCAllSelf("BeginTurn", false);
+    }
 }

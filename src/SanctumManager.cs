@@ -4,6 +4,14 @@ public class SanctumManager : MonoBehaviour
 {
     public void BreakSanctum(GridEditor.FTK_sanctumStats.ID _sanctumID, bool _broadcast, bool _silent)
     {
+        foreach (MiniHexInfo poi in GameLogic.Instance.GetPOIList(MiniHexInfo.MiniHexType.Sanctum))
+        {
+            MiniHexSanctum sanctum = (MiniHexSanctum)poi;
+            if (sanctum.m_ID == _sanctumID && !sanctum.m_SanctumBroken)
+            {
+                sanctum.DoBreakSanctum();
+            }
+        }
     }
 
     public void ClaimSanctum(GridEditor.FTK_sanctumStats.ID _sanctumID, FTKPlayerID _player, bool _broadcast)

@@ -54,4 +54,91 @@ public class NewGameTests
         Assert.Single(cows, cow => cow.m_CharacterStats.m_IsMyTurn);
         Assert.False(SelectScreenCamera.Instance.gameObject.activeSelf);
     }
+
+    [Fact]
+    public void EndingEachTurnInOrderEndsTheRoundAndNightTurnsToANewDay()
+    {
+        Scene.World();
+        GameFlow flow = GameFlow.Instance;
+        TimeOfDayProperties tod = FTKHub.Instance.m_TimeOfDayProperties;
+        Shell shell = new Shell();
+        FTKPlayerID[] order = GameFlowMC.Instance.m_PlayerInfos.Select(i => i.m_FTKPlayerID).ToArray();
+        for (int turn = 0; turn < order.Length; ++turn)
+        {
+            CharacterOverworld current = GameLogic.Instance.GetCurrentCOW();
+            Assert.Equal(order[(flow.m_StartTurnIndex + turn) % order.Length], current.m_FTKPlayerID);
+            Assert.Equal(0, flow.m_RoundCount);
+            shell.Execute("GameFlowMC EndTurn");
+            Assert.False(current.m_CharacterStats.m_IsMyTurn);
+            Assert.Equal("Deactivate", current.m_TurnEngage.ActiveStateName);
+            shell.Execute("wait 1");
+        }
+        Assert.Equal(1, flow.m_RoundCount);
+        Assert.Equal(order[flow.m_StartTurnIndex], GameLogic.Instance.GetCurrentCOW().m_FTKPlayerID);
+        Assert.Equal(tod.m_LightingValuesEachRound[1].SkyColor, RenderSettings.ambientSkyColor);
+        Assert.Equal(tod.m_LightingValuesEachRound[1].Intensity, tod.m_Sun.intensity);
+
+        while (flow.m_RoundCount < flow.RoundsPerDay)
+        {
+            Assert.Equal(flow.TimeIndex >= tod.GetFirstNightIndex(), tod.IsItNight());
+            Assert.False(FTKUI.Instance.m_MessageAlert.gameObject.activeSelf);
+            for (int turn = 0; turn < order.Length; ++turn)
+            {
+                shell.Execute("GameFlowMC EndTurn");
+            }
+            shell.Execute("wait 0.6");
+        }
+        Assert.Equal(0, flow.TimeIndex);
+        Assert.Equal(TimeOfDayProperties.TimeOfDay.Dawn, tod.m_CurrentTOD);
+        Assert.Equal("A new day has begun", FTKUI.Instance.m_MessageAlert.text);
+        Assert.True(FTKUI.Instance.m_MessageAlert.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TownAndSanctumRevivesHealOnTheirHexAndTownTeleportsCostMoreEachTime()
+    {
+        Scene.World();
+        GameDifficulty diff = GameFlow.Instance.GameDifficulty;
+        CharacterOverworld cow = FTKHub.Instance.m_CharacterOverworlds[0];
+        CharacterStats stats = cow.m_CharacterStats;
+        HexLand town = GameLogic.Instance.GetPOIList(MiniHexInfo.MiniHexType.Town)[1].m_HexLand;
+        cow.m_WaitForRespawn = true;
+        stats.m_HealthCurrent = 0;
+        stats.m_FocusPoints = 0;
+        stats.SetPoison(2, false, false);
+        stats.m_ActiveCurses.Add((FTK_characterModifier.ID)0);
+        stats.m_PlayerXP = 100;
+        bool done = false;
+        cow.RPCAllSelf("RespawnRPC", town.GetHexLandID(), CharacterOverworld.ResurrectionType.Town, new ContinueFSM(() => done = true));
+        EngineLoop.RunFrame();
+        Assert.True(done);
+        Assert.False(cow.m_WaitForRespawn);
+        Assert.Same(town, cow.m_HexLand);
+        Assert.Equal(0, stats.m_PoisonLvl);
+        Assert.Empty(stats.m_ActiveCurses);
+        Assert.Equal(FTKUtil.RoundToInt(stats.MaxHealth * diff.m_ReviveMaxHealthGain), stats.m_HealthCurrent);
+        Assert.Equal(System.Math.Min(diff.m_ReviveFocusGain, stats.MaxFocus), stats.m_FocusPoints);
+        Assert.Equal(100 - FTKUtil.RoundToInt(100 * diff.m_TownRespawnXpLoss), stats.m_PlayerXP);
+
+        MiniHexSanctum sanctum = (MiniHexSanctum)GameLogic.Instance.GetPOIList(MiniHexInfo.MiniHexType.Sanctum)[0];
+        CharacterOverworld devoted = FTKHub.Instance.m_CharacterOverworlds[1];
+        devoted.m_WaitForRespawn = true;
+        devoted.m_CharacterStats.m_MySanctumID = sanctum.m_ID;
+        done = false;
+        devoted.RPCAllSelf("RespawnRPC", sanctum.m_HexLand.GetHexLandID(), CharacterOverworld.ResurrectionType.Sanctum, new ContinueFSM(() => done = true));
+        EngineLoop.RunFrame();
+        Assert.True(sanctum.m_SanctumBroken);
+        Assert.Equal(FTK_sanctumStats.ID.None, devoted.m_CharacterStats.m_MySanctumID);
+        EngineLoop.RunSeconds(3.0f);
+        Assert.True(done);
+        Assert.Same(sanctum.m_HexLand, devoted.m_HexLand);
+
+        cow.RPCAllSelf("TownTeleport", FTKHub.Instance.m_StartPOI.m_HexLand.GetHexLandID());
+        cow.RPCAllSelf("TownTeleport", town.GetHexLandID());
+        Assert.Same(town, cow.m_HexLand);
+        Assert.Equal(2, cow.m_TownTeleportUses);
+        float first = -Mathf.Pow(GameLogic.Instance.m_TownTeleportSkillMod * 100, 0) / 100;
+        float second = -Mathf.Pow(GameLogic.Instance.m_TownTeleportSkillMod * 100, 1) / 100;
+        Assert.Equal(first + second, stats.m_StatModifiers[FTK_weaponStats2.SkillType.vitality], 5);
+    }
 }

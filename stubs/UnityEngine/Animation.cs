@@ -38,6 +38,7 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public AnimatorCullingMode cullingMode;
+        [SerializeField]
         string m_State = string.Empty;
 
         /// <summary>The controller's graph as scene data: a trigger moves the base layer to the named state.</summary>

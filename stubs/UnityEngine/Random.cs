@@ -5,6 +5,11 @@ namespace UnityEngine
     {
         static System.Random s_Random = new System.Random();
 
+        public static void InitState(int _seed)
+        {
+            s_Random = new System.Random(_seed);
+        }
+
         public static float value { get { return (float)s_Random.NextDouble(); } }
 
         public static int Range(int _min, int _max)
