@@ -141,4 +141,34 @@ public class NewGameTests
         float second = -Mathf.Pow(GameLogic.Instance.m_TownTeleportSkillMod * 100, 1) / 100;
         Assert.Equal(first + second, stats.m_StatModifiers[FTK_weaponStats2.SkillType.vitality], 5);
     }
+
+    [Fact]
+    public void OnlineTextPartsGiveTheSameTextAfterTheRoundTrip()
+    {
+        Scene.World();
+        CharacterOverworld cow = FTKHub.Instance.m_CharacterOverworlds[0];
+        HexLandID town = FTKHub.Instance.m_StartPOI.m_HexLand.GetHexLandID();
+        OnlineText[] texts =
+        {
+            new OnlineText("STR_newDayBegun"),
+            new OnlineText(new OnlineText.Data(OnlineText.Data.Type.POIDisplay, town, true)),
+            new OnlineText(new OnlineText.Data("STR_YouHaveGained"), new OnlineText.Data(OnlineText.Data.Type.CharacterName, cow.m_FTKPlayerID)),
+            new OnlineText(new OnlineText.Data("{0} {1}", false, OnlineText.Data.LocTable.None), new OnlineText.Data(OnlineText.Data.Type.RealmDisplay, town),
+                new OnlineText.Data(OnlineText.Data.Type.ItemDisplay, FTK_itembase.ID.townTeleport), OnlineText.FormatType.FormatItalic),
+            new OnlineText(new OnlineText.Data(OnlineText.Data.Type.CharacterNameGained, cow.m_FTKPlayerID)),
+        };
+        string[] expected =
+        {
+            "A new day has begun",
+            FTKUI.GetKeyInfoRichText((Color32)VisualParams.Instance.m_ColorTints.m_StoryQuestColor, true, "Plainsford"),
+            cow.m_CharacterStats.m_CharacterName + " has gained",
+            "<i>Plains Town Teleport</i>\n",
+            cow.m_CharacterStats.m_CharacterName + " has gained",
+        };
+        FTKVersion.Instance.m_IsDevelopment = false;
+        Assert.Equal(expected, texts.Select(t => t.GetText()));
+        Assert.Equal(expected, texts.Select(t => ((OnlineText)OnlineText.Deserialize(OnlineText.Serialize(t))).GetText()));
+        FTKVersion.Instance.m_IsDevelopment = true;
+        Assert.Equal(expected, texts.Select(t => t.GetText()));
+    }
 }
