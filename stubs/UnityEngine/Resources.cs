@@ -1,4 +1,4 @@
-// Stand-in for Unity's Resources: objects the host registers, else JSON data files beside the program.
+// Stand-in for Unity's Resources: objects the host registers, else JSON data files beside the program (prefab files for objects and components).
 using System;
 using System.Collections.Generic;
 using System.IO;
