@@ -81,6 +81,7 @@ public class NewGameTests
         while (flow.m_RoundCount < flow.RoundsPerDay)
         {
             Assert.Equal(flow.TimeIndex >= tod.GetFirstNightIndex(), tod.IsItNight());
+            Assert.Equal(System.Math.Max(tod.GetFirstNightIndex() - flow.TimeIndex, 0), tod.GetRoundsTillNight());
             Assert.False(FTKUI.Instance.m_MessageAlert.gameObject.activeSelf);
             for (int turn = 0; turn < order.Length; ++turn)
             {
