@@ -110,11 +110,21 @@ public class GameFlow : FTKNetworkNonMC
 
     public bool AreAllCharacterDead()
     {
-        throw new NotImplementedException();
+        return FTKHub.Instance.m_CharacterOverworlds.TrueForAll(_cow => _cow.m_WaitForRespawn);
     }
 
     public void RemoveScourge()
     {
+    }
+
+    /// <summary>
+    /// Every character has moved: the round count goes on and the time of day follows it.
+    /// </summary>
+    [PunRPC]
+    public void EndRound()
+    {
+        m_RoundCount++;
+        FTKHub.Instance.m_TimeOfDayProperties.SetTimeOfDay();
     }
 
     [PunRPC]

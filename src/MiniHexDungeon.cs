@@ -1,3 +1,5 @@
+using GridEditor;
+
 /// <summary>
 /// A dungeon on the board, cleared once its encounters are beaten.
 /// </summary>
@@ -5,6 +7,12 @@ public class MiniHexDungeon : MiniHexInfo
 {
     public enum DungeonType
     {
+    }
+
+    public enum Type
+    {
+        Regular,
+        Main_Quest,
     }
 
     public enum EncounterType
@@ -15,7 +23,28 @@ public class MiniHexDungeon : MiniHexInfo
         LockedChestMimic,
     }
 
+    public enum InstantiationDataDungeon
+    {
+        DungeonID = InstantiationData.COUNT,
+        Type,
+        COUNT
+    }
+
     public bool m_Cleared;
+    public Type m_Type;
+    public FTK_dungeonEncounter.ID m_ID = FTK_dungeonEncounter.ID.None;
+
+    public override void Awake2()
+    {
+        base.Awake2();
+        m_ID = (FTK_dungeonEncounter.ID)m_PhotonView.instantiationData[(int)InstantiationDataDungeon.DungeonID];
+        m_Type = (Type)m_PhotonView.instantiationData[(int)InstantiationDataDungeon.Type];
+    }
+
+    public FTK_dungeonEncounter GetDBEntry()
+    {
+        return FTK_dungeonEncounterDB.GetDB().GetEntry(m_ID);
+    }
 
     public bool IsDungeonCleared()
     {

@@ -44,8 +44,12 @@ namespace UnityEngine
     {
         public AnimatorCullingMode cullingMode;
         public RuntimeAnimatorController runtimeAnimatorController;
+        [SerializeField]
         string m_State = string.Empty;
         System.Collections.Generic.Dictionary<int, float> m_LayerWeights = new System.Collections.Generic.Dictionary<int, float>();
+
+        /// <summary>The controller's graph as scene data: a trigger moves the base layer to the named state.</summary>
+        public System.Collections.Generic.Dictionary<string, string> m_TriggerStates = new System.Collections.Generic.Dictionary<string, string>();
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int _layer)
         {
@@ -59,6 +63,11 @@ namespace UnityEngine
 
         public void SetTrigger(string _name)
         {
+            string state;
+            if (m_TriggerStates.TryGetValue(_name, out state))
+            {
+                m_State = state;
+            }
         }
 
         public void SetLayerWeight(int _layer, float _weight)
