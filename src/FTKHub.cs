@@ -75,10 +75,9 @@ public class FTKHub : MonoBehaviour
             cow.m_UIPlayMainHud.gameObject.SetActive(true);
             cow.m_UIPlayMainHud.UpdateHud();
         }
-        CharacterOverworld current = GameFlowMC.Instance.m_PlayerCurrentTurn.GetCow();
         if (PhotonNetwork.isMasterClient)
         {
-            current.RPCAllSelf("BeginTurn", _isResuming);
+            GameFlowMC.Instance.m_PlayerCurrentTurn.GetCow().RPCAllSelf("BeginTurn", _isResuming);
         }
     }
 
