@@ -57,6 +57,7 @@ public static class TitleScene
         BuildTimeOfDay();
 
         BuildStartGame();
+        HazardsScene.Build();
         SceneBuilder.Create<ContinueFSMManager>("ContinueFSMManager");
         SceneBuilder.Create<OnOffManager>("OnOffManager");
     }

@@ -44,6 +44,8 @@ public partial class CharacterOverworld
     [System.NonSerialized]
     public bool m_WaitForRespawn;
     [System.NonSerialized]
+    public bool m_IsLoading;
+    [System.NonSerialized]
     public int m_TownTeleportUses;
     [System.NonSerialized]
     public bool m_EnteredDungeon;

@@ -28,6 +28,13 @@ public class CharacterStats : FTKNetworkNonMC
     public int MaxFocus;
     public int SpentFocus;
     public float ShopPriceModifier = 1.0f;
+    public int m_PoisonLvl;
+    public List<ProficiencyBase.Category> m_Immunities = new List<ProficiencyBase.Category>();
+
+    public bool HasImmunity(ProficiencyBase.Category _category)
+    {
+        return m_Immunities.Contains(_category);
+    }
 
     public void SetIsMyTurn(bool _myTurn)
     {
@@ -62,8 +69,16 @@ public class CharacterStats : FTKNetworkNonMC
     {
     }
 
+    /// <summary>
+    /// A character immune to poison is not poisoned.
+    /// </summary>
     public void SetPoison(int _poison, bool _notify, bool _fromCombat)
     {
+        if (_poison > 0 && HasImmunity(ProficiencyBase.Category.Poison))
+        {
+            return;
+        }
+        m_PoisonLvl = Mathf.Max(_poison, 0);
     }
 
     public void RemoveAllActiveCurses(bool _notify)

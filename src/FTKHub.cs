@@ -24,6 +24,7 @@ public class FTKHub : MonoBehaviour
     public GameObject m_PlayerPrefab;
     public Camera m_OverworldCamera;
     public Movement m_Movement;
+    public CameraShakeManager m_CameraShakeManager;
 
     [System.NonSerialized]
     public Diorama m_ActiveDiorama;
@@ -49,6 +50,11 @@ public class FTKHub : MonoBehaviour
     public CharacterOverworld GetCharacterOverworldByFID(FTKPlayerID _id)
     {
         return m_CharacterOverworlds.Find(c => c.m_FTKPlayerID == _id);
+    }
+
+    public bool AnyDeadPlayers()
+    {
+        return m_CharacterOverworlds.Exists(_cow => _cow.m_WaitForRespawn);
     }
 
     public HexLand GetHexLand(HexLandID _id)

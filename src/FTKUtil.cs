@@ -23,6 +23,20 @@ public static class FTKUtil
         return (int)Math.Round(_f, MidpointRounding.AwayFromZero);
     }
 
+    /// <summary>
+    /// Shuffles the list in place with the given random, so clients sharing its seed get the same order.
+    /// </summary>
+    public static void Shuffle<T>(List<T> _list, FTKRandom _rand)
+    {
+        for (int i = _list.Count - 1; i > 0; --i)
+        {
+            int j = _rand.Range(0, i + 1);
+            T swap = _list[i];
+            _list[i] = _list[j];
+            _list[j] = swap;
+        }
+    }
+
     public static int Price(int _baseValue, float _multiplier)
     {
         throw new NotImplementedException();

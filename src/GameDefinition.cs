@@ -53,6 +53,7 @@ public class GameDefinition : ScriptableObject
     public bool m_HideSanctums;
     public GameStage[] m_StagesArray = new GameStage[0];
     public FTK_talkingHead.ID m_GeneralMessageTalker;
+    public int m_MiniEncounterSpawnsPerDay;
     public Dictionary<Quest.Reward, StapleQuestProperties> m_StapleQuests = new Dictionary<Quest.Reward, StapleQuestProperties>();
 
     [NonSerialized]

@@ -22,6 +22,8 @@ public class GameDifficulty
     public float m_TownRespawnXpLoss;
     public float m_ReviveMaxHealthGain;
     public int m_ReviveFocusGain;
+    public bool m_AllowCultDeviceReveal;
+    public float m_ChaosHexesMultiplier = 1.0f;
     public FTK_itembase.ID[] m_TownStaples = new FTK_itembase.ID[0];
 
     public static DifficultyType ConvertDiffType(int _value)

@@ -75,6 +75,26 @@ public class GameFlow : FTKNetworkNonMC
     [NonSerialized]
     public MiniHexDungeon m_DungeonEntered;
 
+    public int m_MaxChaos = 5;
+
+    /// <summary>
+    /// The level is the day of the run: it goes up every RoundsPerDay rounds.
+    /// </summary>
+    public int CurrentGameLevel
+    {
+        get { return m_RoundCount / RoundsPerDay; }
+    }
+
+    public bool IsThereChaos
+    {
+        get { return m_Chaos > 0; }
+    }
+
+    public bool FullChaos
+    {
+        get { return m_Chaos >= m_MaxChaos; }
+    }
+
     public int RoundsPerDay
     {
         get { return m_RoundsPerDay; }

@@ -47,6 +47,38 @@ public class GameFlowMC : FTKNetworkMC
     [NonSerialized]
     public FTKPlayerID m_PlayerCurrentTurn = FTKPlayerID.Null;
 
+    [NonSerialized]
+    public int m_WaitRound;
+
+    /// <summary>
+    /// The round goes on only once every manager that asked it to wait has resumed it.
+    /// </summary>
+    public bool IsRoundWaiting
+    {
+        get { return m_WaitRound > 0; }
+    }
+
+    public void SetWaitRound()
+    {
+        m_WaitRound++;
+    }
+
+    public void ResumeWaitRound()
+    {
+        m_WaitRound--;
+    }
+
+    /// <summary>
+    /// The master makes the mini encounter on the hex; it is known (shown) or hidden as asked.
+    /// </summary>
+    [PunRPC]
+    public void SpawnMiniEncounterHex(int _parentIndex, int _index, int _type, bool _known, bool _isLoading)
+    {
+        HexLand hex = FTKHub.Instance.GetHexLand(new HexLandID(_parentIndex, _index));
+        UnityEngine.GameObject go = PhotonNetwork.InstantiateSceneObject("MMminiEncounter", hex.transform.position, UnityEngine.Quaternion.identity, 0, new object[] { _isLoading, _parentIndex, _index, _type, _known });
+        go.GetComponent<MiniHexInfo>().RPCAllSelf("StateDataDeserialize", string.Empty, true);
+    }
+
     [PunRPC]
     public void SetPlayerCurrentTurn(FTKPlayerID _player)
     {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -50,6 +51,25 @@ public class GameLogic : FTKNetworkNonMC
     public DamageCalculator m_DamageCalculator;
 
     public float m_TownTeleportSkillMod;
+
+    public HazardHexManager m_HazardHexManager;
+
+    public VolcanoManager m_VolcanoManager;
+
+    public AlluringPoolManager m_AlluringPoolManager;
+
+    public MiniEncounterManager m_MiniEncounterManager;
+
+    public HauntManager m_HauntManager;
+
+    /// <summary>
+    /// The realm of each big hex of the board, by its index.
+    /// </summary>
+    [NonSerialized]
+    public Dictionary<int, GridEditor.FTK_realm.ID> m_BigHexInRealm = new Dictionary<int, GridEditor.FTK_realm.ID>();
+
+    [NonSerialized]
+    public Dictionary<MiniHexInfo.MiniHexType, List<MiniHexInfo>> m_MiniHexList = new Dictionary<MiniHexInfo.MiniHexType, List<MiniHexInfo>>();
 
     [NonSerialized]
     public GameMode m_GameMode;
@@ -111,7 +131,106 @@ public class GameLogic : FTKNetworkNonMC
 
     public List<MiniHexInfo> GetPOIList(MiniHexInfo.MiniHexType _type)
     {
-        throw new NotImplementedException();
+        List<MiniHexInfo> list;
+        if (!m_MiniHexList.TryGetValue(_type, out list))
+        {
+            list = m_MiniHexList[_type] = new List<MiniHexInfo>();
+        }
+        return list;
+    }
+
+    GameLogicManagerBase[] Managers
+    {
+        get { return new GameLogicManagerBase[] { m_HazardHexManager, m_VolcanoManager, m_AlluringPoolManager, m_MiniEncounterManager }; }
+    }
+
+    /// <summary>
+    /// At the start of a game (new or loaded) the board's big hexes are listed by realm and each manager is set up.
+    /// </summary>
+    public void InitializeManagers(bool _isLoadGame)
+    {
+        m_BigHexInRealm.Clear();
+        foreach (HexLand hex in FindObjectsOfType<HexLand>())
+        {
+            if (hex.m_HexInfo != null)
+            {
+                m_BigHexInRealm[hex.m_ParentIndex] = hex.GetRealm();
+            }
+        }
+        foreach (GameLogicManagerBase manager in Managers)
+        {
+            manager.Initialize(_isLoadGame);
+        }
+    }
+
+    /// <summary>
+    /// At the start of each round every manager runs its round: hazards, volcanoes, pools, mini encounters, upkeep.
+    /// </summary>
+    public void UpdateManagers(bool _isNewRound)
+    {
+        foreach (GameLogicManagerBase manager in Managers)
+        {
+            manager.UpdateTurn(_isNewRound);
+        }
+    }
+
+    public void SetWaitRound()
+    {
+        GameFlowMC.Instance.SetWaitRound();
+    }
+
+    public void ResumeWaitRound()
+    {
+        GameFlowMC.Instance.ResumeWaitRound();
+    }
+
+    /// <summary>
+    /// Continues once no point of interest on the board is decaying any more.
+    /// </summary>
+    [PunRPC]
+    public void WaitForDecayFinishRPC(ContinueFSM _cfsm)
+    {
+        StartCoroutine(WaitForDecayFinish(_cfsm));
+    }
+
+    System.Collections.IEnumerator WaitForDecayFinish(ContinueFSM _cfsm)
+    {
+        while (FindObjectsOfType<MiniHexInfo>().Any(_poi => _poi.m_Decaying))
+        {
+            yield return null;
+        }
+        _cfsm.Continue();
+    }
+
+    /// <summary>
+    /// A point of interest is due to be cleaned up once it has been on the board _rounds rounds; each new
+    /// round counts one.
+    /// </summary>
+    public bool IsCleanUpHex(int _rounds, MiniHexInfo _hex, bool _isNewRound = true)
+    {
+        if (_isNewRound)
+        {
+            _hex.m_RoundsOnBoard++;
+        }
+        return !_hex.m_Decaying && _hex.m_RoundsOnBoard >= _rounds;
+    }
+
+    /// <summary>
+    /// A random mini encounter of the table that spawns this way, leaving out once-per-session ones already
+    /// placed; None when none is left.
+    /// </summary>
+    public GridEditor.FTK_miniEncounter.ID GetMiniEncounter(HexLand _hex, GridEditor.FTK_miniEncounter.SpawnOption _spawn)
+    {
+        List<GridEditor.FTK_miniEncounter.ID> options = new List<GridEditor.FTK_miniEncounter.ID>();
+        foreach (GridEditor.FTK_miniEncounter entry in GridEditor.FTK_miniEncounterDB.GetDB().m_Array)
+        {
+            GridEditor.FTK_miniEncounter.ID id = (GridEditor.FTK_miniEncounter.ID)Enum.Parse(typeof(GridEditor.FTK_miniEncounter.ID), entry.m_ID);
+            if (entry.m_Spawn == _spawn && !(entry.m_OncePerSession && m_MiniEncounterManager.HasOncePerSessionEntry(id)))
+            {
+                options.Add(id);
+            }
+        }
+        return options.Count > 0 ? options[UnityEngine.Random.Range(0, options.Count)] : GridEditor.FTK_miniEncounter.ID.None;
     }
 
     public CharacterOverworld GetCurrentCOW()

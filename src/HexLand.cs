@@ -19,6 +19,9 @@ public class HexLand : MonoBehaviour
     public MiniHexInfo m_POI;
     public MiniHexAirShip m_AirPOI;
     public List<CharacterOverworld> m_PlayersInHex = new List<CharacterOverworld>();
+    [NonSerialized]
+    public List<HexLand> m_Neighbors = new List<HexLand>();
+    public bool m_IsRevealed;
 
     public MiniHexInfo GetPOI()
     {
@@ -33,6 +36,14 @@ public class HexLand : MonoBehaviour
     public bool IsWater()
     {
         throw new NotImplementedException();
+    }
+
+    /// <summary>
+    /// Water at the board's edge: a water hex with fewer than six neighbours.
+    /// </summary>
+    public bool IsEdgeWater()
+    {
+        return IsWater() && m_Neighbors.Count < 6;
     }
 
     public bool IsShore()

@@ -11,6 +11,8 @@ public class MessageCoordinator : MonoBehaviour
         GeneralPortraitMsg,
         GlobalMessageCOW,
         ChaosChange,
+        CultDeviceReveal,
+        ChaosStatue,
     }
 
     static MessageCoordinator gInstance;

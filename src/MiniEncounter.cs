@@ -1,4 +1,3 @@
-using System;
 using GridEditor;
 
 /// <summary>
@@ -6,8 +5,47 @@ using GridEditor;
 /// </summary>
 public class MiniEncounter : MiniHexInfo
 {
+    public enum InstantiationDataMiniEncounter
+    {
+        IsLoading,
+        LandIndex,
+        HexIndex,
+        Type,
+        Known,
+        COUNT
+    }
+
+    [FTKSerialize]
+    public FTK_miniEncounter.ID m_Type = FTK_miniEncounter.ID.None;
+
+    [FTKSerialize]
+    public bool m_HasBeenConsumed;
+
+    public override void OnPhotonInstantiate(PhotonMessageInfo _info)
+    {
+        object[] data = m_PhotonView.instantiationData;
+        m_Type = (FTK_miniEncounter.ID)(int)data[(int)InstantiationDataMiniEncounter.Type];
+        m_Hidden = !(bool)data[(int)InstantiationDataMiniEncounter.Known];
+        PlaceAt((int)data[(int)InstantiationDataMiniEncounter.LandIndex], (int)data[(int)InstantiationDataMiniEncounter.HexIndex]);
+        Awake2();
+    }
+
+    public override void Awake2()
+    {
+        base.Awake2();
+        if (GetDBEntry().m_OncePerSession)
+        {
+            GameLogic.Instance.m_MiniEncounterManager.AddToOncePerSession(m_Type);
+        }
+    }
+
+    public override string GetIDString()
+    {
+        return m_Type.ToString();
+    }
+
     public FTK_miniEncounter GetDBEntry()
     {
-        throw new NotImplementedException();
+        return FTK_miniEncounterDB.GetDB().GetEntry(m_Type);
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 
 /// <summary>
@@ -6,12 +5,24 @@ using System.Collections.Generic;
 /// </summary>
 public class MiniHexAlluringPool : MiniHexInfo
 {
+    /// <summary>
+    /// The other pools, in the order the pool manager updates them.
+    /// </summary>
     public List<MiniHexAlluringPool> GetAlluringPoolOptions()
     {
-        throw new NotImplementedException();
+        List<MiniHexAlluringPool> options = new List<MiniHexAlluringPool>();
+        foreach (MiniHexAlluringPool pool in GameLogic.Instance.m_AlluringPoolManager.m_OrderedPools)
+        {
+            if (pool != this)
+            {
+                options.Add(pool);
+            }
+        }
+        return options;
     }
 
     public void GoToThisPool(CharacterOverworld _cow)
     {
+        _cow.SnapTo(m_HexLand, false, true);
     }
 }

@@ -17,6 +17,20 @@ public class MiniHexInfo : FTKNetworkObject
     {
         None,
         Town,
+        Sanctum,
+        StoneHero,
+        Dungeon,
+        Utility,
+        Portal,
+        SafeCamp,
+        AlluringPool,
+        MiniEncounter,
+        Fire,
+        Chaos,
+        DeadAdventurer,
+        Boat,
+        Poison,
+        Volcano,
     }
 
     public class MenuPOIDisplayValues
@@ -218,5 +232,86 @@ public class MiniHexInfo : FTKNetworkObject
     [PunRPC]
     public void DetachPOI(bool _destroy)
     {
+    }
+
+    [NonSerialized]
+    public bool m_Decaying;
+    [FTKSerialize]
+    public int m_RoundsOnBoard;
+
+    /// <summary>
+    /// Stands the point of interest on the hex at _bigIndex/_smallIndex and lists it with the board's points of interest.
+    /// </summary>
+    public void PlaceAt(int _bigIndex, int _smallIndex)
+    {
+        if (m_HexLand != null && m_HexLand.m_POI == this)
+        {
+            m_HexLand.m_POI = null;
+        }
+        m_HexLand = FTKHub.Instance.GetHexLand(new HexLandID(_bigIndex, _smallIndex));
+        m_HexLand.m_POI = this;
+        transform.SetParent(m_HexLand.transform, false);
+        transform.localPosition = Vector3.zero;
+        List<MiniHexInfo> list = GameLogic.Instance.GetPOIList(m_MiniHexType);
+        if (!list.Contains(this))
+        {
+            list.Add(this);
+        }
+    }
+
+    /// <summary>
+    /// The point of interest grows into view over the decay time given.
+    /// </summary>
+    public void AppearHex(FTK_hexDecayTime.ID _time)
+    {
+        StartCoroutine(ScaleOver(FTK_hexDecayTimeDB.Get(_time).m_Seconds, 0.0f, 1.0f));
+    }
+
+    /// <summary>
+    /// The point of interest shrinks away over the decay time given, then leaves its hex and the board's lists.
+    /// </summary>
+    [PunRPC]
+    public void DecayHexRPC(FTK_hexDecayTime.ID _time)
+    {
+        if (m_Decaying)
+        {
+            return;
+        }
+        m_Decaying = true;
+        StartCoroutine(Decay(FTK_hexDecayTimeDB.Get(_time).m_Seconds));
+    }
+
+    System.Collections.IEnumerator Decay(float _seconds)
+    {
+        yield return ScaleOver(_seconds, 1.0f, 0.0f);
+        GameLogic.Instance.GetPOIList(m_MiniHexType).Remove(this);
+        if (m_HexLand.m_POI == this)
+        {
+            m_HexLand.m_POI = null;
+        }
+        m_Decaying = false;
+        Destroy(gameObject);
+    }
+
+    System.Collections.IEnumerator ScaleOver(float _seconds, float _from, float _to)
+    {
+        for (float t = 0.0f; t < _seconds; t += Time.deltaTime)
+        {
+            transform.localScale = Vector3.one * Mathf.Lerp(_from, _to, t / _seconds);
+            yield return null;
+        }
+        transform.localScale = Vector3.one * _to;
+    }
+
+    /// <summary>
+    /// A point of interest made during play is set up once made (_initialize); it has no saved state to read.
+    /// </summary>
+    [PunRPC]
+    public void StateDataDeserialize(string _state, bool _initialize)
+    {
+        if (_initialize)
+        {
+            Initialize();
+        }
     }
 }

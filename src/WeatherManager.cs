@@ -9,6 +9,7 @@ public class WeatherManager : MonoBehaviour
     {
         None,
         Chaos,
+        Rain,
     }
 
     public GlobalWeatherType m_CurrentGlobalWeather;
@@ -17,6 +18,14 @@ public class WeatherManager : MonoBehaviour
     public TimeOfDayProperties.LightingValues m_ChaosRainLighting;
     public bool m_IsInTransition;
     public float m_TransitionAlpha;
+
+    /// <summary>
+    /// Rain and the chaos storm both count as rain.
+    /// </summary>
+    public bool IsItRaining()
+    {
+        return m_CurrentGlobalWeather != GlobalWeatherType.None;
+    }
 
     public bool IsInTransition()
     {

@@ -73,6 +73,7 @@ namespace GridEditor
         public enum SpawnOption
         {
             Overworld,
+            Natural = Overworld,
             Dungeon,
             Any,
             Ocean,

@@ -10,6 +10,11 @@ namespace GridEditor
             None = -1,
         }
 
+        public enum DestroyHex
+        {
+            None,
+        }
+
         [Serializable]
         public class ItemDrops
         {

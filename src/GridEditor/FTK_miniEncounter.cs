@@ -8,6 +8,28 @@ namespace GridEditor
     [Serializable]
     public class FTK_miniEncounter : GEDataBase
     {
+        public enum ID
+        {
+            None = -1,
+            CultDeviceA = 0,
+            CultDeviceB = 1,
+            fairyFountain = 2,
+            LoreStoreStore = 3,
+            VexorStatue = 4,
+            DarkCarnival = 5,
+            GamblingDen = 6,
+            WishingWell = 7,
+        }
+
+        /// <summary>
+        /// Where the encounter may be spawned by the game on its own; None means only where it is placed.
+        /// </summary>
+        public enum SpawnOption
+        {
+            None,
+            Natural,
+        }
+
         public enum TrainerType
         {
             PhysDef,
@@ -19,5 +41,8 @@ namespace GridEditor
 
         public bool m_NeverDestroy;
         public bool m_DestroyOnLeave;
+        public SpawnOption m_Spawn;
+        public float m_KnownChance;
+        public bool m_OncePerSession;
     }
 }

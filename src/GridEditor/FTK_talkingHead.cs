@@ -14,6 +14,7 @@ namespace GridEditor
         }
 
         public string m_ShipWrecked = string.Empty;
+        public string m_RevealCultDevice = string.Empty;
 
         public static FTK_talkingHead.ID GetEnum(string _id)
         {

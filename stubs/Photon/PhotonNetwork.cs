@@ -181,6 +181,10 @@ public static class PhotonNetwork
         }
         GameObject go = UnityEngine.Object.Instantiate(prefab, _position, _rotation);
         go.GetComponent<PhotonView>().instantiationData = _data;
+        foreach (Photon.PunBehaviour behaviour in go.GetComponents<Photon.PunBehaviour>())
+        {
+            behaviour.OnPhotonInstantiate(new PhotonMessageInfo(player));
+        }
         return go;
     }
 

@@ -25,6 +25,10 @@ namespace Photon
         {
         }
 
+        public virtual void OnPhotonInstantiate(PhotonMessageInfo info)
+        {
+        }
+
         public virtual void OnLeftRoom()
         {
         }

@@ -1,0 +1,55 @@
+using UnityEngine;
+
+/// <summary>
+/// A hazard on a hex (poison, volcano, fire, chaos): made by the network with its hex in the
+/// instantiation data, it appears, ages with the rounds and decays away.
+/// </summary>
+public class MiniHexHazard : MiniHexInfo
+{
+    public enum InstantiationDataHazard
+    {
+        IsLoading,
+        LandIndex,
+        HexIndex,
+        COUNT
+    }
+
+    public override void OnPhotonInstantiate(PhotonMessageInfo _info)
+    {
+        object[] data = m_PhotonView.instantiationData;
+        PlaceAt((int)data[(int)InstantiationDataHazard.LandIndex], (int)data[(int)InstantiationDataHazard.HexIndex]);
+        Awake2();
+    }
+
+    public virtual void OnPlayerEnter(CharacterOverworld _cow)
+    {
+    }
+
+    public virtual bool CanTravel()
+    {
+        return true;
+    }
+
+    public virtual void StateDataSerializePrepare()
+    {
+    }
+
+    public string m_SoundEvent;
+
+    /// <summary>
+    /// A hazard with no art of its own given keeps none.
+    /// </summary>
+    public new void AttachGameObject(GameObject _art)
+    {
+        m_AttachedObject = _art;
+        if (_art != null)
+        {
+            base.AttachGameObject(_art);
+        }
+    }
+
+    public void PlaySound()
+    {
+        AudioManager.Instance.AudioEvent(m_SoundEvent, gameObject);
+    }
+}
