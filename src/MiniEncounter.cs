@@ -7,10 +7,7 @@ public class MiniEncounter : MiniHexInfo
 {
     public enum InstantiationDataMiniEncounter
     {
-        IsLoading,
-        LandIndex,
-        HexIndex,
-        Type,
+        Type = InstantiationData.COUNT,
         Known,
         COUNT
     }
@@ -26,7 +23,7 @@ public class MiniEncounter : MiniHexInfo
         object[] data = m_PhotonView.instantiationData;
         m_Type = (FTK_miniEncounter.ID)(int)data[(int)InstantiationDataMiniEncounter.Type];
         m_Hidden = !(bool)data[(int)InstantiationDataMiniEncounter.Known];
-        PlaceAt((int)data[(int)InstantiationDataMiniEncounter.LandIndex], (int)data[(int)InstantiationDataMiniEncounter.HexIndex]);
+        PlaceAt((int)data[(int)InstantiationData.HexParentIndex], (int)data[(int)InstantiationData.HexIndex]);
         Awake2();
     }
 

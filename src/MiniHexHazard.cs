@@ -8,10 +8,10 @@ public class MiniHexHazard : MiniHexInfo
 {
     public enum InstantiationDataHazard
     {
-        IsLoading,
-        LandIndex,
-        HexIndex,
-        COUNT
+        IsLoading = InstantiationData.IsLoading,
+        LandIndex = InstantiationData.HexParentIndex,
+        HexIndex = InstantiationData.HexIndex,
+        COUNT = InstantiationData.COUNT
     }
 
     public override void OnPhotonInstantiate(PhotonMessageInfo _info)
