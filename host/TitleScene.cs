@@ -272,12 +272,6 @@ public static class TitleScene
         UnityEngine.Object.DestroyImmediate(browser.m_RunPrefab.gameObject);
         browser.m_RunPrefab = Child("m_RunPrefab", prefabs).gameObject.AddComponent<Button>();
         Child("Label", browser.m_RunPrefab.transform).gameObject.AddComponent<Text>();
-
-        uiCharacterCreateRoot root = _start.m_CreateCharacterRoot;
-        root.m_CreateUIPrefab.transform.SetParent(Child("Prefabs", root.transform), false);
-        root.m_CreateUIPrefab.transform.parent.gameObject.SetActive(false);
-        root.m_CreateUIPrefab.m_PlayerNameInput.m_InputField = root.m_CreateUIPrefab.m_PlayerNameInput.gameObject.AddComponent<InputField>();
-        root.m_CreateUITargets = Enumerable.Range(0, GameFlowMC.gMaxPlayers).Select(i => Child("Slot" + i, root.m_UIRoot)).ToArray();
     }
 
     static void Wire(Button _button, UnityAction _action)
