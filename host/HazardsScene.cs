@@ -22,7 +22,9 @@ public static class HazardsScene
         GameObject go = new GameObject(_name);
         go.transform.SetParent(_parent.transform, false);
         go.AddComponent<PhotonView>();
-        go.AddComponent<T>().m_MiniHexType = _type;
+        T poi = go.AddComponent<T>();
+        poi.m_MiniHexType = _type;
+        poi.m_FollowHelper = go.AddComponent<FollowHelper>();
         Resources.Register(_name, go);
     }
 }

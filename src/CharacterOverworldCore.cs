@@ -190,6 +190,11 @@ public partial class CharacterOverworld
         {
             poi.m_VisitedBy.Add(m_FTKPlayerID);
         }
+        MiniHexHazard hazard = poi as MiniHexHazard;
+        if (hazard != null)
+        {
+            hazard.OnPlayerEnter(this);
+        }
     }
 
     public void AttackMoveToFinish(bool _wasOnBoat, HexLandID _boatHex, Vector3 _startLook, ContinueFSM _cfsm)

@@ -97,6 +97,7 @@ public class GameFlowMC : FTKNetworkMC
         if (next == GameFlow.Instance.m_StartTurnIndex)
         {
             GameFlow.Instance.RPCAllSelf("EndRound", null);
+            GameLogic.Instance.UpdateManagers(true);
         }
         RPCAllSelf("SetPlayerCurrentTurn", m_PlayerInfos[next].m_FTKPlayerID);
         m_PlayerCurrentTurn.GetCow().RPCAllSelf("BeginTurn", false);

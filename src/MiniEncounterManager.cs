@@ -211,7 +211,7 @@ public class MiniEncounterManager : GameLogicManagerBase
 					{
 						spawnHex.m_ParentIndex,
 						spawnHex.m_Index,
-						32,
+						(int)FTK_miniEncounter.ID.VexorStatue,
 						true,
 						false
 					});

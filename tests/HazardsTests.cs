@@ -1,0 +1,162 @@
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using GridEditor;
+using UnityEngine;
+using Xunit;
+
+public class HazardsTests
+{
+    static List<MiniHexInfo> POIs(MiniHexInfo.MiniHexType _type)
+    {
+        return GameLogic.Instance.GetPOIList(_type);
+    }
+
+    static void EndRounds(Shell _shell, int _rounds)
+    {
+        for (int i = 0; i < _rounds * FTKHub.Instance.m_CharacterOverworlds.Count; ++i)
+        {
+            _shell.Execute("GameFlowMC EndTurn");
+        }
+        _shell.Execute("wait 0.1");
+    }
+
+    [Fact]
+    public void PoisonHexPoisonsWhoEntersUnlessImmuneAndAgesAwayOverRounds()
+    {
+        Scene.World();
+        Shell shell = new Shell();
+        HazardHexManager hazards = GameLogic.Instance.m_HazardHexManager;
+        List<CharacterOverworld> cows = FTKHub.Instance.m_CharacterOverworlds;
+        Assert.Equal(3, hazards.m_CurrentPoisonCount);
+        cows[1].m_CharacterStats.m_Immunities.Add(ProficiencyBase.Category.Poison);
+
+        shell.Execute("Player1 SnapToRPC 0 5 true true");
+        shell.Execute("Player2 SnapToRPC 0 1 true true");
+        Assert.Equal(1, cows[0].m_CharacterStats.m_PoisonLvl);
+        Assert.Equal(0, cows[1].m_CharacterStats.m_PoisonLvl);
+        Assert.Equal(1, hazards.m_CurrentPoisonCount);
+        shell.Execute("wait 0.5");
+        MiniHexPoison aging = (MiniHexPoison)Assert.Single(POIs(MiniHexInfo.MiniHexType.Poison));
+        Assert.Null(FTKHub.Instance.GetHexLand(new HexLandID(0, 5)).m_POI);
+
+        EndRounds(shell, 1);
+        Assert.Equal(1, aging.m_LifeTime);
+        Assert.Equal(1, hazards.m_CurrentPoisonCount);
+        EndRounds(shell, 1);
+        Assert.Equal(0, hazards.m_CurrentPoisonCount);
+        Assert.True(aging.m_Decaying);
+        shell.Execute("wait 1.2");
+        Assert.Empty(POIs(MiniHexInfo.MiniHexType.Poison));
+    }
+
+    [Fact]
+    public void VolcanoEruptsEveryEruptionRoundsShakingTheCameraAndLightingItsEmptyLandNeighbours()
+    {
+        UnityEngine.Random.InitState(7);
+        Scene.World();
+        Shell shell = new Shell();
+        MiniHexVolcano volcano = (MiniHexVolcano)Assert.Single(POIs(MiniHexInfo.MiniHexType.Volcano));
+        int eruption = (int)typeof(MiniHexVolcano).GetField("m_Eruption", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(volcano);
+        VolcanoManager manager = GameLogic.Instance.m_VolcanoManager;
+        Assert.InRange(eruption, manager.m_EruptionMin, manager.m_EruptionMax - 1);
+        List<HexLand> open = volcano.m_HexLand.m_Neighbors.Where(n => n.CanTravel() && n.m_POI == null && !n.IsWater() && n.m_PlayersInHex.Count == 0).ToList();
+        Transform cam = FTKHub.Instance.m_OverworldCamera.transform;
+
+        for (int eruptions = 0; POIs(MiniHexInfo.MiniHexType.Fire).Count == 0; ++eruptions)
+        {
+            Assert.True(eruptions < 5);
+            for (int round = 1; round < eruption; ++round)
+            {
+                shell.Execute("GameLogic/m_VolcanoManager UpdateTurn true");
+            }
+            Assert.Empty(POIs(MiniHexInfo.MiniHexType.Fire));
+            shell.Execute("wait 2");
+            Vector3 still = cam.position;
+            shell.Execute("GameLogic/m_VolcanoManager UpdateTurn true");
+            if (POIs(MiniHexInfo.MiniHexType.Fire).Count > 0)
+            {
+                Assert.Contains(Enumerable.Range(0, 10), f => { EngineLoop.RunFrame(); return Vector3.Distance(still, cam.position) > 0.01f; });
+                shell.Execute("wait 2");
+                Assert.Equal(still, cam.position);
+            }
+        }
+        Assert.All(POIs(MiniHexInfo.MiniHexType.Fire), fire =>
+        {
+            Assert.Contains(fire.m_HexLand, open);
+            Assert.InRange(((MiniHexFire)fire).m_Destroy, 3, 5);
+        });
+    }
+
+    [Fact]
+    public void AlluringPoolsAreOrderedNearestFirstFromTheStartAndLeadToEachOther()
+    {
+        Scene.World();
+        Shell shell = new Shell();
+        List<MiniHexInfo> ordered = GameLogic.Instance.m_AlluringPoolManager.m_OrderedPools;
+        Vector3 start = FTKHub.Instance.m_StartPOI.transform.position;
+        Assert.Equal(POIs(MiniHexInfo.MiniHexType.AlluringPool).OrderBy(p => Vector3.Distance(start, p.transform.position)), ordered);
+
+        EndRounds(shell, 2);
+        MiniHexAlluringPool near = (MiniHexAlluringPool)ordered[0];
+        MiniHexAlluringPool far = Assert.Single(near.GetAlluringPoolOptions());
+        CharacterOverworld cow = FTKHub.Instance.m_CharacterOverworlds[0];
+        far.GoToThisPool(cow);
+        Assert.Same(far.m_HexLand, cow.m_HexLand);
+    }
+
+    [Fact]
+    public void MiniEncountersSpawnNearThePlayersOnTheRolledRoundsAndTheRollsRenewWithTheLevel()
+    {
+        UnityEngine.Random.InitState(3);
+        Scene.World();
+        Shell shell = new Shell();
+        MiniEncounterManager manager = GameLogic.Instance.m_MiniEncounterManager;
+        GameFlow flow = GameFlow.Instance;
+        List<int> rolled = manager.m_SpawnOnTurns.OrderBy(t => t).ToList();
+        Assert.Equal(GameDefinition.Instance.m_MiniEncounterSpawnsPerDay, rolled.Count);
+        Assert.All(rolled, t => Assert.InRange(t, 1, flow.RoundsPerDay - 1));
+        MiniEncounter cult = (MiniEncounter)Assert.Single(POIs(MiniHexInfo.MiniHexType.MiniEncounter));
+
+        EndRounds(shell, rolled[0]);
+        MiniEncounter spawned = (MiniEncounter)POIs(MiniHexInfo.MiniHexType.MiniEncounter).Last();
+        Assert.NotSame(cult, spawned);
+        Assert.Equal(FTK_miniEncounter.SpawnOption.Natural, spawned.GetDBEntry().m_Spawn);
+        Assert.InRange(FTKHub.Instance.m_CharacterOverworlds.Min(c => Vector3.Distance(c.transform.position, spawned.transform.position)), 0.0f, 12.0f);
+        Assert.DoesNotContain(rolled[0], manager.m_SpawnOnTurns);
+        Assert.False(GameFlowMC.Instance.IsRoundWaiting);
+        List<FTK_miniEncounter.ID> types = new List<FTK_miniEncounter.ID> { spawned.m_Type };
+        Assert.Same(spawned, manager.GetClosestMiniEncounterOfType(types, FTK_realm.ID.None, true, false));
+        Assert.Equal(spawned.GetDBEntry().m_OncePerSession, manager.HasOncePerSessionEntry(spawned.m_Type));
+        Assert.Same(cult, manager.GetClosestMiniEncounterOfType(new List<FTK_miniEncounter.ID> { FTK_miniEncounter.ID.CultDeviceA }, FTK_realm.ID.None, true, true));
+
+        EndRounds(shell, flow.RoundsPerDay - flow.m_RoundCount);
+        Assert.Equal(1, flow.CurrentGameLevel);
+        Assert.Equal(2, manager.m_SpawnOnTurns.Count);
+        Assert.All(manager.m_SpawnOnTurns, t => Assert.InRange(t, flow.RoundsPerDay + 1, 2 * flow.RoundsPerDay - 1));
+        Assert.False(GameFlowMC.Instance.IsRoundWaiting);
+    }
+
+    [Fact]
+    public void FullChaosRaisesOneVexorStatueFarEnoughFromThePlayers()
+    {
+        Scene.World();
+        Shell shell = new Shell();
+        for (int i = 1; i <= 3; ++i)
+        {
+            shell.Execute("Player" + i + " SnapToRPC 0 0 true false");
+        }
+        GameFlow.Instance.m_Chaos = GameFlow.Instance.m_MaxChaos;
+        shell.Execute("GameLogic/m_MiniEncounterManager UpdateTurn true");
+        Assert.True(GameFlowMC.Instance.IsRoundWaiting);
+        shell.Execute("wait 1");
+        Assert.False(GameFlowMC.Instance.IsRoundWaiting);
+        MiniEncounter statue = POIs(MiniHexInfo.MiniHexType.MiniEncounter).Cast<MiniEncounter>().Single(m => m.m_Type == FTK_miniEncounter.ID.VexorStatue);
+        Assert.False(statue.m_Hidden);
+        Assert.InRange(Vector3.Distance(Vector3.zero, statue.transform.position), 6.0f, 12.0f);
+
+        shell.Execute("GameLogic/m_MiniEncounterManager UpdateTurn true");
+        shell.Execute("wait 1");
+        Assert.Single(POIs(MiniHexInfo.MiniHexType.MiniEncounter).Cast<MiniEncounter>(), m => m.m_Type == FTK_miniEncounter.ID.VexorStatue);
+    }
+}
