@@ -53,6 +53,10 @@ public partial class CharacterOverworld
     public MovementMode m_MovementMode;
     [System.NonSerialized]
     public BoatBeforeEncounter m_BoatBeforeEncounter = new BoatBeforeEncounter();
+    [System.NonSerialized]
+    public int m_PlayerAction;
+    [System.NonSerialized]
+    public ItemContainer m_Backpack = new ItemContainer();
 
     public bool IsOwner { get { return m_FTKPlayerID.PhotonID == PhotonNetwork.player.ID; } }
 
@@ -124,10 +128,12 @@ public partial class CharacterOverworld
 
     public void AddItemToBackpack(FTK_itembase.ID _item, bool _notify)
     {
+        m_Backpack.Add(_item, 1);
     }
 
     public void RemoveItemFromBackpack(FTK_itembase.ID _item)
     {
+        m_Backpack.Add(_item, -1);
     }
 
     public void ForceEquip(FTK_itembase.ID _item, bool _notify)
@@ -136,6 +142,24 @@ public partial class CharacterOverworld
 
     public bool HasInventoryBoatItem()
     {
-        throw new System.NotImplementedException();
+        return m_CharacterStats.GetAllBoatLaunchChoices().Count > 0;
+    }
+
+    public bool HasInventoryItem(FTK_itembase.ID _item)
+    {
+        return m_Backpack.GetItemCount(_item) > 0;
+    }
+
+    /// <summary>
+    /// Moves the character onto the hex a portal leads to.
+    /// </summary>
+    public void PortalMoveTo(HexLand _hexLand)
+    {
+        SnapTo(_hexLand, true, true);
+    }
+
+    public void UpdatePlayerAction(int _action)
+    {
+        m_PlayerAction = _action;
     }
 }

@@ -28,6 +28,11 @@ public class CharacterStats : FTKNetworkNonMC
     public int MaxFocus;
     public int SpentFocus;
     public float ShopPriceModifier = 1.0f;
+    public Color m_ColorMain = Color.white;
+    public int m_InnQue;
+    public List<int> m_SideQuests = new List<int>();
+    public int m_BoatHealth;
+    public int m_BoatMaxHealth = 10;
 
     public void SetIsMyTurn(bool _myTurn)
     {
@@ -87,8 +92,21 @@ public class CharacterStats : FTKNetworkNonMC
         throw new System.NotImplementedException();
     }
 
+    /// <summary>
+    /// One choice for each boat the character carries.
+    /// </summary>
     public List<MultiChoose> GetAllBoatLaunchChoices()
     {
-        throw new System.NotImplementedException();
+        List<MultiChoose> choices = new List<MultiChoose>();
+        CharacterOverworld cow = GetComponent<CharacterOverworld>();
+        foreach (FTK_itembase item in FTK_itemsDB.GetDB().m_Array)
+        {
+            FTK_itembase.ID id = (FTK_itembase.ID)FTK_itemsDB.GetDB().GetIntFromID(item.m_ID);
+            if (item.m_IsBoat && cow.HasInventoryItem(id))
+            {
+                choices.Add(new MultiChoose(ChooseType.LaunchBoatItem, 1, id));
+            }
+        }
+        return choices;
     }
 }

@@ -23,9 +23,12 @@ public static class FTKUtil
         return (int)Math.Round(_f, MidpointRounding.AwayFromZero);
     }
 
+    /// <summary>
+    /// A price: the base value scaled, never below one gold for something that costs.
+    /// </summary>
     public static int Price(int _baseValue, float _multiplier)
     {
-        throw new NotImplementedException();
+        return _baseValue > 0 ? Math.Max(1, RoundToInt(_baseValue * _multiplier)) : 0;
     }
 
     public static void FillDropdown(Dropdown _dropdown, string[] _options, FTKLocalizationUI.TableName _table, int _selected)

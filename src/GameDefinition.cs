@@ -51,6 +51,7 @@ public class GameDefinition : ScriptableObject
     public bool m_UnlockProgress;
     public bool m_HideStoneHeroes;
     public bool m_HideSanctums;
+    public float m_MerchantPriceScale = 1.2f;
     public GameStage[] m_StagesArray = new GameStage[0];
     public FTK_talkingHead.ID m_GeneralMessageTalker;
     public Dictionary<Quest.Reward, StapleQuestProperties> m_StapleQuests = new Dictionary<Quest.Reward, StapleQuestProperties>();

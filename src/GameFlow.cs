@@ -42,6 +42,8 @@ public class GameFlow : FTKNetworkNonMC
 
     public int m_RoundsPerDay = 14;
 
+    public int m_KrakenWardRadius = 2;
+
     [NonSerialized]
     public GameDifficulty.DifficultyType m_GameDifficultyType;
 

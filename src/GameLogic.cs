@@ -51,6 +51,8 @@ public class GameLogic : FTKNetworkNonMC
 
     public float m_TownTeleportSkillMod;
 
+    public int m_SpellRevealRadius = 2;
+
     [NonSerialized]
     public GameMode m_GameMode;
 
@@ -124,8 +126,47 @@ public class GameLogic : FTKNetworkNonMC
         throw new NotImplementedException();
     }
 
+    public Dictionary<MiniHexServiceType, int> m_ServiceBaseCosts = new Dictionary<MiniHexServiceType, int>
+    {
+        { MiniHexServiceType.Inn, 10 },
+        { MiniHexServiceType.Healer, 15 },
+        { MiniHexServiceType.Priest, 20 },
+        { MiniHexServiceType.Meditation, 10 },
+        { MiniHexServiceType.BoatRepair, 20 },
+        { MiniHexServiceType.BoatReclaim, 0 },
+    };
+
     public int GetServiceBaseCost(MiniHexServiceType _serviceType)
     {
-        throw new NotImplementedException();
+        return m_ServiceBaseCosts[_serviceType];
+    }
+
+    /// <summary>
+    /// Reveals the hexes within the radius of the given hex.
+    /// </summary>
+    public void RevealHexLand(HexLand _hexLand, int _radius)
+    {
+        List<HexLand> range = new List<HexLand>();
+        _hexLand.GetRange(_radius, HexLand.SelectType.All, range);
+        foreach (HexLand hex in range)
+        {
+            hex.m_Revealed = true;
+        }
+    }
+
+    /// <summary>
+    /// Puts an effect from Resources on a hex.
+    /// </summary>
+    public GameObject InstantiateGameObjectOnHexland(string _resource, HexLandID _hexLandID, string _name = "")
+    {
+        HexLand hex = _hexLandID.GetHexLand();
+        GameObject prefab = Resources.Load<GameObject>(_resource);
+        GameObject go = prefab != null ? Instantiate(prefab, hex.transform) : new GameObject(_resource);
+        go.transform.SetParent(hex.transform, false);
+        if (!string.IsNullOrEmpty(_name))
+        {
+            go.name = _name;
+        }
+        return go;
     }
 }

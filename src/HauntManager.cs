@@ -2,8 +2,10 @@ using UnityEngine;
 
 public class HauntManager : MonoBehaviour
 {
+    public static bool gBanditKingActive;
+
     public static bool IsBanditKingActive()
     {
-        throw new System.NotImplementedException();
+        return gBanditKingActive;
     }
 }

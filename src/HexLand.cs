@@ -12,6 +12,11 @@ public class HexLand : MonoBehaviour
         Sea,
     }
 
+    public enum SelectType
+    {
+        All,
+    }
+
     public int m_ParentIndex;
     public int m_Index;
     public Type m_Type;
@@ -19,6 +24,12 @@ public class HexLand : MonoBehaviour
     public MiniHexInfo m_POI;
     public MiniHexAirShip m_AirPOI;
     public List<CharacterOverworld> m_PlayersInHex = new List<CharacterOverworld>();
+    [NonSerialized]
+    public List<HexLand> m_Neighbors = new List<HexLand>();
+    [NonSerialized]
+    public bool m_KrakenImmune;
+    [NonSerialized]
+    public bool m_Revealed;
 
     public MiniHexInfo GetPOI()
     {
@@ -42,7 +53,7 @@ public class HexLand : MonoBehaviour
 
     public bool HasVacantWaterNeighbor()
     {
-        throw new NotImplementedException();
+        return m_Neighbors.Exists(n => n.IsWater() && n.m_POI == null && n.m_PlayersInHex.Count == 0);
     }
 
     public bool CanTravel()
@@ -58,6 +69,31 @@ public class HexLand : MonoBehaviour
     public HexLand GetRandomFleeHex()
     {
         throw new NotImplementedException();
+    }
+
+    /// <summary>
+    /// This hex and every hex within the radius, nearest first.
+    /// </summary>
+    public void GetRange(int _radius, SelectType _select, List<HexLand> _list)
+    {
+        List<HexLand> ring = new List<HexLand> { this };
+        _list.Add(this);
+        for (int r = 0; r < _radius; ++r)
+        {
+            List<HexLand> next = new List<HexLand>();
+            foreach (HexLand hex in ring)
+            {
+                foreach (HexLand n in hex.m_Neighbors)
+                {
+                    if (!_list.Contains(n))
+                    {
+                        _list.Add(n);
+                        next.Add(n);
+                    }
+                }
+            }
+            ring = next;
+        }
     }
 
     public GridEditor.FTK_realm.ID GetRealm()

@@ -13,6 +13,16 @@ public class ItemContainer
         m_Items[_item] = GetItemCount(_item) + _count;
     }
 
+    public int Count
+    {
+        get { return m_Items.Count; }
+    }
+
+    public IEnumerable<FTK_itembase.ID> Items
+    {
+        get { return m_Items.Keys; }
+    }
+
     public bool ContainsKey(FTK_itembase.ID _item)
     {
         return m_Items.ContainsKey(_item);

@@ -11,6 +11,7 @@ public class MessageCoordinator : MonoBehaviour
         GeneralPortraitMsg,
         GlobalMessageCOW,
         ChaosChange,
+        ChooseReward,
     }
 
     static MessageCoordinator gInstance;

@@ -61,46 +61,67 @@ public class MiniHexInfo : FTKNetworkObject
 
     public virtual string GetPOIDisplayValue()
     {
-        throw new NotImplementedException();
+        return FTKHub.Localized<Google2u.TextMisc>("STR_" + GetIDString());
     }
 
     public virtual MenuPOIDisplayValues GetMenuDisplayValues()
     {
-        throw new NotImplementedException();
+        MenuPOIDisplayValues values = new MenuPOIDisplayValues(this);
+        values.m_Top = FTKHub.Localized<Google2u.TextLore>("STR_" + GetIDString() + "Popup");
+        values.m_Bottom = FTKHub.Localized<Google2u.TextLore>("STR_" + GetIDString() + "Lore");
+        return values;
     }
 
     public virtual PoiProfile GetPOIProfile()
     {
-        throw new NotImplementedException();
+        PoiProfile profile = new PoiProfile();
+        profile.m_Title = GetPOIDisplayValue();
+        profile.m_StateLocked = m_Locked;
+        return profile;
     }
 
     public virtual string GetBuyMenuDisplayTitle()
     {
-        throw new NotImplementedException();
+        return GetPOIDisplayValue();
     }
 
     public virtual float GetCostMultiplier(CharacterOverworld _cow)
     {
-        throw new NotImplementedException();
+        return 1f;
     }
 
     public virtual List<MiniHexServiceType> GetServices()
     {
-        throw new NotImplementedException();
+        return new List<MiniHexServiceType>();
     }
 
     public virtual int GetServiceCost(MiniHexServiceType _serviceType, CharacterOverworld _cow, bool _priceScale)
     {
-        throw new NotImplementedException();
+        return 0;
     }
 
+    /// <summary>
+    /// The location's menu for the character when the location offers one; else the turn goes on.
+    /// </summary>
     public virtual void PreShowLocationMenu(CharacterOverworld _cow, bool _isStartTurn, ContinueFSM _cfsm)
     {
+        if (!m_VisitedBy.Contains(_cow.m_FTKPlayerID))
+        {
+            m_VisitedBy.Add(_cow.m_FTKPlayerID);
+        }
+        if (ShowLocationMenu())
+        {
+            uiLocationMenuDisplay.Instance.ShowMenu(this, _cow, _isStartTurn, false, _cfsm);
+        }
+        else
+        {
+            _cfsm.Continue();
+        }
     }
 
     public virtual bool ShowLocationMenu()
     {
-        throw new NotImplementedException();
+        return !m_Locked;
     }
 
     public virtual void OnShowLocationMenu(CharacterOverworld _cow)
@@ -117,7 +138,28 @@ public class MiniHexInfo : FTKNetworkObject
 
     public virtual bool ShowInRange()
     {
-        throw new NotImplementedException();
+        return false;
+    }
+
+    public virtual bool HasMoreInfo => false;
+
+    public virtual string GetMoreInfoString()
+    {
+        return string.Empty;
+    }
+
+    public virtual HexLand.Type AppearAs()
+    {
+        return m_HexLand.m_Type;
+    }
+
+    public virtual int GetInRangeRadius(bool _enemyAmbushed)
+    {
+        return 0;
+    }
+
+    public virtual void GetPickupRange(List<HexLand> _list)
+    {
     }
 
     [NonSerialized]
@@ -137,6 +179,35 @@ public class MiniHexInfo : FTKNetworkObject
 
     public void ActiveFxToggle(bool _on)
     {
+    }
+
+    public void PoiEffectToggle(bool _on)
+    {
+    }
+
+    [NonSerialized]
+    public bool m_BlockLocationMenu;
+    [FTKSerialize]
+    public int m_Timer = -1;
+
+    /// <summary>
+    /// The point of interest lasts the given number of rounds.
+    /// </summary>
+    public void CreateTimer(int _rounds)
+    {
+        if (!m_IsDeserializing)
+        {
+            m_Timer = _rounds;
+        }
+    }
+
+    /// <summary>
+    /// The menu closes and the character's turn ends.
+    /// </summary>
+    public void OnLeaveOrEndTurn(CharacterOverworld _cow)
+    {
+        uiLocationMenuDisplay.Instance.StartShutdown();
+        uiLocationMenuDisplay.Instance.ForceEndTurn();
     }
 
     public void FlashPoiFx()
@@ -162,12 +233,12 @@ public class MiniHexInfo : FTKNetworkObject
 
     public string GetPoiLockedDisplayString()
     {
-        throw new NotImplementedException();
+        return string.Format(FTKHub.Localized<Google2u.TextMisc>("STR_PoiLocked"), GetPOIDisplayValue());
     }
 
     public virtual string GetFoundInfoString()
     {
-        throw new NotImplementedException();
+        return string.Empty;
     }
 
     public void DrawInRange(bool _show)
@@ -184,12 +255,23 @@ public class MiniHexInfo : FTKNetworkObject
 
     public bool HasSiegeQuest()
     {
-        throw new NotImplementedException();
+        return false;
     }
 
+    /// <summary>
+    /// The boats a shore market sells: the items the item table marks as boats.
+    /// </summary>
     public List<FTK_itembase.ID> GetBoatItemsForSale()
     {
-        throw new NotImplementedException();
+        List<FTK_itembase.ID> boats = new List<FTK_itembase.ID>();
+        foreach (FTK_itembase item in FTK_itemsDB.GetDB().m_Array)
+        {
+            if (item.m_IsBoat)
+            {
+                boats.Add((FTK_itembase.ID)FTK_itemsDB.GetDB().GetIntFromID(item.m_ID));
+            }
+        }
+        return boats;
     }
 
     public void InstantiateLockFX(GameObject _fx)
@@ -213,6 +295,16 @@ public class MiniHexInfo : FTKNetworkObject
     [PunRPC]
     public void BuyDoneRPC(FTKPlayerID _buyer, FTK_itembase.ID _item, int _price, bool _fromStock)
     {
+        if (_fromStock)
+        {
+            m_ShopItemStockCurrent.Add(_item, -1);
+        }
+        CharacterOverworld cow = FTKHub.Instance.GetCharacterOverworldByFID(_buyer);
+        if (cow != null && cow.IsOwner)
+        {
+            cow.m_CharacterStats.m_Gold -= _price;
+            cow.AddItemToBackpack(_item, true);
+        }
     }
 
     [PunRPC]

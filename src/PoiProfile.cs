@@ -10,5 +10,6 @@ public class PoiProfile
     public Color m_EffectColor;
     public bool m_StateLocked;
     public bool m_StateCleared;
+    public bool m_StateActive;
     public Color m_TitleColor;
 }

@@ -13,6 +13,8 @@ public class TownManager : MonoBehaviour
     }
 
     public List<Light> m_TownLights = new List<Light>();
+    public FTK_itembase.ID[] m_PortStaples = new FTK_itembase.ID[0];
+    public Dictionary<FTK_progressionTier.ID, FTK_itembase.ID[]> m_SimpleArmor = new Dictionary<FTK_progressionTier.ID, FTK_itembase.ID[]>();
 
     public void SetTownLight(float _intensity)
     {
@@ -24,10 +26,48 @@ public class TownManager : MonoBehaviour
 
     public List<FTK_itembase.ID> GetSimpleArmorItems(FTK_progressionTier.ID _tier)
     {
-        throw new System.NotImplementedException();
+        FTK_itembase.ID[] items;
+        return m_SimpleArmor.TryGetValue(_tier, out items) ? new List<FTK_itembase.ID>(items) : new List<FTK_itembase.ID>();
     }
 
+    /// <summary>
+    /// Adds _count items of the shop's kind, not yet in the location's market, each with its shop stock.
+    /// </summary>
     public void CreateShopInventory(int _count, ShopType _shop, MiniHexInfo _poi, bool _stock = true, bool _sync = false, bool _refresh = false)
     {
+        List<FTK_itembase.ID> pool = new List<FTK_itembase.ID>();
+        foreach (FTK_itembase item in FTK_itemsDB.GetDB().m_Array)
+        {
+            FTK_itembase.ID id = (FTK_itembase.ID)FTK_itemsDB.GetDB().GetIntFromID(item.m_ID);
+            if (!item.m_IsBoat && item._goldValue > 0 && !_poi.m_ShopItemStock.ContainsKey(id))
+            {
+                pool.Add(id);
+            }
+        }
+        for (int i = 0; i < _count && pool.Count > 0; ++i)
+        {
+            FTK_itembase.ID id = pool[Random.Range(0, pool.Count)];
+            pool.Remove(id);
+            AddStock(_poi, id, _stock);
+        }
+        if (_sync)
+        {
+            _poi.SyncShopStock();
+        }
+    }
+
+    public void CreateSpecificInventory(MiniHexInfo _poi, FTK_itembase.ID[] _items)
+    {
+        foreach (FTK_itembase.ID id in _items)
+        {
+            AddStock(_poi, id, true);
+        }
+    }
+
+    static void AddStock(MiniHexInfo _poi, FTK_itembase.ID _item, bool _stock)
+    {
+        int num = _stock ? FTK_itemsDB.GetDB().GetEntry(_item)._shopStock : 1;
+        _poi.m_ShopItemStock[_item] = num;
+        _poi.m_ShopItemStockCurrent.Add(_item, num);
     }
 }

@@ -18,6 +18,14 @@ public class WeatherManager : MonoBehaviour
     public bool m_IsInTransition;
     public float m_TransitionAlpha;
 
+    [System.NonSerialized]
+    public bool m_IsRaining;
+
+    public bool IsItRaining()
+    {
+        return m_IsRaining;
+    }
+
     public bool IsInTransition()
     {
         return m_IsInTransition;

@@ -1,11 +1,103 @@
+using System.Collections.Generic;
+using GridEditor;
 using UnityEngine;
+using UnityEngine.UI;
 
+/// <summary>
+/// A location's market: its stock at the location's price, bought and sold for the character's gold.
+/// </summary>
 public class uiBuyMenuHud : MonoBehaviour
 {
     static uiBuyMenuHud gInstance;
     public static uiBuyMenuHud Instance { get { return gInstance != null ? gInstance : (gInstance = FindObjectOfType<uiBuyMenuHud>()); } }
 
+    public Text m_Title;
+    public uiLocationMenuEntry m_EntryPrefab;
+    public Transform m_EntryRoot;
+    public Transform m_SellRoot;
+
+    [System.NonSerialized]
+    public MiniHexInfo m_POI;
+    [System.NonSerialized]
+    public CharacterOverworld m_Cow;
+    ContinueFSM m_ContinueFSM;
+    List<uiLocationMenuEntry> m_Entries = new List<uiLocationMenuEntry>();
+
     public void EnableMenu(string _title, ContinueFSM _cfsm, MiniHexInfo _poi, FTKPlayerID _player)
     {
+        m_Title.text = _title;
+        m_ContinueFSM = _cfsm;
+        m_POI = _poi;
+        m_Cow = FTKHub.Instance.GetCharacterOverworldByFID(_player);
+        gameObject.SetActive(true);
+        Refresh();
+    }
+
+    public int GetBuyPrice(FTK_itembase.ID _item)
+    {
+        return FTKUtil.Price(FTK_itemsDB.GetDB().GetEntry(_item)._goldValue, m_POI.GetCostMultiplier(m_Cow));
+    }
+
+    public static int GetSellPrice(FTK_itembase.ID _item)
+    {
+        return FTK_itemsDB.GetDB().GetEntry(_item)._goldValue / 2;
+    }
+
+    public void Refresh()
+    {
+        foreach (uiLocationMenuEntry entry in m_Entries)
+        {
+            Destroy(entry.gameObject);
+        }
+        m_Entries.Clear();
+        foreach (FTK_itembase.ID item in new List<FTK_itembase.ID>(m_POI.m_ShopItemStockCurrent.Items))
+        {
+            int count = m_POI.m_ShopItemStockCurrent.GetItemCount(item);
+            if (count > 0)
+            {
+                int price = GetBuyPrice(item);
+                AddEntry(m_EntryRoot, item, count, price, () => Buy(item)).UpdateWithCost(price);
+            }
+        }
+        foreach (FTK_itembase.ID item in new List<FTK_itembase.ID>(m_Cow.m_Backpack.Items))
+        {
+            int count = m_Cow.m_Backpack.GetItemCount(item);
+            if (count > 0)
+            {
+                AddEntry(m_SellRoot, item, count, GetSellPrice(item), () => Sell(item));
+            }
+        }
+    }
+
+    uiLocationMenuEntry AddEntry(Transform _root, FTK_itembase.ID _item, int _count, int _price, UnityEngine.Events.UnityAction _action)
+    {
+        uiLocationMenuEntry entry = Instantiate(m_EntryPrefab, _root);
+        entry.name = _item.ToString();
+        entry.gameObject.SetActive(true);
+        entry.m_Text0.text = FTKHub.Instance.GetItemDisplayName(_item) + " x" + _count;
+        entry.m_Text1.text = _price.ToString();
+        entry.GetComponent<ServiceButton>().m_AssociatedItem = _item;
+        entry.m_Button.onClick.AddListener(_action);
+        m_Entries.Add(entry);
+        return entry;
+    }
+
+    public void Buy(FTK_itembase.ID _item)
+    {
+        m_POI.RPCAllSelf("BuyDoneRPC", m_Cow.m_FTKPlayerID, _item, GetBuyPrice(_item), true);
+        Refresh();
+    }
+
+    public void Sell(FTK_itembase.ID _item)
+    {
+        m_Cow.RemoveItemFromBackpack(_item);
+        m_Cow.m_CharacterStats.m_Gold += GetSellPrice(_item);
+        Refresh();
+    }
+
+    public void Close()
+    {
+        gameObject.SetActive(false);
+        m_ContinueFSM?.Continue();
     }
 }

@@ -10,7 +10,7 @@ public class uiGlobalMessage : MonoBehaviour
     ContinueFSM m_Yes;
     ContinueFSM m_No;
 
-    public void InitializeChoiceMessage(string _message, ContinueFSM _yes, ContinueFSM _no, float _delay, bool _showNo)
+    public void InitializeChoiceMessage(string _message, ContinueFSM _yes, ContinueFSM _no, float _delay = 0.0f, bool _showNo = true)
     {
         m_Message.text = _message;
         m_Yes = _yes;

@@ -14,9 +14,12 @@ namespace GridEditor
             conPrismaticFish = 0,
             pipeUpgrade = 1,
             townTeleport = 2,
+            boatSmall = 20,
+            boatLarge = 21,
         }
 
         public int _goldValue;
         public int _shopStock;
+        public bool m_IsBoat;
     }
 }
