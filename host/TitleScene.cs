@@ -27,6 +27,7 @@ public static class TitleScene
         FTKUI ui = SceneBuilder.Create<FTKUI>("FTKUI", u => Hide(u.m_PoiNameTagPrefab.transform, u.transform));
         ui.m_LoreLockIcons = Enumerable.Range(0, 4).Select(i => new Sprite { name = "LoreLock" + i }).ToArray();
         BuildWorld();
+        LocationScene.Build();
         SceneBuilder.Create<uiSystemDialog>("uiSystemDialog").gameObject.SetActive(false);
 
         CameraShakeManager shake = SceneBuilder.Create<CameraShakeManager>("MainCamera", null, typeof(Camera));

@@ -27,7 +27,7 @@ public class CharacterStats : FTKNetworkNonMC
     public int MaxHealth;
     public int MaxFocus;
     public int SpentFocus;
-    public float ShopPriceModifier = 1.0f;
+    public float ShopPriceModifier;
     public int m_InnQue;
     public List<int> m_SideQuests = new List<int>();
     public int m_BoatHealth;
@@ -118,6 +118,16 @@ public class CharacterStats : FTKNetworkNonMC
 
     public void AugmentCharacterOther(FTK_miniEncounter.TrainerType _type, float _amount)
     {
+        switch (_type)
+        {
+            case FTK_miniEncounter.TrainerType.MaxHP:
+                MaxHealth += (int)_amount;
+                m_HealthCurrent = Mathf.Min(m_HealthCurrent, MaxHealth);
+                break;
+            case FTK_miniEncounter.TrainerType.MaxFocus:
+                MaxFocus += (int)_amount;
+                break;
+        }
     }
 
     public void AugmentCharacterStat(FTK_weaponStats2.SkillType _skill, float _amount)

@@ -52,6 +52,10 @@ public class GameDefinition : ScriptableObject
     public bool m_HideStoneHeroes;
     public bool m_HideSanctums;
     public float m_MerchantPriceScale = 1.2f;
+    public Dictionary<FTK_townStats.ID, TownProperties> m_TownProperties = new Dictionary<FTK_townStats.ID, TownProperties>();
+    public TownProperties m_DefaultTownProperties = new TownProperties { m_SideQuestsAvailable = 2 };
+    public Dictionary<FTK_realm.ID, RealmProperties> m_RealmProperties = new Dictionary<FTK_realm.ID, RealmProperties>();
+    public RealmProperties m_DefaultRealmProperties = new RealmProperties();
     public GameStage[] m_StagesArray = new GameStage[0];
     public FTK_talkingHead.ID m_GeneralMessageTalker;
     public Dictionary<Quest.Reward, StapleQuestProperties> m_StapleQuests = new Dictionary<Quest.Reward, StapleQuestProperties>();
@@ -170,11 +174,13 @@ public class GameDefinition : ScriptableObject
 
     public TownProperties GetTownProperties(FTK_townStats.ID _town)
     {
-        throw new NotImplementedException();
+        TownProperties properties;
+        return m_TownProperties.TryGetValue(_town, out properties) ? properties : m_DefaultTownProperties;
     }
 
     public RealmProperties GetRealmProperties(FTK_realm.ID _realm)
     {
-        throw new NotImplementedException();
+        RealmProperties properties;
+        return m_RealmProperties.TryGetValue(_realm, out properties) ? properties : m_DefaultRealmProperties;
     }
 }

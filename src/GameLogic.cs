@@ -183,6 +183,24 @@ public class GameLogic : FTKNetworkNonMC
         { MiniHexServiceType.BoatReclaim, 0 },
     };
 
+    /// <summary>
+    /// Every location takes its turn; at a new round the towns restock.
+    /// </summary>
+    public void UpdatePOITurn(bool _isNewRound)
+    {
+        foreach (List<MiniHexInfo> list in m_MiniHexList.Values)
+        {
+            foreach (MiniHexInfo poi in list.ToArray())
+            {
+                poi.UpdateTurn(_isNewRound);
+            }
+        }
+        if (_isNewRound)
+        {
+            m_TownManager.RestockTowns();
+        }
+    }
+
     public int GetServiceBaseCost(MiniHexServiceType _serviceType)
     {
         return m_ServiceBaseCosts[_serviceType];

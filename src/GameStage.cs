@@ -41,9 +41,14 @@ public class GameStage
         return (int)_tier < stage.m_LoreAmounts.Length ? stage.m_LoreAmounts[(int)_tier] : 0;
     }
 
+    /// <summary>
+    /// The XP of each GenericRewardTier, in the enum's order.
+    /// </summary>
+    public int[] m_XpRewards = { 20, 40 };
+
     public int GetXpReward(GenericRewardTier _tier)
     {
-        throw new System.NotImplementedException();
+        return m_XpRewards[(int)_tier];
     }
 
     public FTK_progressionTier.ID GetCurrentProgressionTier()

@@ -104,6 +104,7 @@ public class GameStart : MonoBehaviour
         {
             poi.Initialize();
         }
+        GameLogic.Instance.m_TownManager.InitializeShops();
         GameFlowMC.Instance.m_IsMapReady = true;
     }
 

@@ -39,14 +39,17 @@ public class Quest
         }
         List<HexLand> fresh = new List<HexLand>();
         List<HexLand> all = new List<HexLand>();
-        foreach (MiniHexInfo poi in UnityEngine.Object.FindObjectsOfType<MiniHexInfo>())
+        foreach (MiniHexInfo.MiniHexType type in Enum.GetValues(typeof(MiniHexInfo.MiniHexType)))
         {
-            if (poi.m_HexLand != null && poi.m_HexLand != _hexLand && !all.Contains(poi.m_HexLand))
+            foreach (MiniHexInfo poi in GameLogic.Instance.GetPOIList(type))
             {
-                all.Add(poi.m_HexLand);
-                if (!used.Contains(poi.m_HexLand))
+                if (poi.m_HexLand != _hexLand && !poi.m_Hidden && !all.Contains(poi.m_HexLand))
                 {
-                    fresh.Add(poi.m_HexLand);
+                    all.Add(poi.m_HexLand);
+                    if (!used.Contains(poi.m_HexLand))
+                    {
+                        fresh.Add(poi.m_HexLand);
+                    }
                 }
             }
         }

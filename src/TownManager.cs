@@ -24,6 +24,45 @@ public class TownManager : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// A new game's markets and side quests: every town fills its market and its quest list, every utility that
+    /// sells fills its stock.
+    /// </summary>
+    public void InitializeShops()
+    {
+        foreach (MiniHexInfo poi in GameLogic.Instance.GetPOIList(MiniHexInfo.MiniHexType.Town))
+        {
+            MiniHexTown town = (MiniHexTown)poi;
+            if (!town.m_IsDeserializing)
+            {
+                town.UpdateMarketItems();
+                town.UpdateSideQuest();
+            }
+        }
+        foreach (MiniHexInfo poi in GameLogic.Instance.GetPOIList(MiniHexInfo.MiniHexType.Utility))
+        {
+            if (!poi.m_IsDeserializing)
+            {
+                poi.SendMessage("PopulateShopItems");
+            }
+        }
+    }
+
+    /// <summary>
+    /// At a new round each town's market gets one more of each item below its stock.
+    /// </summary>
+    public void RestockTowns()
+    {
+        if (!PhotonNetwork.isMasterClient)
+        {
+            return;
+        }
+        foreach (MiniHexInfo poi in GameLogic.Instance.GetPOIList(MiniHexInfo.MiniHexType.Town))
+        {
+            poi.RPCAllSelf("RestockItemsRPC");
+        }
+    }
+
     public List<FTK_itembase.ID> GetSimpleArmorItems(FTK_progressionTier.ID _tier)
     {
         FTK_itembase.ID[] items;

@@ -30,6 +30,23 @@ public class uiLocationMenuDisplay : MonoBehaviour
         _location.OnShowLocationMenu(_cow);
     }
 
+    /// <summary>
+    /// The turn's step at a location: the location the current character stands on offers its menu; the display's
+    /// FSM hears "Done" once the character is through with it.
+    /// </summary>
+    public void ShowLocationMenu()
+    {
+        CharacterOverworld cow = GameLogic.Instance.GetCurrentCOW();
+        MiniHexInfo poi = cow.GetPOI();
+        ContinueFSM cfsm = new ContinueFSM(m_FSM.Fsm, "Done");
+        if (poi == null)
+        {
+            cfsm.Continue();
+            return;
+        }
+        poi.PreShowLocationMenu(cow, false, cfsm);
+    }
+
     public void HideTemporarily()
     {
         gameObject.SetActive(false);

@@ -30,6 +30,7 @@ namespace GridEditor
         public int m_LoreCost;
         public int m_UnlockStageIndex;
         public bool m_Ignore;
+        public FTK_statistic.ID m_Stat = FTK_statistic.ID.None;
         public bool m_IsCheckCloud;
         public FTK_dlc.ID m_DLC = FTK_dlc.ID.None;
         public bool m_OptionalDLC;
@@ -73,12 +74,12 @@ namespace GridEditor
 
         public FTK_statistic GetStatistic()
         {
-            throw new NotImplementedException();
+            return FTK_statisticDB.Get(m_Stat);
         }
 
         public FTK_statistic.ID GetStatisticID()
         {
-            throw new System.NotImplementedException();
+            return m_Stat;
         }
 
         public static FTK_loreItem.ID GetEnum(string _id)

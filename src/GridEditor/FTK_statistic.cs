@@ -21,6 +21,7 @@ namespace GridEditor
             STAT_LU_STONE_HERO_TRIBUTES = 9,
             STAT_HERO_STATUES_TRIBUTED = 10,
             STAT_SANCTUMS_DEVOTED = 11,
+            STAT_LU_FOREST_SANCTUM_DEVOTES = 12,
         }
 
         public int m_StatValue;

@@ -18,8 +18,15 @@ namespace UnityEngine.UI
 
     public class Text : MaskableGraphic
     {
-        public string text = string.Empty;
+        string m_Text = string.Empty;
         public FontStyle fontStyle;
+
+        /// <summary>As Unity's: null is kept as an empty text.</summary>
+        public string text
+        {
+            get { return m_Text; }
+            set { m_Text = value ?? string.Empty; }
+        }
     }
 
     public class Image : MaskableGraphic

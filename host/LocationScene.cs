@@ -1,0 +1,50 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The location menus the scene holds: the menu panel with its entry button, the market, the services and the
+/// side quests, each hidden until a location opens it.
+/// </summary>
+public static class LocationScene
+{
+    public static void Build()
+    {
+        foreach (GridEditor.FTK_characterModifier.ModType type in System.Enum.GetValues(typeof(GridEditor.FTK_characterModifier.ModType)))
+        {
+            VisualParams.Instance.m_ColorTints.m_CharacterModTypeColor[type] = Color.white;
+        }
+        uiLocationMenuDisplay display = uiLocationMenuDisplay.Instance;
+        SetUpEntry(display.m_Menu.m_EntryPrefab, display.m_Menu.m_EntryRoot, true);
+        display.gameObject.SetActive(false);
+
+        Transform ui = FTKUI.Instance.transform;
+        SceneBuilder.Create<uiBuyMenuHud>("uiBuyMenuHud", m => SetUpEntry(m.m_EntryPrefab, m.m_EntryRoot, false), ui);
+        SceneBuilder.Create<uiTownServiceMenu>("uiTownServiceMenu", m => SetUpEntry(m.m_EntryPrefab, m.m_EntryRoot, false), ui);
+        SceneBuilder.Create<uiGetQuestMenu>("uiGetQuestMenu", m => SetUpEntry(m.m_EntryPrefab, m.m_EntryRoot, false), ui);
+        foreach (MonoBehaviour menu in new MonoBehaviour[] { uiBuyMenuHud.Instance, uiTownServiceMenu.Instance, uiGetQuestMenu.Instance })
+        {
+            Child("Close", menu.transform).gameObject.AddComponent<Button>().onClick.AddListener(() => menu.SendMessage("Close"));
+            menu.gameObject.SetActive(false);
+        }
+    }
+
+    static void SetUpEntry(uiLocationMenuEntry _entry, Transform _root, bool _callsLocation)
+    {
+        Transform holder = Child(_entry.name + "Holder", _root.parent);
+        holder.gameObject.SetActive(false);
+        _entry.transform.SetParent(holder, false);
+        _entry.m_Button = _entry.gameObject.AddComponent<Button>();
+        _entry.gameObject.AddComponent<ServiceButton>();
+        if (_callsLocation)
+        {
+            _entry.m_Button.onClick.AddPersistentListener(_entry.OnClick);
+        }
+    }
+
+    static Transform Child(string _name, Transform _parent)
+    {
+        Transform t = new GameObject(_name).transform;
+        t.SetParent(_parent, false);
+        return t;
+    }
+}
