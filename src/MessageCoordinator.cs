@@ -29,6 +29,10 @@ public class MessageCoordinator : MonoBehaviour
 
     public void CoordinateMsg(ContinueFSM _cfsm, MessageType _type, params object[] _args)
     {
+        if (_type == MessageType.GlobalMessageCOW)
+        {
+            FTKUI.Instance.DisplayMessageAlert(new[] { ((OnlineText)_args[0]).GetText() });
+        }
         _cfsm.Continue();
     }
 }

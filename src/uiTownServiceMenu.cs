@@ -20,6 +20,15 @@ public class uiTownServiceMenu : MonoBehaviour
     [System.NonSerialized]
     public CharacterOverworld m_Cow;
     ContinueFSM m_ContinueFSM;
+    static readonly Dictionary<MiniHexServiceType, string> gServiceTitles = new Dictionary<MiniHexServiceType, string>
+    {
+        { MiniHexServiceType.Inn, "STR_InnTitle" },
+        { MiniHexServiceType.Healer, "STR_HealerTitle" },
+        { MiniHexServiceType.Priest, "STR_PriestTitle" },
+        { MiniHexServiceType.Meditation, "STR_MeditationTitle" },
+        { MiniHexServiceType.BoatRepair, "STR_ShipRepairTitle" },
+        { MiniHexServiceType.BoatReclaim, "STR_ShipReclaimTitle" },
+    };
     List<uiLocationMenuEntry> m_Entries = new List<uiLocationMenuEntry>();
 
     public void EnableMenu(string _title, ContinueFSM _cfsm, MiniHexInfo _poi, FTKPlayerID _player)
@@ -40,7 +49,7 @@ public class uiTownServiceMenu : MonoBehaviour
             uiLocationMenuEntry entry = Instantiate(m_EntryPrefab, m_EntryRoot);
             entry.name = service.ToString();
             entry.gameObject.SetActive(true);
-            entry.m_Text0.text = FTKHub.Localized<Google2u.TextMenu>("STR_Service" + service);
+            entry.m_Text0.text = FTKHub.Localized<Google2u.TextMenu>(gServiceTitles[service]);
             entry.m_Text1.text = cost.ToString();
             entry.m_Button.onClick.AddListener(() => OnService(service));
             entry.EnableButton();

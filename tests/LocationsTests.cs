@@ -66,4 +66,53 @@ public class LocationsTests
         Assert.Equal(0, stats.m_Gold);
         Assert.Equal(stats.MaxHealth, stats.m_HealthCurrent);
     }
+
+    [Fact]
+    public void DevotingClaimsTheSanctumAndADevotedCharacterIsRefused()
+    {
+        Scene.World();
+        MiniHexSanctum sanctum = Place<MiniHexSanctum>(MiniHexInfo.MiniHexType.Sanctum);
+        CharacterOverworld first = Cow;
+        CharacterStats stats = first.m_CharacterStats;
+        stats.m_HealthCurrent = 1;
+        int count = MiniHexSanctum.GetDevoteCount(sanctum.m_ID);
+        Visit(sanctum);
+        gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnDevote");
+        Assert.True(sanctum.m_SanctumClaimed);
+        Assert.Equal(first.m_FTKPlayerID, sanctum.m_DevotedPlayer);
+        Assert.Equal(sanctum.m_ID, stats.m_MySanctumID);
+        Assert.Equal(stats.MaxHealth, stats.m_HealthCurrent);
+        Assert.Equal(0.05f, stats.m_StatModifiers[FTK_weaponStats2.SkillType.awareness], 3);
+        Assert.Equal(count + 1, MiniHexSanctum.GetDevoteCount(sanctum.m_ID));
+        Assert.False(uiLocationMenuDisplay.Instance.gameObject.activeSelf);
+
+        sanctum.m_SanctumClaimed = false;
+        gShell.Execute("uiLocationMenuDisplay ShowLocationMenu");
+        Assert.False(uiLocationMenuDisplay.Instance.gameObject.activeSelf);
+        Assert.Contains("paragon", FTKUI.Instance.m_MessageAlert.text);
+    }
+
+    [Fact]
+    public void TributeGivesFocusXpAndTheTypesRewardThenTheStatueIsSpent()
+    {
+        Scene.World();
+        MiniHexStoneHero statue = Place<MiniHexStoneHero>(MiniHexInfo.MiniHexType.StoneHero);
+        statue.m_StoneHeroType = MiniHexStoneHero.StoneHeroType.StoneHeroSilver;
+        CharacterOverworld[] cows = FTKHub.Instance.m_CharacterOverworlds.ToArray();
+        CharacterStats stats = Cow.m_CharacterStats;
+        stats.m_FocusPoints = 0;
+        int[] maxHealth = cows.Select(c => c.m_CharacterStats.MaxHealth).ToArray();
+        int xp = GameDefinition.Instance.GetCappedStage(statue.m_HexLand.GetRealm()).GetXpReward(GameStage.GenericRewardTier.High);
+        Visit(statue);
+        gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnPayTribute");
+        Assert.Equal(stats.MaxFocus, stats.m_FocusPoints);
+        Assert.Equal(xp, stats.m_PlayerXP);
+        Assert.All(cows.Select((c, i) => c.m_CharacterStats.MaxHealth - maxHealth[i]), gain => Assert.Equal(3, gain));
+        Assert.True(statue.m_Deactivated);
+        Assert.Equal(1, MiniHexStoneHero.GetStoneHeroTributeCount());
+        Assert.Equal(1, StatsAchievements.StatsAchievements.GetPlayerStatistic(FTK_statistic.ID.STAT_HERO_STATUES_TRIBUTED).Value);
+
+        gShell.Execute("uiLocationMenuDisplay ShowLocationMenu");
+        Assert.False(uiLocationMenuDisplay.Instance.gameObject.activeSelf);
+    }
 }

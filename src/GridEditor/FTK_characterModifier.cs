@@ -33,7 +33,7 @@ namespace GridEditor
             List<string> lines = new List<string>();
             foreach (KeyValuePair<FTK_weaponStats2.SkillType, float> mod in _modifier.m_StatMods)
             {
-                string line = (mod.Value >= 0 ? "+" : "") + Mathf.RoundToInt(mod.Value * 100) + "% " + FTKHub.Localized<Google2u.TextMenu>("STR_" + mod.Key);
+                string line = (mod.Value >= 0 ? "+" : "") + Mathf.RoundToInt(mod.Value * 100) + "% " + mod.Key;
                 lines.Add(_format ? FTKUI.GetKeyInfoRichText(VisualParams.Instance.m_ColorTints.m_CharacterModTypeColor[ModType.StatMod], false, line) : line);
             }
             return string.Join("\n", lines);
