@@ -27,7 +27,11 @@ public class CharacterStats : FTKNetworkNonMC
     public int MaxHealth;
     public int MaxFocus;
     public int SpentFocus;
-    public float ShopPriceModifier = 1.0f;
+    public float ShopPriceModifier;
+    public int m_InnQue;
+    public List<int> m_SideQuests = new List<int>();
+    public int m_BoatHealth;
+    public int m_BoatMaxHealth = 10;
     public FTK_playerGameStart.ID m_PlayerClass = FTK_playerGameStart.ID.None;
     public Color m_ColorMain;
     public int m_HealthCurrent;
@@ -127,6 +131,16 @@ public class CharacterStats : FTKNetworkNonMC
 
     public void AugmentCharacterOther(FTK_miniEncounter.TrainerType _type, float _amount)
     {
+        switch (_type)
+        {
+            case FTK_miniEncounter.TrainerType.MaxHP:
+                MaxHealth += (int)_amount;
+                m_HealthCurrent = Mathf.Min(m_HealthCurrent, MaxHealth);
+                break;
+            case FTK_miniEncounter.TrainerType.MaxFocus:
+                MaxFocus += (int)_amount;
+                break;
+        }
     }
 
     public void AugmentCharacterStat(FTK_weaponStats2.SkillType _skill, float _amount)
@@ -140,8 +154,21 @@ public class CharacterStats : FTKNetworkNonMC
         throw new System.NotImplementedException();
     }
 
+    /// <summary>
+    /// One choice for each boat the character carries.
+    /// </summary>
     public List<MultiChoose> GetAllBoatLaunchChoices()
     {
-        throw new System.NotImplementedException();
+        List<MultiChoose> choices = new List<MultiChoose>();
+        CharacterOverworld cow = GetComponent<CharacterOverworld>();
+        foreach (FTK_itembase item in FTK_itemsDB.GetDB().m_Array)
+        {
+            FTK_itembase.ID id = (FTK_itembase.ID)FTK_itemsDB.GetDB().GetIntFromID(item.m_ID);
+            if (item.m_IsBoat && cow.HasInventoryItem(id))
+            {
+                choices.Add(new MultiChoose(ChooseType.LaunchBoatItem, 1, id));
+            }
+        }
+        return choices;
     }
 }

@@ -5,11 +5,10 @@ using UnityEngine;
 /// </summary>
 public class HauntManager : MonoBehaviour
 {
-    [FTKSerialize]
-    public bool m_BanditKingActive;
+    public static bool gBanditKingActive;
 
     public static bool IsBanditKingActive()
     {
-        return GameLogic.Instance.m_HauntManager.m_BanditKingActive;
+        return gBanditKingActive;
     }
 }

@@ -9,7 +9,6 @@ public class WeatherManager : MonoBehaviour
     {
         None,
         Chaos,
-        Rain,
     }
 
     public GlobalWeatherType m_CurrentGlobalWeather;
@@ -19,12 +18,12 @@ public class WeatherManager : MonoBehaviour
     public bool m_IsInTransition;
     public float m_TransitionAlpha;
 
-    /// <summary>
-    /// Rain and the chaos storm both count as rain.
-    /// </summary>
+    [System.NonSerialized]
+    public bool m_IsRaining;
+
     public bool IsItRaining()
     {
-        return m_CurrentGlobalWeather != GlobalWeatherType.None;
+        return m_IsRaining;
     }
 
     public bool IsInTransition()
