@@ -60,6 +60,8 @@ public class GameLogic : FTKNetworkNonMC
 
     public MiniEncounterManager m_MiniEncounterManager;
 
+    public MiscManager m_MiscManager;
+
     /// <summary>
     /// The realm of each big hex of the board, by its index.
     /// </summary>
@@ -185,7 +187,7 @@ public class GameLogic : FTKNetworkNonMC
 
     GameLogicManagerBase[] Managers
     {
-        get { return new GameLogicManagerBase[] { m_HazardHexManager, m_VolcanoManager, m_AlluringPoolManager, m_MiniEncounterManager }; }
+        get { return new GameLogicManagerBase[] { m_HazardHexManager, m_VolcanoManager, m_AlluringPoolManager, m_MiniEncounterManager, m_MiscManager }; }
     }
 
     /// <summary>

@@ -18,18 +18,11 @@ public class MiniEncounter : MiniHexInfo
     [FTKSerialize]
     public bool m_HasBeenConsumed;
 
-    public override void OnPhotonInstantiate(PhotonMessageInfo _info)
-    {
-        object[] data = m_PhotonView.instantiationData;
-        m_Type = (FTK_miniEncounter.ID)(int)data[(int)InstantiationDataMiniEncounter.Type];
-        m_Hidden = !(bool)data[(int)InstantiationDataMiniEncounter.Known];
-        PlaceAt((int)data[(int)InstantiationData.HexParentIndex], (int)data[(int)InstantiationData.HexIndex]);
-        Awake2();
-    }
-
     public override void Awake2()
     {
         base.Awake2();
+        m_Type = (FTK_miniEncounter.ID)(int)m_PhotonView.instantiationData[(int)InstantiationDataMiniEncounter.Type];
+        m_Hidden = !(bool)m_PhotonView.instantiationData[(int)InstantiationDataMiniEncounter.Known];
         if (GetDBEntry().m_OncePerSession)
         {
             GameLogic.Instance.m_MiniEncounterManager.AddToOncePerSession(m_Type);

@@ -14,13 +14,6 @@ public class MiniHexHazard : MiniHexInfo
         COUNT = InstantiationData.COUNT
     }
 
-    public override void OnPhotonInstantiate(PhotonMessageInfo _info)
-    {
-        object[] data = m_PhotonView.instantiationData;
-        PlaceAt((int)data[(int)InstantiationDataHazard.LandIndex], (int)data[(int)InstantiationDataHazard.HexIndex]);
-        Awake2();
-    }
-
     public virtual void OnPlayerEnter(CharacterOverworld _cow)
     {
     }

@@ -66,9 +66,7 @@ public class MiniHexInfo : FTKNetworkObject
     public override void OnPhotonInstantiate(PhotonMessageInfo _info)
     {
         object[] data = m_PhotonView.instantiationData;
-        m_HexLand = FTKHub.Instance.GetHexLand(new HexLandID((int)data[(int)InstantiationData.HexParentIndex], (int)data[(int)InstantiationData.HexIndex]));
-        m_HexLand.m_POI = this;
-        transform.SetParent(m_HexLand.transform, false);
+        PlaceAt((int)data[(int)InstantiationData.HexParentIndex], (int)data[(int)InstantiationData.HexIndex]);
         Awake2();
     }
 

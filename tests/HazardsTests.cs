@@ -124,6 +124,7 @@ public class HazardsTests
         Assert.Equal(FTK_miniEncounter.SpawnOption.Natural, spawned.GetDBEntry().m_Spawn);
         Assert.InRange(FTKHub.Instance.m_CharacterOverworlds.Min(c => Vector3.Distance(c.transform.position, spawned.transform.position)), 0.0f, 12.0f);
         Assert.DoesNotContain(rolled[0], manager.m_SpawnOnTurns);
+        shell.Execute("wait 2.5");
         Assert.False(GameFlowMC.Instance.IsRoundWaiting);
         List<FTK_miniEncounter.ID> types = new List<FTK_miniEncounter.ID> { spawned.m_Type };
         Assert.Same(spawned, manager.GetClosestMiniEncounterOfType(types, FTK_realm.ID.None, true, false));
@@ -134,6 +135,7 @@ public class HazardsTests
         Assert.Equal(1, flow.CurrentGameLevel);
         Assert.Equal(2, manager.m_SpawnOnTurns.Count);
         Assert.All(manager.m_SpawnOnTurns, t => Assert.InRange(t, flow.RoundsPerDay + 1, 2 * flow.RoundsPerDay - 1));
+        shell.Execute("wait 2.5");
         Assert.False(GameFlowMC.Instance.IsRoundWaiting);
     }
 
@@ -158,5 +160,72 @@ public class HazardsTests
         shell.Execute("GameLogic/m_MiniEncounterManager UpdateTurn true");
         shell.Execute("wait 1");
         Assert.Single(POIs(MiniHexInfo.MiniHexType.MiniEncounter).Cast<MiniEncounter>(), m => m.m_Type == FTK_miniEncounter.ID.VexorStatue);
+    }
+
+    [Fact]
+    public void UpkeepOpensTheNightMarketAtNightStopsTheWardInTheRainAndDecaysAndBalancesTheBoard()
+    {
+        UnityEngine.Random.InitState(5);
+        Scene.World();
+        Shell shell = new Shell();
+        List<MiniHexUtility> utilities = POIs(MiniHexInfo.MiniHexType.Utility).Cast<MiniHexUtility>().ToList();
+        MiniHexUtility market = utilities.Single(u => u.m_ID == FTK_utility.ID.NightMarket);
+        MiniHexUtility ward = utilities.Single(u => u.m_ID == FTK_utility.ID.KrakenWard);
+        Assert.Equal(2, POIs(MiniHexInfo.MiniHexType.DeadAdventurer).Count);
+
+        EndRounds(shell, 1);
+        Assert.True(market.m_Deactivated);
+        ward.ToggleActivateUtility(true, false);
+        GameLogic.Instance.m_WeatherManager.m_IsRaining = true;
+        GameFlow.Instance.m_Chaos = 1;
+        EndRounds(shell, 1);
+        Assert.False(ward.m_UtilityActivated);
+        shell.Execute("wait 2.5");
+        Assert.Empty(POIs(MiniHexInfo.MiniHexType.DeadAdventurer));
+        Assert.InRange(POIs(MiniHexInfo.MiniHexType.Chaos).Count, 3, GameLogic.Instance.m_BigHexInRealm.Count);
+        Assert.False(GameFlowMC.Instance.IsRoundWaiting);
+        EndRounds(shell, 1);
+        shell.Execute("wait 2.5");
+        Assert.Equal(GameLogic.Instance.m_BigHexInRealm.Count, POIs(MiniHexInfo.MiniHexType.Chaos).Count);
+        Assert.Empty(POIs(MiniHexInfo.MiniHexType.SafeCamp));
+        Assert.Equal(2, POIs(MiniHexInfo.MiniHexType.Portal).Count);
+
+        GameFlow.Instance.m_Chaos = 0;
+        EndRounds(shell, FTKHub.Instance.m_TimeOfDayProperties.GetRoundsTillNight());
+        shell.Execute("wait 2.5");
+        Assert.True(FTKHub.Instance.m_TimeOfDayProperties.IsItNight());
+        EndRounds(shell, 1);
+        Assert.True(FTKHub.Instance.m_TimeOfDayProperties.IsItNight());
+        Assert.False(market.m_Deactivated);
+        Assert.Empty(POIs(MiniHexInfo.MiniHexType.Chaos));
+        Assert.Empty(POIs(MiniHexInfo.MiniHexType.Portal));
+    }
+
+    [Fact]
+    public void DeadAdventurersComeFromTheShuffledPoolsFittingTheirHexAndTwoPortalsLinkEachOther()
+    {
+        Scene.World();
+        MiscManager misc = GameLogic.Instance.m_MiscManager;
+        foreach (MiniHexDeadAdventurer dead in POIs(MiniHexInfo.MiniHexType.DeadAdventurer))
+        {
+            FTK_deadAdventurer.SpawnOption spawn = dead.GetDBEntry().m_Spawn;
+            Assert.True(dead.m_HexLand.IsWater() ? spawn == FTK_deadAdventurer.SpawnOption.Ocean : spawn != FTK_deadAdventurer.SpawnOption.Ocean && spawn != FTK_deadAdventurer.SpawnOption.Dungeon);
+        }
+        FTKRandom random = new FTKRandom(11);
+        for (int i = 0; i < 8; ++i)
+        {
+            FTK_deadAdventurer entry = FTK_deadAdventurerDB.Get(misc.GetDeadAdventurer(FTK_deadAdventurer.SpawnOption.Dungeon, random));
+            Assert.Equal(misc.m_DeadAdvCount == 0, entry.m_Backer);
+            Assert.True(entry.m_Spawn == FTK_deadAdventurer.SpawnOption.Dungeon || entry.m_Spawn == FTK_deadAdventurer.SpawnOption.Any);
+        }
+
+        HexLand a = FTKHub.Instance.GetHexLand(new HexLandID(0, 6));
+        HexLand b = FTKHub.Instance.GetHexLand(new HexLandID(2, 5));
+        bool continued = false;
+        misc.CreateTwoPortals(a, b, new ContinueFSM(() => continued = true));
+        Assert.True(continued);
+        Assert.Same(b, ((MiniHexPortal)a.m_POI).m_PortalDestination);
+        Assert.Same(a, ((MiniHexPortal)b.m_POI).m_PortalDestination);
+        Assert.Equal(4, POIs(MiniHexInfo.MiniHexType.Portal).Count);
     }
 }
