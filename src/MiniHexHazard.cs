@@ -32,7 +32,7 @@ public class MiniHexHazard : MiniHexInfo
     /// <summary>
     /// A hazard with no art of its own given keeps none.
     /// </summary>
-    public new void AttachGameObject(GameObject _art)
+    public void AttachGameObject(GameObject _art)
     {
         m_AttachedObject = _art;
         if (_art != null)
