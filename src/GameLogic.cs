@@ -198,10 +198,7 @@ public class GameLogic : FTKNetworkNonMC
         m_BigHexInRealm.Clear();
         foreach (HexLand hex in FindObjectsOfType<HexLand>())
         {
-            if (hex.m_HexInfo != null)
-            {
-                m_BigHexInRealm[hex.m_ParentIndex] = hex.GetRealm();
-            }
+            m_BigHexInRealm[hex.m_ParentIndex] = hex.GetRealm();
         }
         foreach (GameLogicManagerBase manager in Managers)
         {
