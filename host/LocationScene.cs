@@ -13,6 +13,8 @@ public static class LocationScene
         {
             VisualParams.Instance.m_ColorTints.m_CharacterModTypeColor[type] = Color.white;
         }
+        VisualParams.Instance.m_NewShopIconRound = 3;
+        VisualParams.Instance.m_NewQuestIconRound = 3;
         uiLocationMenuDisplay display = uiLocationMenuDisplay.Instance;
         SetUpEntry(display.m_Menu.m_EntryPrefab, display.m_Menu.m_EntryRoot, true);
         display.gameObject.SetActive(false);

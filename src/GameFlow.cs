@@ -127,6 +127,7 @@ public class GameFlow : FTKNetworkNonMC
     {
         m_RoundCount++;
         FTKHub.Instance.m_TimeOfDayProperties.SetTimeOfDay();
+        GameLogic.Instance.UpdatePOITurn(true);
     }
 
     [PunRPC]

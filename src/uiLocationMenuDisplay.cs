@@ -71,6 +71,6 @@ public class uiLocationMenuDisplay : MonoBehaviour
     /// </summary>
     public void ForceEndTurn()
     {
-        m_Menu.m_Cow.EndTurn();
+        GameFlowMC.Instance.EndTurn();
     }
 }

@@ -65,6 +65,26 @@ public class LocationsTests
         gShell.Execute("click FTKUI/uiTownServiceMenu/m_EntryRoot/Healer");
         Assert.Equal(0, stats.m_Gold);
         Assert.Equal(stats.MaxHealth, stats.m_HealthCurrent);
+
+        Assert.Equal(VisualParams.Instance.m_NewShopIconRound, town.m_NewShopCounter);
+        for (int i = 0; i < FTKHub.Instance.m_CharacterOverworlds.Count; ++i)
+        {
+            gShell.Execute("GameFlowMC EndTurn");
+        }
+        Assert.Equal(System.Math.Max(VisualParams.Instance.m_NewShopIconRound - 1, 0), town.m_NewShopCounter);
+        Assert.Equal(stock, town.m_ShopItemStockCurrent.GetItemCount(FTK_itembase.ID.pipeUpgrade));
+    }
+
+    [Fact]
+    public void ALockedTownShowsItsMessageAndNoMenu()
+    {
+        Scene.World();
+        MiniHexTown town = Place<MiniHexTown>(MiniHexInfo.MiniHexType.Town, 1);
+        town.m_Locked = true;
+        Visit(town);
+        Assert.False(uiLocationMenuDisplay.Instance.gameObject.activeSelf);
+        Assert.Equal("This town is not accessible", FTKUI.Instance.m_MessageAlert.text);
+        Assert.Equal("Done", uiLocationMenuDisplay.Instance.m_FSM.ActiveStateName);
     }
 
     [Fact]
