@@ -32,6 +32,7 @@ public static class TitleScene
         });
         ui.m_LoreLockIcons = Enumerable.Range(0, 4).Select(i => new Sprite { name = "LoreLock" + i }).ToArray();
         BuildWorld();
+        LocationScene.Build();
         SceneBuilder.Create<uiSystemDialog>("uiSystemDialog").gameObject.SetActive(false);
 
         CameraShakeManager shake = SceneBuilder.Create<CameraShakeManager>("MainCamera", null, typeof(Camera));
@@ -66,6 +67,7 @@ public static class TitleScene
         BuildTimeOfDay();
 
         BuildStartGame();
+        HazardsScene.Build();
         SceneBuilder.Create<ContinueFSMManager>("ContinueFSMManager");
         SceneBuilder.Create<OnOffManager>("OnOffManager");
 

@@ -77,6 +77,10 @@ public partial class CharacterOverworld
     [System.NonSerialized]
     public BoatBeforeEncounter m_BoatBeforeEncounter = new BoatBeforeEncounter();
     [System.NonSerialized]
+    public int m_PlayerAction;
+    [System.NonSerialized]
+    public ItemContainer m_Backpack = new ItemContainer();
+    [System.NonSerialized]
     public bool m_IsLoading;
     [System.NonSerialized]
     public FTK_playerGameStart.SkinType m_SkinType;
@@ -190,6 +194,11 @@ public partial class CharacterOverworld
         {
             poi.m_VisitedBy.Add(m_FTKPlayerID);
         }
+        MiniHexHazard hazard = poi as MiniHexHazard;
+        if (hazard != null)
+        {
+            hazard.OnPlayerEnter(this);
+        }
     }
 
     public void AttackMoveToFinish(bool _wasOnBoat, HexLandID _boatHex, Vector3 _startLook, ContinueFSM _cfsm)
@@ -218,10 +227,12 @@ public partial class CharacterOverworld
 
     public void AddItemToBackpack(FTK_itembase.ID _item, bool _notify)
     {
+        m_Backpack.Add(_item, 1);
     }
 
     public void RemoveItemFromBackpack(FTK_itembase.ID _item)
     {
+        m_Backpack.Add(_item, -1);
     }
 
     public void ForceEquip(FTK_itembase.ID _item, bool _notify)
@@ -230,6 +241,24 @@ public partial class CharacterOverworld
 
     public bool HasInventoryBoatItem()
     {
-        throw new System.NotImplementedException();
+        return m_CharacterStats.GetAllBoatLaunchChoices().Count > 0;
+    }
+
+    public bool HasInventoryItem(FTK_itembase.ID _item)
+    {
+        return m_Backpack.GetItemCount(_item) > 0;
+    }
+
+    /// <summary>
+    /// Moves the character onto the hex a portal leads to.
+    /// </summary>
+    public void PortalMoveTo(HexLand _hexLand)
+    {
+        SnapTo(_hexLand, true, true);
+    }
+
+    public void UpdatePlayerAction(int _action)
+    {
+        m_PlayerAction = _action;
     }
 }

@@ -27,13 +27,18 @@ public class CharacterStats : FTKNetworkNonMC
     public int MaxHealth;
     public int MaxFocus;
     public int SpentFocus;
-    public float ShopPriceModifier = 1.0f;
+    public float ShopPriceModifier;
+    public int m_InnQue;
+    public List<int> m_SideQuests = new List<int>();
+    public int m_BoatHealth;
+    public int m_BoatMaxHealth = 10;
     public FTK_playerGameStart.ID m_PlayerClass = FTK_playerGameStart.ID.None;
     public Color m_ColorMain;
     public int m_HealthCurrent;
     public int m_FocusPoints;
     public int m_PlayerLevel = 1;
     public int m_PoisonLvl;
+    public List<ProficiencyBase.Category> m_Immunities = new List<ProficiencyBase.Category>();
     public List<FTK_characterModifier.ID> m_ActiveCurses = new List<FTK_characterModifier.ID>();
     public Dictionary<FTK_weaponStats2.SkillType, float> m_StatModifiers = new Dictionary<FTK_weaponStats2.SkillType, float>();
 
@@ -56,6 +61,11 @@ public class CharacterStats : FTKNetworkNonMC
     [PunRPC]
     public void StateDataDeserializeDone()
     {
+    }
+
+    public bool HasImmunity(ProficiencyBase.Category _category)
+    {
+        return m_Immunities.Contains(_category);
     }
 
     public void SetIsMyTurn(bool _myTurn)
@@ -94,8 +104,15 @@ public class CharacterStats : FTKNetworkNonMC
         m_HealthCurrent = Mathf.Min(m_HealthCurrent + _health, MaxHealth);
     }
 
+    /// <summary>
+    /// A character immune to poison is not poisoned.
+    /// </summary>
     public void SetPoison(int _poison, bool _notify, bool _fromCombat)
     {
+        if (_poison > 0 && HasImmunity(ProficiencyBase.Category.Poison))
+        {
+            return;
+        }
         m_PoisonLvl = Mathf.Max(_poison, 0);
     }
 
@@ -114,6 +131,16 @@ public class CharacterStats : FTKNetworkNonMC
 
     public void AugmentCharacterOther(FTK_miniEncounter.TrainerType _type, float _amount)
     {
+        switch (_type)
+        {
+            case FTK_miniEncounter.TrainerType.MaxHP:
+                MaxHealth += (int)_amount;
+                m_HealthCurrent = Mathf.Min(m_HealthCurrent, MaxHealth);
+                break;
+            case FTK_miniEncounter.TrainerType.MaxFocus:
+                MaxFocus += (int)_amount;
+                break;
+        }
     }
 
     public void AugmentCharacterStat(FTK_weaponStats2.SkillType _skill, float _amount)
@@ -127,8 +154,21 @@ public class CharacterStats : FTKNetworkNonMC
         throw new System.NotImplementedException();
     }
 
+    /// <summary>
+    /// One choice for each boat the character carries.
+    /// </summary>
     public List<MultiChoose> GetAllBoatLaunchChoices()
     {
-        throw new System.NotImplementedException();
+        List<MultiChoose> choices = new List<MultiChoose>();
+        CharacterOverworld cow = GetComponent<CharacterOverworld>();
+        foreach (FTK_itembase item in FTK_itemsDB.GetDB().m_Array)
+        {
+            FTK_itembase.ID id = (FTK_itembase.ID)FTK_itemsDB.GetDB().GetIntFromID(item.m_ID);
+            if (item.m_IsBoat && cow.HasInventoryItem(id))
+            {
+                choices.Add(new MultiChoose(ChooseType.LaunchBoatItem, 1, id));
+            }
+        }
+        return choices;
     }
 }

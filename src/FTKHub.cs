@@ -26,6 +26,7 @@ public class FTKHub : MonoBehaviour
     public Movement m_Movement;
     public GameObject m_DioramaObjects;
     public int m_OffscreenAA = 2;
+    public CameraShakeManager m_CameraShakeManager;
 
     [System.NonSerialized]
     public Diorama m_ActiveDiorama;
@@ -75,6 +76,11 @@ public class FTKHub : MonoBehaviour
     public CharacterOverworld GetCharacterOverworldByFID(FTKPlayerID _id)
     {
         return m_CharacterOverworlds.Find(c => c.m_FTKPlayerID == _id);
+    }
+
+    public bool AnyDeadPlayers()
+    {
+        return m_CharacterOverworlds.Exists(_cow => _cow.m_WaitForRespawn);
     }
 
     public HexLand GetHexLand(HexLandID _id)

@@ -42,6 +42,8 @@ public class GameFlow : FTKNetworkNonMC
 
     public int m_RoundsPerDay = 14;
 
+    public int m_KrakenWardRadius = 2;
+
     [NonSerialized]
     public GameDifficulty.DifficultyType m_GameDifficultyType;
 
@@ -74,6 +76,26 @@ public class GameFlow : FTKNetworkNonMC
 
     [NonSerialized]
     public MiniHexDungeon m_DungeonEntered;
+
+    public int m_MaxChaos = 5;
+
+    /// <summary>
+    /// The level is the day of the run: it goes up every RoundsPerDay rounds.
+    /// </summary>
+    public int CurrentGameLevel
+    {
+        get { return m_RoundCount / RoundsPerDay; }
+    }
+
+    public bool IsThereChaos
+    {
+        get { return m_Chaos > 0; }
+    }
+
+    public bool FullChaos
+    {
+        get { return m_Chaos >= m_MaxChaos; }
+    }
 
     public int RoundsPerDay
     {
@@ -125,6 +147,7 @@ public class GameFlow : FTKNetworkNonMC
     {
         m_RoundCount++;
         FTKHub.Instance.m_TimeOfDayProperties.SetTimeOfDay();
+        GameLogic.Instance.UpdatePOITurn(true);
     }
 
     [PunRPC]

@@ -104,6 +104,8 @@ public class GameStart : MonoBehaviour
         {
             poi.Initialize();
         }
+        GameLogic.Instance.m_TownManager.InitializeShops();
+        GameLogic.Instance.InitializeManagers(false);
         GameFlowMC.Instance.m_IsMapReady = true;
     }
 
@@ -120,10 +122,11 @@ public class GameStart : MonoBehaviour
             Debug.Log("GameStart: " + _place.m_Script + " is not in the build; not placed");
             return null;
         }
-        object[] data = new object[] { _place.m_Land, _place.m_Hex, _place.m_Type }.Concat(own).ToArray();
+        object[] data = new object[] { false, _place.m_Land, _place.m_Hex }.Concat(own).ToArray();
         GameObject go = new GameObject(_place.m_Script);
         go.AddComponent<PhotonView>().instantiationData = data;
         MiniHexInfo poi = (MiniHexInfo)go.AddComponent(script);
+        poi.m_MiniHexType = _place.m_Type;
         poi.OnPhotonInstantiate(new PhotonMessageInfo(PhotonNetwork.player));
         return poi;
     }

@@ -1,9 +1,14 @@
 using UnityEngine;
 
+/// <summary>
+/// The haunting of the board: whether the bandit king is about.
+/// </summary>
 public class HauntManager : MonoBehaviour
 {
+    public static bool gBanditKingActive;
+
     public static bool IsBanditKingActive()
     {
-        throw new System.NotImplementedException();
+        return gBanditKingActive;
     }
 }

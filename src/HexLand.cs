@@ -14,6 +14,11 @@ public class HexLand : MonoBehaviour
         Mountain,
     }
 
+    public enum SelectType
+    {
+        All,
+    }
+
     public int m_ParentIndex;
     public int m_Index;
     public Type m_Type;
@@ -23,6 +28,9 @@ public class HexLand : MonoBehaviour
     public List<CharacterOverworld> m_PlayersInHex = new List<CharacterOverworld>();
     [NonSerialized]
     public List<HexLand> m_Neighbors = new List<HexLand>();
+    public bool m_IsRevealed;
+    [NonSerialized]
+    public bool m_KrakenImmune;
 
     public MiniHexInfo GetPOI()
     {
@@ -39,6 +47,14 @@ public class HexLand : MonoBehaviour
         return m_Type == Type.Sea;
     }
 
+    /// <summary>
+    /// Water at the board's edge: a water hex with fewer than six neighbours.
+    /// </summary>
+    public bool IsEdgeWater()
+    {
+        return IsWater() && m_Neighbors.Count < 6;
+    }
+
     public bool IsShore()
     {
         return !IsWater() && m_Neighbors.Exists(n => n.IsWater());
@@ -46,7 +62,7 @@ public class HexLand : MonoBehaviour
 
     public bool HasVacantWaterNeighbor()
     {
-        throw new NotImplementedException();
+        return m_Neighbors.Exists(n => n.IsWater() && n.m_POI == null && n.m_PlayersInHex.Count == 0);
     }
 
     public bool CanTravel()
@@ -81,6 +97,31 @@ public class HexLand : MonoBehaviour
     public HexLand GetRandomFleeHex()
     {
         throw new NotImplementedException();
+    }
+
+    /// <summary>
+    /// This hex and every hex within the radius, nearest first.
+    /// </summary>
+    public void GetRange(int _radius, SelectType _select, List<HexLand> _list)
+    {
+        List<HexLand> ring = new List<HexLand> { this };
+        _list.Add(this);
+        for (int r = 0; r < _radius; ++r)
+        {
+            List<HexLand> next = new List<HexLand>();
+            foreach (HexLand hex in ring)
+            {
+                foreach (HexLand n in hex.m_Neighbors)
+                {
+                    if (!_list.Contains(n))
+                    {
+                        _list.Add(n);
+                        next.Add(n);
+                    }
+                }
+            }
+            ring = next;
+        }
     }
 
     public GridEditor.FTK_realm.ID GetRealm()

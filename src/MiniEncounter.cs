@@ -1,4 +1,3 @@
-using System;
 using GridEditor;
 
 /// <summary>
@@ -6,8 +5,37 @@ using GridEditor;
 /// </summary>
 public class MiniEncounter : MiniHexInfo
 {
+    public enum InstantiationDataMiniEncounter
+    {
+        Type = InstantiationData.COUNT,
+        Known,
+        COUNT
+    }
+
+    [FTKSerialize]
+    public FTK_miniEncounter.ID m_Type = FTK_miniEncounter.ID.None;
+
+    [FTKSerialize]
+    public bool m_HasBeenConsumed;
+
+    public override void Awake2()
+    {
+        base.Awake2();
+        m_Type = (FTK_miniEncounter.ID)(int)m_PhotonView.instantiationData[(int)InstantiationDataMiniEncounter.Type];
+        m_Hidden = !(bool)m_PhotonView.instantiationData[(int)InstantiationDataMiniEncounter.Known];
+        if (GetDBEntry().m_OncePerSession)
+        {
+            GameLogic.Instance.m_MiniEncounterManager.AddToOncePerSession(m_Type);
+        }
+    }
+
+    public override string GetIDString()
+    {
+        return m_Type.ToString();
+    }
+
     public FTK_miniEncounter GetDBEntry()
     {
-        throw new NotImplementedException();
+        return FTK_miniEncounterDB.GetDB().GetEntry(m_Type);
     }
 }

@@ -10,9 +10,9 @@ public class MiniHexInfo : FTKNetworkObject
 {
     public enum InstantiationData
     {
+        IsLoading,
         HexParentIndex,
         HexIndex,
-        MiniHexType,
         COUNT
     }
 
@@ -28,6 +28,14 @@ public class MiniHexInfo : FTKNetworkObject
         Utility,
         Portal,
         SafeCamp,
+        AlluringPool,
+        MiniEncounter,
+        Fire,
+        Chaos,
+        DeadAdventurer,
+        Boat,
+        Poison,
+        Volcano,
     }
 
     public class MenuPOIDisplayValues
@@ -60,10 +68,7 @@ public class MiniHexInfo : FTKNetworkObject
     public override void OnPhotonInstantiate(PhotonMessageInfo _info)
     {
         object[] data = m_PhotonView.instantiationData;
-        m_HexLand = FTKHub.Instance.GetHexLand(new HexLandID((int)data[(int)InstantiationData.HexParentIndex], (int)data[(int)InstantiationData.HexIndex]));
-        m_MiniHexType = (MiniHexType)data[(int)InstantiationData.MiniHexType];
-        m_HexLand.m_POI = this;
-        transform.SetParent(m_HexLand.transform, false);
+        PlaceAt((int)data[(int)InstantiationData.HexParentIndex], (int)data[(int)InstantiationData.HexIndex]);
         Awake2();
     }
 
@@ -91,41 +96,62 @@ public class MiniHexInfo : FTKNetworkObject
 
     public virtual MenuPOIDisplayValues GetMenuDisplayValues()
     {
-        throw new NotImplementedException();
+        MenuPOIDisplayValues values = new MenuPOIDisplayValues(this);
+        values.m_Top = FTKHub.Localized<Google2u.TextLore>("STR_" + GetIDString() + "Popup");
+        values.m_Bottom = FTKHub.Localized<Google2u.TextLore>("STR_" + GetIDString() + "Lore");
+        return values;
     }
 
     public virtual PoiProfile GetPOIProfile()
     {
-        throw new NotImplementedException();
+        PoiProfile profile = new PoiProfile();
+        profile.m_Title = GetPOIDisplayValue();
+        profile.m_StateLocked = m_Locked;
+        return profile;
     }
 
     public virtual string GetBuyMenuDisplayTitle()
     {
-        throw new NotImplementedException();
+        return GetPOIDisplayValue();
     }
 
     public virtual float GetCostMultiplier(CharacterOverworld _cow)
     {
-        throw new NotImplementedException();
+        return 1f;
     }
 
     public virtual List<MiniHexServiceType> GetServices()
     {
-        throw new NotImplementedException();
+        return new List<MiniHexServiceType>();
     }
 
     public virtual int GetServiceCost(MiniHexServiceType _serviceType, CharacterOverworld _cow, bool _priceScale)
     {
-        throw new NotImplementedException();
+        return 0;
     }
 
+    /// <summary>
+    /// The location's menu for the character when the location offers one; else the turn goes on.
+    /// </summary>
     public virtual void PreShowLocationMenu(CharacterOverworld _cow, bool _isStartTurn, ContinueFSM _cfsm)
     {
+        if (!m_VisitedBy.Contains(_cow.m_FTKPlayerID))
+        {
+            m_VisitedBy.Add(_cow.m_FTKPlayerID);
+        }
+        if (ShowLocationMenu())
+        {
+            uiLocationMenuDisplay.Instance.ShowMenu(this, _cow, _isStartTurn, false, _cfsm);
+        }
+        else
+        {
+            _cfsm.Continue();
+        }
     }
 
     public virtual bool ShowLocationMenu()
     {
-        throw new NotImplementedException();
+        return !m_Locked;
     }
 
     public virtual void OnShowLocationMenu(CharacterOverworld _cow)
@@ -142,7 +168,28 @@ public class MiniHexInfo : FTKNetworkObject
 
     public virtual bool ShowInRange()
     {
-        throw new NotImplementedException();
+        return false;
+    }
+
+    public virtual bool HasMoreInfo => false;
+
+    public virtual string GetMoreInfoString()
+    {
+        return string.Empty;
+    }
+
+    public virtual HexLand.Type AppearAs()
+    {
+        return m_HexLand.m_Type;
+    }
+
+    public virtual int GetInRangeRadius(bool _enemyAmbushed)
+    {
+        return 0;
+    }
+
+    public virtual void GetPickupRange(List<HexLand> _list)
+    {
     }
 
     [NonSerialized]
@@ -162,6 +209,35 @@ public class MiniHexInfo : FTKNetworkObject
 
     public void ActiveFxToggle(bool _on)
     {
+    }
+
+    public void PoiEffectToggle(bool _on)
+    {
+    }
+
+    [NonSerialized]
+    public bool m_BlockLocationMenu;
+    [FTKSerialize]
+    public int m_Timer = -1;
+
+    /// <summary>
+    /// The point of interest lasts the given number of rounds.
+    /// </summary>
+    public void CreateTimer(int _rounds)
+    {
+        if (!m_IsDeserializing)
+        {
+            m_Timer = _rounds;
+        }
+    }
+
+    /// <summary>
+    /// The menu closes and the character's turn ends.
+    /// </summary>
+    public void OnLeaveOrEndTurn(CharacterOverworld _cow)
+    {
+        uiLocationMenuDisplay.Instance.StartShutdown();
+        uiLocationMenuDisplay.Instance.ForceEndTurn();
     }
 
     public void FlashPoiFx()
@@ -187,12 +263,12 @@ public class MiniHexInfo : FTKNetworkObject
 
     public string GetPoiLockedDisplayString()
     {
-        throw new NotImplementedException();
+        return string.Format(FTKHub.Localized<Google2u.TextMisc>("STR_PoiLocked"), GetPOIDisplayValue());
     }
 
     public virtual string GetFoundInfoString()
     {
-        throw new NotImplementedException();
+        return string.Empty;
     }
 
     public void DrawInRange(bool _show)
@@ -209,12 +285,23 @@ public class MiniHexInfo : FTKNetworkObject
 
     public bool HasSiegeQuest()
     {
-        throw new NotImplementedException();
+        return false;
     }
 
+    /// <summary>
+    /// The boats a shore market sells: the items the item table marks as boats.
+    /// </summary>
     public List<FTK_itembase.ID> GetBoatItemsForSale()
     {
-        throw new NotImplementedException();
+        List<FTK_itembase.ID> boats = new List<FTK_itembase.ID>();
+        foreach (FTK_itembase item in FTK_itemsDB.GetDB().m_Array)
+        {
+            if (item.m_IsBoat)
+            {
+                boats.Add((FTK_itembase.ID)FTK_itemsDB.GetDB().GetIntFromID(item.m_ID));
+            }
+        }
+        return boats;
     }
 
     public void InstantiateLockFX(GameObject _fx)
@@ -238,10 +325,101 @@ public class MiniHexInfo : FTKNetworkObject
     [PunRPC]
     public void BuyDoneRPC(FTKPlayerID _buyer, FTK_itembase.ID _item, int _price, bool _fromStock)
     {
+        if (_fromStock)
+        {
+            m_ShopItemStockCurrent.Add(_item, -1);
+        }
+        CharacterOverworld cow = FTKHub.Instance.GetCharacterOverworldByFID(_buyer);
+        if (cow != null && cow.IsOwner)
+        {
+            cow.m_CharacterStats.m_Gold -= _price;
+            cow.AddItemToBackpack(_item, true);
+        }
     }
 
     [PunRPC]
     public void DetachPOI(bool _destroy)
     {
+    }
+
+    [NonSerialized]
+    public bool m_Decaying;
+    [FTKSerialize]
+    public int m_RoundsOnBoard;
+
+    /// <summary>
+    /// Stands the point of interest on the hex at _bigIndex/_smallIndex and lists it with the board's points of interest.
+    /// </summary>
+    public void PlaceAt(int _bigIndex, int _smallIndex)
+    {
+        if (m_HexLand != null && m_HexLand.m_POI == this)
+        {
+            m_HexLand.m_POI = null;
+        }
+        m_HexLand = FTKHub.Instance.GetHexLand(new HexLandID(_bigIndex, _smallIndex));
+        m_HexLand.m_POI = this;
+        transform.SetParent(m_HexLand.transform, false);
+        transform.localPosition = Vector3.zero;
+        List<MiniHexInfo> list = GameLogic.Instance.GetPOIList(m_MiniHexType);
+        if (!list.Contains(this))
+        {
+            list.Add(this);
+        }
+    }
+
+    /// <summary>
+    /// The point of interest grows into view over the decay time given.
+    /// </summary>
+    public void AppearHex(FTK_hexDecayTime.ID _time)
+    {
+        StartCoroutine(ScaleOver(FTK_hexDecayTimeDB.Get(_time).m_Seconds, 0.0f, 1.0f));
+    }
+
+    /// <summary>
+    /// The point of interest shrinks away over the decay time given, then leaves its hex and the board's lists.
+    /// </summary>
+    [PunRPC]
+    public void DecayHexRPC(FTK_hexDecayTime.ID _time)
+    {
+        if (m_Decaying)
+        {
+            return;
+        }
+        m_Decaying = true;
+        StartCoroutine(Decay(FTK_hexDecayTimeDB.Get(_time).m_Seconds));
+    }
+
+    System.Collections.IEnumerator Decay(float _seconds)
+    {
+        yield return ScaleOver(_seconds, 1.0f, 0.0f);
+        GameLogic.Instance.GetPOIList(m_MiniHexType).Remove(this);
+        if (m_HexLand.m_POI == this)
+        {
+            m_HexLand.m_POI = null;
+        }
+        m_Decaying = false;
+        Destroy(gameObject);
+    }
+
+    System.Collections.IEnumerator ScaleOver(float _seconds, float _from, float _to)
+    {
+        for (float t = 0.0f; t < _seconds; t += Time.deltaTime)
+        {
+            transform.localScale = Vector3.one * Mathf.Lerp(_from, _to, t / _seconds);
+            yield return null;
+        }
+        transform.localScale = Vector3.one * _to;
+    }
+
+    /// <summary>
+    /// A point of interest made during play is set up once made (_initialize); it has no saved state to read.
+    /// </summary>
+    [PunRPC]
+    public void StateDataDeserialize(string _state, bool _initialize)
+    {
+        if (_initialize)
+        {
+            Initialize();
+        }
     }
 }

@@ -13,6 +13,11 @@ namespace GridEditor
             bandit = 2,
         }
 
+        public enum DestroyHex
+        {
+            None,
+        }
+
         [Serializable]
         public class ItemDrops
         {

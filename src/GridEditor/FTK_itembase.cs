@@ -15,6 +15,8 @@ namespace GridEditor
             conPrismaticFish = 0,
             pipeUpgrade = 1,
             townTeleport = 2,
+            boatSmall = 20,
+            boatLarge = 21,
         }
 
         public enum ObjectType
@@ -32,5 +34,6 @@ namespace GridEditor
         {
             return FTK_itemsDB.GetDB().GetEntry(_id);
         }
+        public bool m_IsBoat;
     }
 }

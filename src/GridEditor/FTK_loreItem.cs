@@ -30,14 +30,13 @@ namespace GridEditor
         public int m_LoreCost;
         public int m_UnlockStageIndex;
         public bool m_Ignore;
+        public FTK_statistic.ID m_Stat = FTK_statistic.ID.None;
         public bool m_IsCheckCloud;
         public FTK_dlc.ID m_DLC = FTK_dlc.ID.None;
         public bool m_OptionalDLC;
         public Sprite m_Render;
         public string m_DisplayName = string.Empty;
         public string m_Description = string.Empty;
-        [LookupString(typeof(FTK_statisticDB), "m_ID", true)]
-        public string m_Statistic = string.Empty;
 
         public int GetLoreCost()
         {
@@ -78,13 +77,12 @@ namespace GridEditor
         /// </summary>
         public FTK_statistic GetStatistic()
         {
-            FTK_statistic.ID id = GetStatisticID();
-            return id == FTK_statistic.ID.None ? null : FTK_statisticDB.Get(id);
+            return m_Stat == FTK_statistic.ID.None ? null : FTK_statisticDB.Get(m_Stat);
         }
 
         public FTK_statistic.ID GetStatisticID()
         {
-            return string.IsNullOrEmpty(m_Statistic) ? FTK_statistic.ID.None : FTK_statistic.GetEnum(m_Statistic);
+            return m_Stat;
         }
 
         public static FTK_loreItem.ID GetEnum(string _id)
