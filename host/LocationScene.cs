@@ -28,6 +28,13 @@ public static class LocationScene
             Child("Close", menu.transform).gameObject.AddComponent<Button>().onClick.AddListener(() => menu.SendMessage("Close"));
             menu.gameObject.SetActive(false);
         }
+
+        GameObject prefabs = new GameObject("LocationPrefabs");
+        prefabs.SetActive(false);
+        GameObject boat = Child("MMboat", prefabs.transform).gameObject;
+        boat.AddComponent<PhotonView>();
+        boat.AddComponent<MiniHexBoat>().m_MiniHexType = MiniHexInfo.MiniHexType.Boat;
+        Resources.Register(boat.name, boat);
     }
 
     static void SetUpEntry(uiLocationMenuEntry _entry, Transform _root, bool _callsLocation)

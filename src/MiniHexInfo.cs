@@ -333,8 +333,31 @@ public class MiniHexInfo : FTKNetworkObject
         if (cow != null && cow.IsOwner)
         {
             cow.m_CharacterStats.m_Gold -= _price;
-            cow.AddItemToBackpack(_item, true);
+            if (!_fromStock && FTK_itemsDB.GetDB().GetEntry(_item).m_IsBoat)
+            {
+                LaunchBoat(cow);
+            }
+            else
+            {
+                cow.AddItemToBackpack(_item, true);
+            }
         }
+    }
+
+    /// <summary>
+    /// A boat is put on the first free water hex beside the location and the character boards it.
+    /// </summary>
+    void LaunchBoat(CharacterOverworld _cow)
+    {
+        HexLand water = m_HexLand.m_Neighbors.Find(n => n.IsWater() && n.m_POI == null && n.m_PlayersInHex.Count == 0);
+        MiniHexBoat boat = PhotonNetwork.InstantiateSceneObject("MMboat", water.transform.position, Quaternion.identity, 0, new object[]
+        {
+            false,
+            water.m_ParentIndex,
+            water.m_Index
+        }).GetComponent<MiniHexBoat>();
+        boat.m_Health = _cow.m_CharacterStats.m_BoatMaxHealth;
+        _cow.SnapTo(water, true, true);
     }
 
     [PunRPC]

@@ -135,4 +135,21 @@ public class LocationsTests
         gShell.Execute("uiLocationMenuDisplay ShowLocationMenu");
         Assert.False(uiLocationMenuDisplay.Instance.gameObject.activeSelf);
     }
+
+    [Fact]
+    public void AtAShoreTownACharacterWithABoatIsOfferedTheLaunch()
+    {
+        Scene.World();
+        MiniHexTown town = Place<MiniHexTown>(MiniHexInfo.MiniHexType.Town, 2);
+        CharacterOverworld cow = Cow;
+        cow.AddItemToBackpack(FTK_itembase.ID.boatSmall, false);
+        Visit(town);
+        Assert.True(FTKUI.Instance.m_GlobalMessage.gameObject.activeSelf);
+        Assert.Contains("Launch your", FTKUI.Instance.m_GlobalMessage.m_Message.text);
+        gShell.Execute("FTKUI/m_GlobalMessage OnYes");
+        Assert.False(cow.HasInventoryItem(FTK_itembase.ID.boatSmall));
+        Assert.True(cow.m_HexLand.IsWater());
+        Assert.IsType<MiniHexBoat>(cow.m_HexLand.m_POI);
+        Assert.Equal("Done", uiLocationMenuDisplay.Instance.m_FSM.ActiveStateName);
+    }
 }
