@@ -60,6 +60,8 @@ public class GameLogic : FTKNetworkNonMC
 
     public MiniEncounterManager m_MiniEncounterManager;
 
+    public MiscManager m_MiscManager;
+
     /// <summary>
     /// The realm of each big hex of the board, by its index.
     /// </summary>
@@ -185,7 +187,7 @@ public class GameLogic : FTKNetworkNonMC
 
     GameLogicManagerBase[] Managers
     {
-        get { return new GameLogicManagerBase[] { m_HazardHexManager, m_VolcanoManager, m_AlluringPoolManager, m_MiniEncounterManager }; }
+        get { return new GameLogicManagerBase[] { m_HazardHexManager, m_VolcanoManager, m_AlluringPoolManager, m_MiniEncounterManager, m_MiscManager }; }
     }
 
     /// <summary>
@@ -196,10 +198,7 @@ public class GameLogic : FTKNetworkNonMC
         m_BigHexInRealm.Clear();
         foreach (HexLand hex in FindObjectsOfType<HexLand>())
         {
-            if (hex.m_HexInfo != null)
-            {
-                m_BigHexInRealm[hex.m_ParentIndex] = hex.GetRealm();
-            }
+            m_BigHexInRealm[hex.m_ParentIndex] = hex.GetRealm();
         }
         foreach (GameLogicManagerBase manager in Managers)
         {

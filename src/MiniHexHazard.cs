@@ -14,13 +14,6 @@ public class MiniHexHazard : MiniHexInfo
         COUNT = InstantiationData.COUNT
     }
 
-    public override void OnPhotonInstantiate(PhotonMessageInfo _info)
-    {
-        object[] data = m_PhotonView.instantiationData;
-        PlaceAt((int)data[(int)InstantiationDataHazard.LandIndex], (int)data[(int)InstantiationDataHazard.HexIndex]);
-        Awake2();
-    }
-
     public virtual void OnPlayerEnter(CharacterOverworld _cow)
     {
     }
@@ -39,7 +32,7 @@ public class MiniHexHazard : MiniHexInfo
     /// <summary>
     /// A hazard with no art of its own given keeps none.
     /// </summary>
-    public new void AttachGameObject(GameObject _art)
+    public void AttachGameObject(GameObject _art)
     {
         m_AttachedObject = _art;
         if (_art != null)
