@@ -47,6 +47,9 @@ namespace UnityEngine
         string m_State = string.Empty;
         System.Collections.Generic.Dictionary<int, float> m_LayerWeights = new System.Collections.Generic.Dictionary<int, float>();
 
+        /// <summary>The controller's graph as scene data: a trigger moves the base layer to the named state.</summary>
+        public System.Collections.Generic.Dictionary<string, string> m_TriggerStates = new System.Collections.Generic.Dictionary<string, string>();
+
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int _layer)
         {
             return new AnimatorStateInfo { m_Name = m_State };
@@ -59,6 +62,11 @@ namespace UnityEngine
 
         public void SetTrigger(string _name)
         {
+            string state;
+            if (m_TriggerStates.TryGetValue(_name, out state))
+            {
+                m_State = state;
+            }
         }
 
         public void SetLayerWeight(int _layer, float _weight)
