@@ -34,6 +34,7 @@ public class CharacterStats : FTKNetworkNonMC
     public int m_FocusPoints;
     public int m_PlayerLevel = 1;
     public int m_PoisonLvl;
+    public List<ProficiencyBase.Category> m_Immunities = new List<ProficiencyBase.Category>();
     public List<FTK_characterModifier.ID> m_ActiveCurses = new List<FTK_characterModifier.ID>();
     public Dictionary<FTK_weaponStats2.SkillType, float> m_StatModifiers = new Dictionary<FTK_weaponStats2.SkillType, float>();
 
@@ -56,6 +57,11 @@ public class CharacterStats : FTKNetworkNonMC
     [PunRPC]
     public void StateDataDeserializeDone()
     {
+    }
+
+    public bool HasImmunity(ProficiencyBase.Category _category)
+    {
+        return m_Immunities.Contains(_category);
     }
 
     public void SetIsMyTurn(bool _myTurn)
@@ -94,8 +100,15 @@ public class CharacterStats : FTKNetworkNonMC
         m_HealthCurrent = Mathf.Min(m_HealthCurrent + _health, MaxHealth);
     }
 
+    /// <summary>
+    /// A character immune to poison is not poisoned.
+    /// </summary>
     public void SetPoison(int _poison, bool _notify, bool _fromCombat)
     {
+        if (_poison > 0 && HasImmunity(ProficiencyBase.Category.Poison))
+        {
+            return;
+        }
         m_PoisonLvl = Mathf.Max(_poison, 0);
     }
 

@@ -23,6 +23,7 @@ public class HexLand : MonoBehaviour
     public List<CharacterOverworld> m_PlayersInHex = new List<CharacterOverworld>();
     [NonSerialized]
     public List<HexLand> m_Neighbors = new List<HexLand>();
+    public bool m_IsRevealed;
 
     public MiniHexInfo GetPOI()
     {
@@ -37,6 +38,14 @@ public class HexLand : MonoBehaviour
     public bool IsWater()
     {
         return m_Type == Type.Sea;
+    }
+
+    /// <summary>
+    /// Water at the board's edge: a water hex with fewer than six neighbours.
+    /// </summary>
+    public bool IsEdgeWater()
+    {
+        return IsWater() && m_Neighbors.Count < 6;
     }
 
     public bool IsShore()
