@@ -154,6 +154,18 @@ public class Shell
                 return null;
             }
         }
+        if (_args.Length == 1)
+        {
+            foreach (MonoBehaviour b in target.GetComponents<MonoBehaviour>())
+            {
+                FieldInfo f = b.GetType().GetField(_method, BindingFlags.Instance | BindingFlags.Public);
+                if (f != null)
+                {
+                    f.SetValue(b, Convert(_args[0], f.FieldType));
+                    return null;
+                }
+            }
+        }
         return "no method " + _method + " with " + _args.Length + " arguments on " + _path;
     }
 
@@ -170,6 +182,10 @@ public class Shell
         if (typeof(Component).IsAssignableFrom(_type))
         {
             return Find(_arg)?.GetComponent(_type);
+        }
+        if (_type == typeof(ContinueFSM))
+        {
+            return new ContinueFSM(Find(_arg).GetComponent<PlayMakerFSM>().Fsm, null);
         }
         return System.Convert.ChangeType(_arg, _type, CultureInfo.InvariantCulture);
     }

@@ -62,6 +62,7 @@ public static class TitleScene
 
         BuildStartGame();
         HazardsScene.Build();
+        MenusScene.Build(ui);
         SceneBuilder.Create<ContinueFSMManager>("ContinueFSMManager");
         SceneBuilder.Create<OnOffManager>("OnOffManager");
 

@@ -23,6 +23,21 @@ public class AudioManager : MonoBehaviour
         AkSoundEngine.PostEvent(_event, _source != null ? _source : gameObject);
     }
 
+    public void AudioEvent(string _event)
+    {
+        AudioEvent(_event, null);
+    }
+
+    public void AudioEvent(AkEventID _event, GameObject _source)
+    {
+        AudioEvent(_event.m_EventID, _source);
+    }
+
+    public void AudioEvent(int _eventID, GameObject _source = null)
+    {
+        AkSoundEngine.PostEvent((uint)_eventID, _source != null ? _source : gameObject);
+    }
+
     public void MainMenuToGameStartMusic()
     {
         AudioEvent("Stop_main_menu_music", null);

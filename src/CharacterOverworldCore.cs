@@ -153,6 +153,14 @@ public partial class CharacterOverworld
         m_Avatar.gameObject.SetActive(_visible);
     }
 
+    public void Vibrate()
+    {
+        foreach (Rewired.Joystick joystick in Rewired.ReInput.players.GetSystemPlayer().controllers.Joysticks)
+        {
+            joystick.SetVibration(1.0f, 0.25f);
+        }
+    }
+
     public void SetCameraTarget(bool _instant)
     {
         m_FollowHelper.SetCameraTarget(_instant);

@@ -34,6 +34,8 @@ public class CharacterStats : FTKNetworkNonMC
     public int m_FocusPoints;
     public int m_PlayerLevel = 1;
     public int m_PoisonLvl;
+    public int m_ActionPoints;
+    public Dictionary<FTK_miniEncounter.TrainerType, float> m_OtherModifiers = new Dictionary<FTK_miniEncounter.TrainerType, float>();
     public List<ProficiencyBase.Category> m_Immunities = new List<ProficiencyBase.Category>();
     public List<FTK_characterModifier.ID> m_ActiveCurses = new List<FTK_characterModifier.ID>();
     public Dictionary<FTK_weaponStats2.SkillType, float> m_StatModifiers = new Dictionary<FTK_weaponStats2.SkillType, float>();
@@ -125,8 +127,27 @@ public class CharacterStats : FTKNetworkNonMC
         }
     }
 
+    /// <summary>
+    /// A raised pool raises its current value with it; the defences keep their modifier.
+    /// </summary>
     public void AugmentCharacterOther(FTK_miniEncounter.TrainerType _type, float _amount)
     {
+        int amount = FTKUtil.RoundToInt(_amount);
+        switch (_type)
+        {
+            case FTK_miniEncounter.TrainerType.MaxHP:
+                MaxHealth += amount;
+                m_HealthCurrent += amount;
+                break;
+            case FTK_miniEncounter.TrainerType.MaxFocus:
+                MaxFocus += amount;
+                m_FocusPoints += amount;
+                break;
+            default:
+                m_OtherModifiers.TryGetValue(_type, out float modifier);
+                m_OtherModifiers[_type] = modifier + _amount;
+                break;
+        }
     }
 
     public void AugmentCharacterStat(FTK_weaponStats2.SkillType _skill, float _amount)

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public class EncounterSession : MonoBehaviour
+public class EncounterSession : FTKNetworkNonMC
 {
     static EncounterSession gInstance;
     public static EncounterSession Instance { get { return gInstance != null ? gInstance : (gInstance = FindObjectOfType<EncounterSession>()); } }

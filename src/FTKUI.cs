@@ -73,6 +73,11 @@ public class FTKUI : MonoBehaviour
         throw new System.NotImplementedException();
     }
 
+    public void EnableGlobalMessage(string _message, ContinueFSM _cfsm, float _delay, FTKInput.InputMode _inputMode, bool _showButton)
+    {
+        m_GlobalMessage.InitializeChoiceMessage(_message, _cfsm, null, _delay, false);
+    }
+
     public void EnableBattleStanceButtons()
     {
     }

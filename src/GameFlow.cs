@@ -110,9 +110,16 @@ public class GameFlow : FTKNetworkNonMC
         get { return GameDefinition.Instance.m_GameDifficulties[m_GameDifficultyType]; }
     }
 
+    public bool m_AutoEndTurnOverworld = true;
+
+    public bool GetIsAutoEndTurnOverworld()
+    {
+        return m_AutoEndTurnOverworld;
+    }
+
     public bool IsPermaDeath
     {
-        get { throw new NotImplementedException(); }
+        get { return m_LifePool <= 0; }
     }
 
     public void SetGameModeDifficulty(GameDifficulty.DifficultyType _diff)
@@ -141,5 +148,11 @@ public class GameFlow : FTKNetworkNonMC
     public void SetLifePool(int _lifePool)
     {
         m_LifePool = _lifePool;
+    }
+
+    [PunRPC]
+    public void SetChaos(int _chaos)
+    {
+        m_Chaos = _chaos;
     }
 }

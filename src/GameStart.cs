@@ -126,6 +126,7 @@ public class GameStart : MonoBehaviour
         go.AddComponent<PhotonView>().instantiationData = data;
         MiniHexInfo poi = (MiniHexInfo)go.AddComponent(script);
         poi.m_MiniHexType = _place.m_Type;
+        poi.m_FollowHelper = go.AddComponent<FollowHelper>();
         poi.OnPhotonInstantiate(new PhotonMessageInfo(PhotonNetwork.player));
         return poi;
     }

@@ -1,3 +1,4 @@
+using GridEditor;
 using UnityEngine;
 
 /// <summary>
@@ -13,6 +14,7 @@ public class MessageCoordinator : MonoBehaviour
         ChaosChange,
         CultDeviceReveal,
         ChaosStatue,
+        ChooseReward,
     }
 
     static MessageCoordinator gInstance;
@@ -30,6 +32,21 @@ public class MessageCoordinator : MonoBehaviour
 
     public void CoordinateMsg(ContinueFSM _cfsm, MessageType _type, params object[] _args)
     {
-        _cfsm.Continue();
+        switch (_type)
+        {
+            case MessageType.GeneralPortraitMsg:
+                MessagePresenter.Instance.ShowPortraitMessage(FTK_talkingHeadDB.Get((FTK_talkingHead.ID)_args[0]), ((OnlineText)_args[1]).GetText(), () => _cfsm.Continue());
+                break;
+            case MessageType.ChooseReward:
+                FTKUI.Instance.m_ChooseRewardMenu.InitializeFromDatabase(((OnlineText)_args[0]).GetText(), GameLogic.Instance.GetCurrentCOW(), (FTK_chooseReward.ID)_args[1], _cfsm);
+                break;
+            case MessageType.ChaosChange:
+                GameFlow.Instance.RPCAllSelf("SetChaos", (int)_args[0] + FTKUtil.RoundToInt((float)_args[1]));
+                _cfsm.Continue();
+                break;
+            default:
+                _cfsm.Continue();
+                break;
+        }
     }
 }

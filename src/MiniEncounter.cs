@@ -18,11 +18,15 @@ public class MiniEncounter : MiniHexInfo
     [FTKSerialize]
     public bool m_HasBeenConsumed;
 
+    [FTKSerialize]
+    public bool m_Known;
+
     public override void OnPhotonInstantiate(PhotonMessageInfo _info)
     {
         object[] data = m_PhotonView.instantiationData;
         m_Type = (FTK_miniEncounter.ID)(int)data[(int)InstantiationDataMiniEncounter.Type];
-        m_Hidden = !(bool)data[(int)InstantiationDataMiniEncounter.Known];
+        m_Known = (bool)data[(int)InstantiationDataMiniEncounter.Known];
+        m_Hidden = !m_Known;
         PlaceAt((int)data[(int)InstantiationData.HexParentIndex], (int)data[(int)InstantiationData.HexIndex]);
         Awake2();
     }
@@ -30,6 +34,7 @@ public class MiniEncounter : MiniHexInfo
     public override void Awake2()
     {
         base.Awake2();
+        AttachGameObject(Instantiate(GetDBEntry().m_ArtAsset));
         if (GetDBEntry().m_OncePerSession)
         {
             GameLogic.Instance.m_MiniEncounterManager.AddToOncePerSession(m_Type);
@@ -39,6 +44,12 @@ public class MiniEncounter : MiniHexInfo
     public override string GetIDString()
     {
         return m_Type.ToString();
+    }
+
+    public void SetAsKnown()
+    {
+        m_Known = true;
+        m_Hidden = false;
     }
 
     public FTK_miniEncounter GetDBEntry()

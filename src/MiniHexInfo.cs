@@ -43,6 +43,7 @@ public class MiniHexInfo : FTKNetworkObject
         public string m_Title;
         public string m_Top;
         public string m_Bottom;
+        public Color m_TitleColor = Color.white;
 
         public MenuPOIDisplayValues(MiniHexInfo _poi)
         {
@@ -98,7 +99,10 @@ public class MiniHexInfo : FTKNetworkObject
 
     public virtual MenuPOIDisplayValues GetMenuDisplayValues()
     {
-        throw new NotImplementedException();
+        MenuPOIDisplayValues values = new MenuPOIDisplayValues(this);
+        values.m_Top = FTKHub.Localized<Google2u.TextLore>("STR_" + GetIDString() + "Popup");
+        values.m_Bottom = FTKHub.Localized<Google2u.TextLore>("STR_" + GetIDString() + "Lore");
+        return values;
     }
 
     public virtual PoiProfile GetPOIProfile()
@@ -183,7 +187,8 @@ public class MiniHexInfo : FTKNetworkObject
     [NonSerialized]
     public GameObject m_AttachedObject;
     [NonSerialized]
-    public AkEventID m_EnterSoundEvent;
+    public AkEventID m_EnterSoundEvent = new AkEventID();
+    public AkEventID m_ExitSoundEvent = new AkEventID();
 
     public void AttachGameObject(GameObject _art, bool _worldPositionStays = false, float _height = 0.0f)
     {

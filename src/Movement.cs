@@ -10,4 +10,8 @@ public class Movement : MonoBehaviour
     public void StopTracking()
     {
     }
+
+    public void ClearAllPaths()
+    {
+    }
 }

@@ -8,4 +8,9 @@ public class uiActionPointLabel : MonoBehaviour
     public void Show(CharacterOverworld _cow)
     {
     }
+
+    public void Hide()
+    {
+        gameObject.SetActive(false);
+    }
 }

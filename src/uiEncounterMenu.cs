@@ -93,7 +93,7 @@ public class uiEncounterMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoom
     {
         CharacterOverworld cow = GameLogic.Instance.GetCurrentCOW();
         m_IsRevival = _revival;
-        m_ThisMiniHex = cow._HexLand.m_POI;
+        m_ThisMiniHex = cow.m_HexLand.m_POI;
 
         // radius flasher before enemy menu
         bool willRadiusFlasher = false;

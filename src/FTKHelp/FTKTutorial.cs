@@ -10,6 +10,9 @@ namespace FTKHelp
         public enum Type
         {
             Reviving,
+            Radius,
+            EnemyShip,
+            FocusEncounter,
         }
 
         private static FTKTutorial gFTKTutorial = null;
@@ -29,6 +32,19 @@ namespace FTKHelp
 
         public void ShowTutorial(Type _type, bool _force, bool _wait)
         {
+        }
+
+        /// <summary>
+        /// A flasher shows only with ShowTutorial, which has none to show here.
+        /// </summary>
+        public bool WillShowFlasher(Type _type)
+        {
+            return false;
+        }
+
+        public void ResumeAfterNextFlasher(ContinueFSM _cfsm)
+        {
+            _cfsm.Continue();
         }
     }
 }

@@ -44,5 +44,11 @@ namespace GridEditor
         public SpawnOption m_Spawn;
         public float m_KnownChance;
         public bool m_OncePerSession;
+        public AkEventID m_EnterPoiEvent = new AkEventID();
+        public UnityEngine.GameObject m_ArtAsset;
+        public bool m_TestSkill;
+        public bool m_Service;
+        public bool m_Collect;
+        public FTK_slotOutput.ID m_SlotRoll = FTK_slotOutput.ID.None;
     }
 }

@@ -11,5 +11,7 @@ namespace GridEditor
             doorBash = 0,
             skilledDoorBash = 1,
         }
+
+        public bool m_CanFocus;
     }
 }

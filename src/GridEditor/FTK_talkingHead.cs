@@ -11,10 +11,24 @@ namespace GridEditor
         public enum ID
         {
             None = -1,
+            narrator = 0,
         }
 
         public string m_ShipWrecked = string.Empty;
         public string m_RevealCultDevice = string.Empty;
+        public string m_DisplayName = string.Empty;
+        public string m_DisplayTitle = string.Empty;
+        public UnityEngine.Sprite m_Portrait;
+
+        public string GetDisplayName()
+        {
+            return FTKHub.Localized<Google2u.TextMisc>(m_DisplayName);
+        }
+
+        public string GetDisplayTitle()
+        {
+            return FTKHub.Localized<Google2u.TextMisc>(m_DisplayTitle);
+        }
 
         public static FTK_talkingHead.ID GetEnum(string _id)
         {

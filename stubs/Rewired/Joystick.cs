@@ -21,5 +21,9 @@ namespace Rewired
         {
             return false;
         }
+
+        public void SetVibration(float _level, float _duration)
+        {
+        }
     }
 }

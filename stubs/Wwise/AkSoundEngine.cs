@@ -10,4 +10,9 @@ public static class AkSoundEngine
     {
         return 0;
     }
+
+    public static uint PostEvent(uint _eventID, UnityEngine.GameObject _gameObject)
+    {
+        return 0;
+    }
 }

@@ -1,0 +1,6 @@
+/// <summary>
+/// The encounter menu's panel for a mini encounter.
+/// </summary>
+public class MiniEncounterMenuBase : SubPanelBaseBase
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The encounter menu's slot roll panel.
+/// </summary>
+public class uiEncounterSlots : MonoBehaviour
+{
+}

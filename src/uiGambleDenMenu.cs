@@ -1,0 +1,6 @@
+/// <summary>
+/// The encounter menu's panel at a gambling den.
+/// </summary>
+public class uiGambleDenMenu : MiniEncounterMenuBase
+{
+}
