@@ -28,6 +28,8 @@ public static class MenusScene
             row.m_ArtAsset = art.gameObject;
         }
 
+        Child("EncounterCam", FTKHub.Instance.m_PlayerPrefab.GetComponent<CharacterOverworld>().m_Avatar.transform);
+
         SceneBuilder.Create<FTKHelp.FTKTutorial>("FTKTutorial");
         SceneBuilder.Create<uiEncounterMenu>("uiEncounterMenu", SetUpEncounterMenu);
         SceneBuilder.Create<MessagePresenter>("MessagePresenter", presenter =>

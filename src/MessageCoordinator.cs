@@ -41,7 +41,7 @@ public class MessageCoordinator : MonoBehaviour
                 FTKUI.Instance.m_ChooseRewardMenu.InitializeFromDatabase(((OnlineText)_args[0]).GetText(), GameLogic.Instance.GetCurrentCOW(), (FTK_chooseReward.ID)_args[1], _cfsm);
                 break;
             case MessageType.ChaosChange:
-                GameFlow.Instance.RPCAllSelf("SetChaos", (int)_args[0] + FTKUtil.RoundToInt((float)_args[1]));
+                GameFlow.Instance.RPCAllSelf("SetChaos", Mathf.Clamp((int)_args[0] + FTKUtil.RoundToInt((float)_args[1]), 0, GameFlow.Instance.m_MaxChaos));
                 _cfsm.Continue();
                 break;
             default:

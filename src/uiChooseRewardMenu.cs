@@ -374,7 +374,7 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 		case ChooseType.Life:
 			GameFlow.Instance.RPCAllSelf("SetLifePool", new object[]
 			{
-				GameFlow.Instance.m_LifePool + 1
+				GameFlow.Instance.m_LifePool + (int)v
 			});
 			break;
 		// Chaos resumes the continuation through the message coordinator, so the final Continue is
@@ -391,6 +391,7 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 			GameFlow.Instance.RemoveScourge();
 			break;
 		case ChooseType.Lore:
+			LorePersistence.Instance.m_PendingLorePoints += (int)v;
 			break;
 		case ChooseType.Item:
 		{

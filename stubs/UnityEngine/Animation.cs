@@ -44,7 +44,7 @@ namespace UnityEngine
     {
         public AnimatorCullingMode cullingMode;
         public RuntimeAnimatorController runtimeAnimatorController;
-        string m_State = string.Empty;
+        [SerializeField] string m_State = string.Empty;
         System.Collections.Generic.Dictionary<int, float> m_LayerWeights = new System.Collections.Generic.Dictionary<int, float>();
 
         /// <summary>The controller's graph as scene data: a trigger moves the base layer to the named state.</summary>

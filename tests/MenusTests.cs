@@ -1,0 +1,147 @@
+using GridEditor;
+using UnityEngine;
+using Xunit;
+
+public class MenusTests
+{
+    const string c_Menu = "uiEncounterMenu/m_MainPanel/";
+    const string c_Panels = c_Menu + "m_SlotAndPanelRoot/m_SubPanels/";
+    const string c_Choices = "FTKUI/m_ChooseRewardMenu/m_DisplayRoot/m_ChooseRewardButton(Clone)";
+    readonly Shell m_Shell = new Shell();
+
+    static uiEncounterMenu Menu { get { return Object.FindObjectOfType<uiEncounterMenu>(); } }
+    static PlayMakerFSM MovementFSM { get { return Movement.Instance.m_MovementFSM; } }
+    static CharacterOverworld Cow { get { return GameLogic.Instance.GetCurrentCOW(); } }
+
+    void Run(params string[] _lines)
+    {
+        foreach (string line in _lines)
+        {
+            m_Shell.Execute(line);
+        }
+    }
+
+    /// <summary>
+    /// A new game with the party on the cult device's hex and the movement FSM waiting on the encounter menu.
+    /// </summary>
+    void AtTheCultDevice()
+    {
+        Scene.World();
+        for (int i = 1; i <= 3; ++i)
+        {
+            Run("Player" + i + " SnapToRPC 1 3 false true");
+        }
+        Run("uiEncounterMenu m_ContinueFSM FTKHub/m_Movement/m_MovementFSM");
+    }
+
+    [Fact]
+    public void EncounterMenuMarksThePlaceKnownShowsItsPictureOpensItsPanelAfterTheZoomAndLeaveFinishesTheEncounter()
+    {
+        AtTheCultDevice();
+        MiniEncounter device = (MiniEncounter)Cow.GetPOI();
+        Assert.False(device.m_Known);
+        Run("uiEncounterMenu EnableMenu");
+        Assert.True(device.m_Known);
+        OffscreenCamera cam = OffscreenCamManager.Instance.GetOSC("Encounter", 600, 400);
+        Assert.True(cam.m_IsRendering);
+        Assert.Equal("MiniEncounter", cam.m_TargetObject.GetComponent<MeshRenderer>().material.name);
+        Assert.Same(cam.m_RenderTexture, Menu.m_PoiImage.texture);
+        Assert.True(Menu.m_ServicePanel.gameObject.activeInHierarchy);
+        Assert.False(Menu.m_ServicePanel.m_ButtonRoot.gameObject.activeSelf);
+
+        Run("wait 0.5");
+        Assert.True(Menu.m_ServicePanel.m_ZoomFinished);
+        Run("click " + c_Panels + "m_ServicePanel/m_ButtonRoot/Leave");
+        Assert.Equal("finishedPOI", MovementFSM.ActiveStateName);
+        Assert.False(Menu.m_MainPanel.activeSelf);
+        Assert.False(cam.m_IsRendering);
+    }
+
+    [Fact]
+    public void RevivalMenuWarnsOfPermadeathOnlyWithAnEmptyLifePoolAndReviveBringsTheFallenBack()
+    {
+        AtTheCultDevice();
+        CharacterOverworld fallen = FTKHub.Instance.m_CharacterOverworlds.Find(_c => _c != Cow);
+        Run(fallen.name + " m_WaitForRespawn true", "uiEncounterMenu EnableMenuRevival");
+        Assert.True(Menu.m_RevivalPanel.gameObject.activeInHierarchy);
+        Assert.True(Menu.m_WarningPopup.gameObject.activeSelf);
+
+        Run("GameFlow SetLifePool 2", "uiEncounterMenu EnableMenuRevival", "wait 0.5");
+        Assert.False(Menu.m_WarningPopup.gameObject.activeSelf);
+        Run("click " + c_Panels + "m_RevivalPanel/m_ButtonRoot/Revive");
+        Assert.Equal(fallen.m_CharacterStats.m_CharacterName, Shell.Find(c_Choices + "#0/m_Text").GetComponent<UnityEngine.UI.Text>().text);
+        Run("click " + c_Choices + "#0", "wait 0.5");
+        Assert.False(fallen.m_WaitForRespawn);
+        Assert.Equal("reviveFinished", MovementFSM.ActiveStateName);
+    }
+
+    [Fact]
+    public void ChooseRewardOffersTheTableChoicesAndAppliesThePickedOneThenTheTurnGoesOn()
+    {
+        AtTheCultDevice();
+        Run("uiEncounterMenu EnableMenu", "wait 0.5", "uiEncounterMenu UseChooseRewardMenu CultDevice1 " + Cow.name);
+        Assert.Equal("+5 Lore", Shell.Find(c_Choices + "#1/m_Text").GetComponent<UnityEngine.UI.Text>().text);
+        Run("click " + c_Choices + "#2");
+        Assert.Equal(0.05f, Cow.m_CharacterStats.m_StatModifiers[FTK_weaponStats2.SkillType.toughness]);
+        Assert.False(FTKUI.Instance.m_ChooseRewardMenu.m_DisplayRoot.gameObject.activeSelf);
+        Assert.Equal("finishedPOI", MovementFSM.ActiveStateName);
+
+        Run("GameFlow SetChaos 3", "uiEncounterMenu UseChooseRewardMenu Chaos2 " + Cow.name);
+        Assert.Equal(1, GameFlow.Instance.m_Chaos);
+        Run("uiEncounterMenu UseChooseRewardMenu CultDevice1 " + Cow.name, "click " + c_Choices + "#1");
+        Assert.Equal(5, LorePersistence.Instance.m_PendingLorePoints);
+        Run("GameFlow SetLifePool 1", "uiEncounterMenu UseChooseRewardMenu FishMarket " + Cow.name, "click " + c_Choices + "#0");
+        Assert.Equal(2, GameFlow.Instance.m_LifePool);
+    }
+
+    [Fact]
+    public void TownMenuListsVisitedTownsRespawnsOrTeleportsThereAndDecliningATeleportResumesWithFalse()
+    {
+        AtTheCultDevice();
+        Run("Player1 SnapToRPC 0 4 false true", Cow.name + " SnapToRPC 1 3 false false");
+        object result = null;
+        uiChooseRewardMenu menu = FTKUI.Instance.m_ChooseRewardMenu;
+        menu.InitializeTownTeleport(Cow, new ContinueFSM(_v => result = _v));
+        Run("FTKUI/m_GlobalMessage OnNo");
+        Assert.Equal(false, result);
+
+        menu.InitializeTownTeleport(Cow, new ContinueFSM(_v => result = _v));
+        Run("FTKUI/m_GlobalMessage OnYes");
+        Assert.Equal("Plainsford", Shell.Find(c_Choices + "#0/m_Text").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("Cancel", Shell.Find(c_Choices + "#1/m_Text").GetComponent<UnityEngine.UI.Text>().text);
+        Run("click " + c_Choices + "#0");
+        Assert.Equal(true, result);
+        Assert.Same(FTKHub.Instance.m_StartPOI, Cow.GetPOI());
+
+        CharacterOverworld fallen = Shell.Find("Player3").GetComponent<CharacterOverworld>();
+        Run("Player3 SnapToRPC 1 3 false false", "Player3 m_WaitForRespawn true", "FTKUI/m_ChooseRewardMenu InitializeTownRespawn Player3 FTKHub/m_Movement/m_MovementFSM");
+        Run("click " + c_Choices + "#0", "wait 0.5");
+        Assert.False(fallen.m_WaitForRespawn);
+        Assert.Same(FTKHub.Instance.m_StartPOI, fallen.GetPOI());
+    }
+
+    [Fact]
+    public void PortraitMessageShowsAfterTheDelayOkayRunsTheCallbackAndHidesItAndItClosesByHand()
+    {
+        Scene.World();
+        uiPortraitMessageHud hud = MessagePresenter.Instance.m_PortraitMessageHud;
+        bool closed = false;
+        MessageCoordinator.Instance.CoordinateMsg(new ContinueFSM(() => closed = true), MessageCoordinator.MessageType.GeneralPortraitMsg,
+            FTK_talkingHead.ID.narrator, new OnlineText("STR_newDayBegun"));
+        Assert.False(hud.IsMessagePanelOpen());
+        Run("wait 0.3");
+        Assert.True(hud.IsMessagePanelOpen());
+        Assert.Equal("A new day has begun", hud.m_Message.text);
+        Run("wait 0.3", "click MessagePresenter/m_PortraitMessageHud", "wait 0.2");
+        Assert.True(closed);
+        Assert.False(hud.IsMessagePanelOpen());
+
+        closed = false;
+        hud.InitializeMessage(FTK_talkingHeadDB.Get(FTK_talkingHead.ID.narrator), "Hark", () => closed = true, 0f, false, false, null, string.Empty);
+        Run("wait 0.5");
+        Assert.True(hud.m_IsFullyOpened);
+        Run("MessagePresenter/m_PortraitMessageHud CloseManually", "wait 0.2");
+        Assert.False(hud.IsMessagePanelOpen());
+        Assert.False(closed);
+    }
+}
