@@ -222,6 +222,7 @@ public partial class CharacterOverworld
 
     public void PlayCharacterAbilityEvent(string _text = "", string _subText = "")
     {
+        m_UIPlayMainHud.ShowHudText(_text, _subText);
     }
 
     public void AddItemToBackpack(FTK_itembase.ID _item, bool _notify)

@@ -68,9 +68,12 @@ public class FTKUI : MonoBehaviour
         return _bold ? "<b>" + colored + "</b>" : colored;
     }
 
+    /// <summary>
+    /// The message, then the objective as key information, then its detail.
+    /// </summary>
     public static string GetPortraitMessageObjectiveString(string _title, string _objective, string _detail)
     {
-        throw new System.NotImplementedException();
+        return _title + "\n\n" + GetKeyInfoRichText(VisualParams.Instance.m_ColorTints.m_Gold, true, _objective) + "\n" + _detail;
     }
 
     public void EnableGlobalMessage(string _message, ContinueFSM _cfsm, float _delay, FTKInput.InputMode _inputMode, bool _showButton)

@@ -117,9 +117,11 @@ public static class FTKUtil
 
     public static void SetFSMGlobalGameObject(string _name, GameObject _go)
     {
+        HutongGames.PlayMaker.FsmVariables.GlobalVariables.GetFsmGameObject(_name).Value = _go;
     }
 
     public static void SetFSMGlobalObject(string _name, UnityEngine.Object _object)
     {
+        HutongGames.PlayMaker.FsmVariables.GlobalVariables.GetFsmObject(_name).Value = _object;
     }
 }

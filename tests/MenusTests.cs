@@ -92,6 +92,8 @@ public class MenusTests
         Assert.Equal(5, LorePersistence.Instance.m_PendingLorePoints);
         Run("GameFlow SetLifePool 1", "uiEncounterMenu UseChooseRewardMenu FishMarket " + Cow.name, "click " + c_Choices + "#0");
         Assert.Equal(2, GameFlow.Instance.m_LifePool);
+        Run("uiEncounterMenu UseChooseRewardMenu FishMarket " + Cow.name, "click " + c_Choices + "#1");
+        Assert.Equal("+Prismatic Fish", Cow.m_UIPlayMainHud.m_HudText.text);
     }
 
     [Fact]
