@@ -20,6 +20,8 @@ public class MiniHexInfo : FTKNetworkObject
     {
         None,
         Town,
+        Enemy,
+        EnemyCamp,
         Sanctum,
         StoneHero,
         Dungeon,
@@ -41,6 +43,7 @@ public class MiniHexInfo : FTKNetworkObject
         public string m_Title;
         public string m_Top;
         public string m_Bottom;
+        public Color m_TitleColor = Color.white;
 
         public MenuPOIDisplayValues(MiniHexInfo _poi)
         {
@@ -250,7 +253,8 @@ public class MiniHexInfo : FTKNetworkObject
     [NonSerialized]
     public GameObject m_AttachedObject;
     [NonSerialized]
-    public AkEventID m_EnterSoundEvent;
+    public AkEventID m_EnterSoundEvent = new AkEventID();
+    public AkEventID m_ExitSoundEvent = new AkEventID();
 
     public void AttachGameObject(GameObject _art, bool _worldPositionStays = false, float _height = 0.0f)
     {

@@ -24,6 +24,17 @@ public class LocationsTests
         gShell.Execute("uiLocationMenuDisplay ShowLocationMenu");
     }
 
+    /// <summary>
+    /// The location's portrait message shows, and is clicked away.
+    /// </summary>
+    static void Portrait(string _text)
+    {
+        gShell.Execute("wait 0.3");
+        Assert.Contains(_text, MessagePresenter.Instance.m_PortraitMessageHud.m_Message.text);
+        gShell.Execute("wait 0.3");
+        gShell.Execute("click MessagePresenter/m_PortraitMessageHud");
+    }
+
     static string[] MenuEntries()
     {
         return uiLocationMenuDisplay.Instance.m_Menu.m_Entries.Select(e => e.name).ToArray();
@@ -98,6 +109,7 @@ public class LocationsTests
         int count = MiniHexSanctum.GetDevoteCount(sanctum.m_ID);
         Visit(sanctum);
         gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnDevote");
+        Portrait("takes you as its paragon");
         Assert.True(sanctum.m_SanctumClaimed);
         Assert.Equal(first.m_FTKPlayerID, sanctum.m_DevotedPlayer);
         Assert.Equal(sanctum.m_ID, stats.m_MySanctumID);
@@ -125,6 +137,7 @@ public class LocationsTests
         int xp = GameDefinition.Instance.GetCappedStage(statue.m_HexLand.GetRealm()).GetXpReward(GameStage.GenericRewardTier.High);
         Visit(statue);
         gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnPayTribute");
+        Portrait("accepts your tribute");
         Assert.Equal(stats.MaxFocus, stats.m_FocusPoints);
         Assert.Equal(xp, stats.m_PlayerXP);
         Assert.All(cows.Select((c, i) => c.m_CharacterStats.MaxHealth - maxHealth[i]), gain => Assert.Equal(3, gain));

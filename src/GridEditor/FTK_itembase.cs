@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 namespace GridEditor
 {
@@ -18,8 +19,21 @@ namespace GridEditor
             boatLarge = 21,
         }
 
+        public enum ObjectType
+        {
+            item,
+            weapon,
+        }
+
         public int _goldValue;
         public int _shopStock;
         public bool m_IsBoat;
+        public ObjectType m_ObjectType;
+        public GameObject m_Prefab;
+
+        public static FTK_itembase GetItemBase(ID _id)
+        {
+            return FTK_itemsDB.GetDB().GetEntry(_id);
+        }
     }
 }

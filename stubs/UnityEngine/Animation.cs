@@ -25,6 +25,11 @@ namespace UnityEngine
         }
     }
 
+    public class RuntimeAnimatorController : Object
+    {
+        public AnimationClip[] animationClips = new AnimationClip[0];
+    }
+
     public struct AnimatorStateInfo
     {
         internal string m_Name;
@@ -38,8 +43,10 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public AnimatorCullingMode cullingMode;
+        public RuntimeAnimatorController runtimeAnimatorController;
         [SerializeField]
         string m_State = string.Empty;
+        System.Collections.Generic.Dictionary<int, float> m_LayerWeights = new System.Collections.Generic.Dictionary<int, float>();
 
         /// <summary>The controller's graph as scene data: a trigger moves the base layer to the named state.</summary>
         public System.Collections.Generic.Dictionary<string, string> m_TriggerStates = new System.Collections.Generic.Dictionary<string, string>();
@@ -61,6 +68,11 @@ namespace UnityEngine
             {
                 m_State = state;
             }
+        }
+
+        public void SetLayerWeight(int _layer, float _weight)
+        {
+            m_LayerWeights[_layer] = _weight;
         }
 
     }

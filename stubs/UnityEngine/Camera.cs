@@ -31,6 +31,7 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public bool enabled = true;
+        public bool useLightProbes = true;
         public Material material;
         [SerializeField]
         Material[] m_Materials = new Material[0];
@@ -49,6 +50,7 @@ namespace UnityEngine
 
     public class SkinnedMeshRenderer : Renderer
     {
+        public bool updateWhenOffscreen;
     }
 
     public enum LightType
