@@ -29,6 +29,8 @@ public static class LocationScene
             menu.gameObject.SetActive(false);
         }
 
+        GameLogic.Instance.m_MiscManager.m_BaseBoatRepairCost = 20;
+
         GameObject prefabs = new GameObject("LocationPrefabs");
         prefabs.SetActive(false);
         GameObject boat = Child("MMboat", prefabs.transform).gameObject;

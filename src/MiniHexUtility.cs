@@ -429,9 +429,7 @@ public class MiniHexUtility : MiniHexInfo
 
 	public void OnEnterNightMarket(CharacterOverworld _cow)
 	{
-		// FTKPlayerID.Null is passed here, unlike the port's buy menu, which passes the buying
-		// player's ID.
-		uiBuyMenuHud.Instance.EnableMenu(GetPOIDisplayValue(), null, this, FTKPlayerID.Null);
+		uiBuyMenuHud.Instance.EnableMenu(GetPOIDisplayValue(), null, this, _cow.m_FTKPlayerID);
 	}
 
 	public bool OnEnterNightMarketCheck(CharacterOverworld _cow, bool _isStartOfTurn)

@@ -43,7 +43,7 @@ public class TownManager : MonoBehaviour
         {
             if (!poi.m_IsDeserializing)
             {
-                poi.SendMessage("PopulateShopItems");
+                ((MiniHexUtility)poi).PopulateShopItems();
             }
         }
     }

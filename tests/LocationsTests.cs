@@ -165,4 +165,112 @@ public class LocationsTests
         Assert.IsType<MiniHexBoat>(cow.m_HexLand.m_POI);
         Assert.Equal("Done", uiLocationMenuDisplay.Instance.m_FSM.ActiveStateName);
     }
+
+    static MiniHexUtility Utility(FTK_utility.ID _id)
+    {
+        return GameLogic.Instance.GetPOIList(MiniHexInfo.MiniHexType.Utility).Cast<MiniHexUtility>().First(u => u.m_ID == _id);
+    }
+
+    /// <summary>
+    /// The map has no stone table or lighthouse: the kraken ward's hex holds one instead.
+    /// </summary>
+    static MiniHexUtility Retyped(FTK_utility.ID _id)
+    {
+        MiniHexUtility utility = Utility(FTK_utility.ID.KrakenWard);
+        utility.m_ID = _id;
+        return utility;
+    }
+
+    [Fact]
+    public void PortSellsBoatsAndRepairsAndReclaimsThem()
+    {
+        Scene.World();
+        MiniHexUtility port = Utility(FTK_utility.ID.Port);
+        CharacterStats stats = Cow.m_CharacterStats;
+        stats.m_Gold = 300;
+        Visit(port);
+        Assert.Equal(new[] { "OnPurchaseBoat", "OnUtilityService" }, MenuEntries());
+        gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnPurchaseBoat");
+        gShell.Execute("click FTKUI/uiBuyMenuHud/m_EntryRoot/boatSmall");
+        Assert.Equal(200, stats.m_Gold);
+        Assert.True(Cow.HasInventoryBoatItem());
+        gShell.Execute("click FTKUI/uiBuyMenuHud/Close");
+
+        stats.m_BoatHealth = 1;
+        gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnUtilityService");
+        gShell.Execute("click FTKUI/uiTownServiceMenu/m_EntryRoot/BoatRepair");
+        Assert.Equal(180, stats.m_Gold);
+        Assert.Equal(stats.m_BoatMaxHealth, stats.m_BoatHealth);
+        Cow.RemoveItemFromBackpack(FTK_itembase.ID.boatSmall);
+        gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnUtilityService");
+        gShell.Execute("click FTKUI/uiTownServiceMenu/m_EntryRoot/BoatReclaim");
+        Assert.Equal(180, stats.m_Gold);
+        Assert.True(Cow.HasInventoryBoatItem());
+    }
+
+    [Fact]
+    public void TheNightMarketOpensOnlyAtNight()
+    {
+        Scene.World();
+        MiniHexUtility market = Utility(FTK_utility.ID.NightMarket);
+        Visit(market);
+        Assert.False(uiLocationMenuDisplay.Instance.gameObject.activeSelf);
+        Assert.Contains("closed during the day", FTKUI.Instance.m_MessageAlert.text);
+
+        while (!FTKHub.Instance.m_TimeOfDayProperties.IsItNight())
+        {
+            gShell.Execute("GameFlowMC EndTurn");
+        }
+        Visit(market);
+        Assert.Equal(new[] { "OnEnterNightMarket" }, MenuEntries());
+        gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnEnterNightMarket");
+        Assert.Same(Cow, uiBuyMenuHud.Instance.m_Cow);
+        Assert.NotEmpty(Shell.Find("FTKUI/uiBuyMenuHud/m_EntryRoot").transform.Cast<Transform>());
+    }
+
+    [Fact]
+    public void TheKrakenWardMakesItsRadiusImmune()
+    {
+        Scene.World();
+        MiniHexUtility ward = Utility(FTK_utility.ID.KrakenWard);
+        Visit(ward);
+        gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnActivateKrakenWard");
+        System.Collections.Generic.List<HexLand> range = new System.Collections.Generic.List<HexLand>();
+        ward.m_HexLand.GetRange(GameFlow.Instance.m_KrakenWardRadius, HexLand.SelectType.All, range);
+        Assert.All(range, hex => Assert.True(hex.m_KrakenImmune));
+        Assert.All(GameStart.Instance.m_Board.GetComponentsInChildren<HexLand>().Except(range), hex => Assert.False(hex.m_KrakenImmune));
+        Assert.True(ward.m_UtilityActivated);
+        Assert.False(uiLocationMenuDisplay.Instance.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void TheStoneTableTakesMaxHealthThenOffersARewardChoice()
+    {
+        Scene.World();
+        CharacterStats stats = Cow.m_CharacterStats;
+        int maxHealth = stats.MaxHealth;
+        MiniHexUtility table = Retyped(FTK_utility.ID.StoneTable);
+        Visit(table);
+        gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnUseStoneTable");
+        Assert.Equal(maxHealth - 20, stats.MaxHealth);
+        Assert.True(table.m_Deactivated);
+        gShell.Execute("wait 0.5");
+        gShell.Execute("click FTKUI/m_ChooseRewardMenu/m_DisplayRoot/m_ChooseRewardButton(Clone)#0");
+        Assert.Equal("Shutdown", uiLocationMenuDisplay.Instance.m_FSM.ActiveStateName);
+    }
+
+    [Fact]
+    public void TheLighthouseRevealsAndEndsTheTurn()
+    {
+        Scene.World();
+        CharacterOverworld cow = Cow;
+        MiniHexUtility lighthouse = Retyped(FTK_utility.ID.Lighthouse);
+        Visit(lighthouse);
+        gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnActivateLightHouse");
+        System.Collections.Generic.List<HexLand> range = new System.Collections.Generic.List<HexLand>();
+        lighthouse.m_HexLand.GetRange(GameLogic.Instance.m_SpellRevealRadius + 3, HexLand.SelectType.All, range);
+        Assert.All(range, hex => Assert.True(hex.m_IsRevealed));
+        Assert.False(cow.m_CharacterStats.m_IsMyTurn);
+        Assert.NotSame(cow, Cow);
+    }
 }
