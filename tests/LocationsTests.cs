@@ -273,4 +273,40 @@ public class LocationsTests
         Assert.False(cow.m_CharacterStats.m_IsMyTurn);
         Assert.NotSame(cow, Cow);
     }
+
+    [Fact]
+    public void EnteringAPortalMovesTheCharacterToItsPairAfterTheDelay()
+    {
+        Scene.World();
+        CharacterOverworld cow = Cow;
+        MiniHexPortal portal = Place<MiniHexPortal>(MiniHexInfo.MiniHexType.Portal);
+        Visit(portal);
+        gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnEnterPortal");
+        gShell.Execute("wait 0.5");
+        Assert.Same(portal.m_HexLand, cow.m_HexLand);
+        gShell.Execute("wait 0.5");
+        Assert.Same(portal.m_PortalDestination, cow.m_HexLand);
+        Assert.False(uiLocationMenuDisplay.Instance.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void RestingOrMeditatingAtASafeCampEndsTheTurn()
+    {
+        Scene.World();
+        MiniHexSafeCamp camp = Place<MiniHexSafeCamp>(MiniHexInfo.MiniHexType.SafeCamp);
+        CharacterOverworld first = Cow;
+        Visit(camp);
+        Assert.Equal(new[] { "OnRest", "OnMeditate" }, MenuEntries());
+        gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnRest");
+        Assert.Equal(1, first.m_CharacterStats.m_InnQue);
+        Assert.NotSame(first, Cow);
+
+        CharacterOverworld second = Cow;
+        second.m_CharacterStats.m_FocusPoints = 0;
+        Visit(camp);
+        gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnMeditate");
+        Assert.Equal(second.m_CharacterStats.MaxFocus, second.m_CharacterStats.m_FocusPoints);
+        Assert.NotSame(second, Cow);
+        Assert.False(second.m_CharacterStats.m_IsMyTurn);
+    }
 }
