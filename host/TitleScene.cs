@@ -24,7 +24,7 @@ public static class TitleScene
         {
             SceneBuilder.Create<Component>(manager.Name, null, manager);
         }
-        FTKUI ui = SceneBuilder.Create<FTKUI>("FTKUI", u => Hide(u.m_PoiNameTagPrefab.transform, u.transform));
+        FTKUI ui = SceneBuilder.Create<FTKUI>("FTKUI", u => { Hide(u.m_PoiNameTagPrefab.transform, u.transform); InventoryScene.SetUp(u); });
         ui.m_LoreLockIcons = Enumerable.Range(0, 4).Select(i => new Sprite { name = "LoreLock" + i }).ToArray();
         BuildWorld();
         SceneBuilder.Create<uiSystemDialog>("uiSystemDialog").gameObject.SetActive(false);

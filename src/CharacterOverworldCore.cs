@@ -218,14 +218,24 @@ public partial class CharacterOverworld
 
     public void AddItemToBackpack(FTK_itembase.ID _item, bool _notify)
     {
+        m_PlayerInventory.Get(PlayerInventory.ContainerID.Backpack).Add(_item, 1);
     }
 
     public void RemoveItemFromBackpack(FTK_itembase.ID _item)
     {
+        RemoveItem(PlayerInventory.ContainerID.Backpack, _item);
     }
 
+    /// <summary>
+    /// Equips the item whether or not the backpack holds it (a reward, a purchase, a pipe).
+    /// </summary>
     public void ForceEquip(FTK_itembase.ID _item, bool _notify)
     {
+        if (m_PlayerInventory.Get(PlayerInventory.ContainerID.Backpack).ContainsKey(_item))
+        {
+            RemoveItemFromBackpack(_item);
+        }
+        PutInSlot(_item);
     }
 
     public bool HasInventoryBoatItem()

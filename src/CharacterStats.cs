@@ -57,10 +57,21 @@ public class CharacterStats : FTKNetworkNonMC
     public void StateDataDeserializeDone()
     {
     }
+    public FTK_pipe.ID m_Pipe = FTK_pipe.ID.None;
 
     public void SetIsMyTurn(bool _myTurn)
     {
         m_IsMyTurn = _myTurn;
+    }
+
+    public void ChangeGold(int _gold)
+    {
+        m_Gold += _gold;
+    }
+
+    public bool CanAfford(int _cost)
+    {
+        return m_Gold >= _cost;
     }
 
     public void UpdateXP(int _xp, bool _notify = true, bool _share = true)

@@ -33,6 +33,8 @@ public class FTKHub : MonoBehaviour
     public MiniHexInfo m_StartPOI;
     [System.NonSerialized]
     public List<CharacterOverworld> m_CharacterOverworlds = new List<CharacterOverworld>();
+    [System.NonSerialized]
+    public System.Collections.Hashtable m_ItemIconTable = new System.Collections.Hashtable();
 
     public static string Localized<T>(string _key) where T : IGoogle2uDB
     {

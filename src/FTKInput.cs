@@ -35,6 +35,8 @@ public class FTKInput : MonoBehaviour
 
     [NonSerialized]
     public Player m_SystemPlayer;
+    [NonSerialized]
+    public bool m_ControllerClicked;
 
     readonly List<FTKInputFocus> m_FocusStack = new List<FTKInputFocus>();
     readonly Dictionary<FTKInputFocus, Action> m_OnClose = new Dictionary<FTKInputFocus, Action>();

@@ -73,6 +73,7 @@ public class GameLogic : FTKNetworkNonMC
 
     [NonSerialized]
     public Dictionary<GridEditor.FTK_realm.ID, Vector3> m_RealmAverageCenters = new Dictionary<GridEditor.FTK_realm.ID, Vector3>();
+    public List<GridEditor.FTK_itembase.ID> m_CantSellOrDiscardItems = new List<GridEditor.FTK_itembase.ID>();
 
     public bool IsSinglePlayer()
     {

@@ -2,25 +2,79 @@ using System.Collections.Generic;
 using GridEditor;
 
 /// <summary>
-/// Items and how many of each.
+/// Items and how many of each; listeners hear of every change.
 /// </summary>
 public class ItemContainer
 {
-    readonly Dictionary<FTK_itembase.ID, int> m_Items = new Dictionary<FTK_itembase.ID, int>();
+    public delegate void OnChange();
+
+    public Dictionary<FTK_itembase.ID, int> m_CountDictionary = new Dictionary<FTK_itembase.ID, int>();
+
+    public PlayerInventory.ContainerID m_ContainerID;
+
+    public event ItemContainer.OnChange ChangeEvent;
+
+    public ItemContainer()
+    {
+    }
+
+    public ItemContainer(PlayerInventory.ContainerID _id)
+    {
+        m_ContainerID = _id;
+    }
 
     public void Add(FTK_itembase.ID _item, int _count)
     {
-        m_Items[_item] = GetItemCount(_item) + _count;
+        m_CountDictionary[_item] = GetItemCount(_item) + _count;
+        Changed();
+    }
+
+    /// <summary>
+    /// Takes one away; the item leaves the container with its last one.
+    /// </summary>
+    public void Remove(FTK_itembase.ID _item)
+    {
+        int count = GetItemCount(_item) - 1;
+        if (count > 0)
+        {
+            m_CountDictionary[_item] = count;
+        }
+        else
+        {
+            m_CountDictionary.Remove(_item);
+        }
+        Changed();
     }
 
     public bool ContainsKey(FTK_itembase.ID _item)
     {
-        return m_Items.ContainsKey(_item);
+        return m_CountDictionary.ContainsKey(_item);
+    }
+
+    public bool IsEmpty()
+    {
+        return m_CountDictionary.Count == 0;
     }
 
     public int GetItemCount(FTK_itembase.ID _item)
     {
         int count;
-        return m_Items.TryGetValue(_item, out count) ? count : 0;
+        return m_CountDictionary.TryGetValue(_item, out count) ? count : 0;
+    }
+
+    /// <summary>
+    /// A character's own count is the container's; _cow is the one asking, when a shop asks for one.
+    /// </summary>
+    public int GetItemCount(FTK_itembase.ID _item, CharacterOverworld _cow)
+    {
+        return GetItemCount(_item);
+    }
+
+    void Changed()
+    {
+        if (ChangeEvent != null)
+        {
+            ChangeEvent();
+        }
     }
 }

@@ -16,6 +16,7 @@ public class MiniHexDungeon : MiniHexInfo
     }
 
     public bool m_Cleared;
+    public GridEditor.FTK_dungeonMiniEncounter.ID m_CurrentDungeonMiniEncounter = GridEditor.FTK_dungeonMiniEncounter.ID.None;
 
     public bool IsDungeonCleared()
     {

@@ -26,13 +26,27 @@ public class uiInventoryItemDisplay : MonoBehaviour
         m_Image.gameObject.SetActive(known);
     }
 
+    Action m_OnClose;
+
+    /// <summary>
+    /// The item's card: its name and picture, and its price when shown in a shop.
+    /// </summary>
     public void Show(FTK_itembase.ID _item, Transform _anchor, CharacterOverworld _cow, uiItemDetail.Mode _mode, CharacterOverworld _compareCow, bool _showCost, int _cost, Action _onClose, bool _immediate)
     {
+        m_OnClose = _onClose;
+        gameObject.SetActive(true);
+        m_Title.text = FTKHub.Instance.GetItemDisplayName(_item);
+        m_Description.text = _showCost ? _cost.ToString() : string.Empty;
+        m_Image.sprite = (Sprite)FTKHub.Instance.m_ItemIconTable[_item];
+        m_Image.gameObject.SetActive(true);
     }
 
     public void Close(uiItemDetail.Mode _mode)
     {
         gameObject.SetActive(false);
+        Action onClose = m_OnClose;
+        m_OnClose = null;
+        onClose?.Invoke();
     }
 
     public void CloseImmediately(bool _animate)

@@ -1,10 +1,13 @@
+using GridEditor;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
-/// An item's icon in the inventories; its statics link selectables for pad and key navigation.
+/// An item's icon in the inventories: the item, its count in its container, and the list it is shown
+/// in, which a click is passed to; its statics link selectables for pad and key navigation.
 /// </summary>
-public class uiItemIcon : MonoBehaviour
+public class uiItemIcon : MonoBehaviour, IPointerClickHandler
 {
     public enum NavDir
     {
@@ -12,6 +15,70 @@ public class uiItemIcon : MonoBehaviour
         down,
         left,
         right,
+    }
+
+    public Text m_NameText;
+    public Text m_CountText;
+    public Image m_Image;
+
+    [System.NonSerialized]
+    public FTK_itembase.ID m_ItemName = FTK_itembase.ID.None;
+    [System.NonSerialized]
+    public FTK_itembase m_ItemInfo;
+
+    ItemContainer m_Container;
+    uiItemContainerBase m_UIContainer;
+    uiItemContainerBase.OnItemClick m_OnClickHandler;
+
+    public static uiItemIcon CreateInstance(uiItemIcon _prefab, FTK_itembase.ID _item, ItemContainer _container, uiItemContainerBase _uiContainer, int _index)
+    {
+        uiItemIcon icon = Instantiate(_prefab);
+        icon.m_Container = _container;
+        icon.m_UIContainer = _uiContainer;
+        icon.ChangeItemID(_item);
+        return icon;
+    }
+
+    /// <summary>
+    /// Clicks on the icon go to the list's click handler from now on.
+    /// </summary>
+    public void Setup(uiItemContainerBase _uiContainer)
+    {
+        m_OnClickHandler = _uiContainer.m_OnClickHandler;
+    }
+
+    public void ChangeItemID(FTK_itembase.ID _item)
+    {
+        m_ItemName = _item;
+        m_ItemInfo = FTK_itembase.GetItemBase(_item);
+    }
+
+    public int GetItemCount()
+    {
+        return m_Container.GetItemCount(m_ItemName, null);
+    }
+
+    public PlayerInventory.ContainerID GetContainerID()
+    {
+        return m_Container.m_ContainerID;
+    }
+
+    public uiItemContainerBase GetUIContainer()
+    {
+        return m_UIContainer;
+    }
+
+    public void UpdateItemCount()
+    {
+        m_UIContainer.SetItemAppearance(this);
+    }
+
+    public void OnPointerClick(PointerEventData _eventData)
+    {
+        if (m_OnClickHandler != null)
+        {
+            m_OnClickHandler(this, _eventData);
+        }
     }
 
     public static void SetNavigate(Component _from, NavDir _dir, Component _to)

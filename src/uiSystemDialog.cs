@@ -41,6 +41,11 @@ public class uiSystemDialog : MonoBehaviour
     ContinueFSM m_Yes;
     ContinueFSM m_No;
 
+    public void Show(string _title, string _message, string _help, string _okay)
+    {
+        Show(_title, _message, _help, _okay, null, null);
+    }
+
     public void Show(string _title, string _message, string _help, string _okay, ContinueFSM _onOkay, ContinueFSM _onClose)
     {
         Show(_title, _message, _help, _okay, null, _onOkay, _onClose, false);

@@ -8,6 +8,7 @@ namespace GridEditor
         public enum ID
         {
             None = -1,
+            DungeonMerchant,
         }
     }
 }

@@ -33,6 +33,16 @@ namespace GridEditor
             }
         }
 
+        public bool IsContain(FTK_itembase.ID _enumID)
+        {
+            return IsContainInt((int)_enumID);
+        }
+
+        public static FTK_itembase Get(FTK_itembase.ID _enumID)
+        {
+            return GetDB().GetEntry(_enumID);
+        }
+
         public static FTK_itemsDB GetDB()
         {
             return TableManager.Instance.Get<FTK_itemsDB>();

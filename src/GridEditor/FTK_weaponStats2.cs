@@ -3,10 +3,10 @@ using System;
 namespace GridEditor
 {
     /// <summary>
-    /// A weapon; SkillType names the character skills weapons and rewards act on.
+    /// A weapon, an item of its own table; SkillType names the character skills weapons and rewards act on.
     /// </summary>
     [Serializable]
-    public class FTK_weaponStats2 : GEDataBase
+    public class FTK_weaponStats2 : FTK_itembase
     {
         public enum SkillType
         {
