@@ -77,6 +77,9 @@ public partial class CharacterOverworld
     [System.NonSerialized]
     public BoatBeforeEncounter m_BoatBeforeEncounter = new BoatBeforeEncounter();
     [System.NonSerialized]
+    public int m_PlayerAction;
+    public ItemContainer m_Backpack { get { return m_PlayerInventory.Get(PlayerInventory.ContainerID.Backpack); } }
+    [System.NonSerialized]
     public bool m_IsLoading;
     [System.NonSerialized]
     public FTK_playerGameStart.SkinType m_SkinType;
@@ -240,6 +243,24 @@ public partial class CharacterOverworld
 
     public bool HasInventoryBoatItem()
     {
-        throw new System.NotImplementedException();
+        return m_CharacterStats.GetAllBoatLaunchChoices().Count > 0;
+    }
+
+    public bool HasInventoryItem(FTK_itembase.ID _item)
+    {
+        return m_Backpack.GetItemCount(_item) > 0;
+    }
+
+    /// <summary>
+    /// Moves the character onto the hex a portal leads to.
+    /// </summary>
+    public void PortalMoveTo(HexLand _hexLand)
+    {
+        SnapTo(_hexLand, true, true);
+    }
+
+    public void UpdatePlayerAction(int _action)
+    {
+        m_PlayerAction = _action;
     }
 }

@@ -46,6 +46,16 @@ public class ItemContainer
         Changed();
     }
 
+    public int Count
+    {
+        get { return m_CountDictionary.Count; }
+    }
+
+    public IEnumerable<FTK_itembase.ID> Items
+    {
+        get { return m_CountDictionary.Keys; }
+    }
+
     public bool ContainsKey(FTK_itembase.ID _item)
     {
         return m_CountDictionary.ContainsKey(_item);
@@ -53,7 +63,14 @@ public class ItemContainer
 
     public bool IsEmpty()
     {
-        return m_CountDictionary.Count == 0;
+        foreach (int count in m_CountDictionary.Values)
+        {
+            if (count > 0)
+            {
+                return false;
+            }
+        }
+        return true;
     }
 
     public int GetItemCount(FTK_itembase.ID _item)

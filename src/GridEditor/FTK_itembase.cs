@@ -21,6 +21,8 @@ namespace GridEditor
             bladeSword = 7,
             bladeAxe = 8,
             questRelic = 9,
+            boatSmall = 20,
+            boatLarge = 21,
         }
 
         public enum ObjectType
@@ -91,5 +93,6 @@ namespace GridEditor
         {
             return FTKUtil.RoundToInt(_goldValue * 0.5f);
         }
+        public bool m_IsBoat;
     }
 }
