@@ -1,0 +1,118 @@
+using System.Linq;
+using GridEditor;
+using UnityEngine;
+using Xunit;
+
+public class LocationsTests
+{
+    static readonly Shell gShell = new Shell();
+
+    static CharacterOverworld Cow { get { return GameLogic.Instance.GetCurrentCOW(); } }
+
+    static T Place<T>(MiniHexInfo.MiniHexType _type, int _index = 0) where T : MiniHexInfo
+    {
+        return (T)GameLogic.Instance.GetPOIList(_type)[_index];
+    }
+
+    /// <summary>
+    /// The current character stands on the location and its menu is shown, as the turn's step does.
+    /// </summary>
+    static void Visit(MiniHexInfo _poi)
+    {
+        HexLandID id = _poi.m_HexLand.GetHexLandID();
+        gShell.Execute(Cow.name + " SnapToRPC " + id.m_BigIndex + " " + id.m_SmallIndex + " true true");
+        gShell.Execute("uiLocationMenuDisplay ShowLocationMenu");
+    }
+
+    static string[] MenuEntries()
+    {
+        return uiLocationMenuDisplay.Instance.m_Menu.m_Entries.Select(e => e.name).ToArray();
+    }
+
+    [Fact]
+    public void TownMenuSellsGivesQuestsAndServicesAtTheTownsPrice()
+    {
+        Scene.World();
+        MiniHexTown town = Place<MiniHexTown>(MiniHexInfo.MiniHexType.Town);
+        Visit(town);
+        Assert.Equal(new[] { "OnVisitShop", "OnGetQuest", "OnTownService" }, MenuEntries());
+
+        CharacterStats stats = Cow.m_CharacterStats;
+        stats.m_Gold = 100;
+        gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnVisitShop");
+        int stock = town.m_ShopItemStockCurrent.GetItemCount(FTK_itembase.ID.pipeUpgrade);
+        int price = FTKUtil.Price(FTK_itemsDB.GetDB().GetEntry(FTK_itembase.ID.pipeUpgrade)._goldValue, town.GetCostMultiplier(Cow));
+        gShell.Execute("click FTKUI/uiBuyMenuHud/m_EntryRoot/pipeUpgrade");
+        Assert.Equal(100 - price, stats.m_Gold);
+        Assert.True(Cow.HasInventoryItem(FTK_itembase.ID.pipeUpgrade));
+        Assert.Equal(stock - 1, town.m_ShopItemStockCurrent.GetItemCount(FTK_itembase.ID.pipeUpgrade));
+        gShell.Execute("click FTKUI/uiBuyMenuHud/Close");
+
+        int quest = town.m_QuestList[0];
+        gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnGetQuest");
+        gShell.Execute("click FTKUI/uiGetQuestMenu/m_EntryRoot/Quest" + quest);
+        Assert.Contains(quest, stats.m_SideQuests);
+        Assert.Empty(town.m_QuestList);
+
+        stats.m_HealthCurrent = 1;
+        gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnTownService");
+        int healer = town.GetServiceCost(MiniHexServiceType.Healer, Cow, true);
+        stats.m_Gold = healer - 1;
+        EngineLoop.RunFrame();
+        Assert.False(Shell.Find("FTKUI/uiTownServiceMenu/m_EntryRoot/Healer").GetComponent<UnityEngine.UI.Button>().interactable);
+        stats.m_Gold = healer;
+        EngineLoop.RunFrame();
+        gShell.Execute("click FTKUI/uiTownServiceMenu/m_EntryRoot/Healer");
+        Assert.Equal(0, stats.m_Gold);
+        Assert.Equal(stats.MaxHealth, stats.m_HealthCurrent);
+    }
+
+    [Fact]
+    public void DevotingClaimsTheSanctumAndADevotedCharacterIsRefused()
+    {
+        Scene.World();
+        MiniHexSanctum sanctum = Place<MiniHexSanctum>(MiniHexInfo.MiniHexType.Sanctum);
+        CharacterOverworld first = Cow;
+        CharacterStats stats = first.m_CharacterStats;
+        stats.m_HealthCurrent = 1;
+        int count = MiniHexSanctum.GetDevoteCount(sanctum.m_ID);
+        Visit(sanctum);
+        gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnDevote");
+        Assert.True(sanctum.m_SanctumClaimed);
+        Assert.Equal(first.m_FTKPlayerID, sanctum.m_DevotedPlayer);
+        Assert.Equal(sanctum.m_ID, stats.m_MySanctumID);
+        Assert.Equal(stats.MaxHealth, stats.m_HealthCurrent);
+        Assert.Equal(0.05f, stats.m_StatModifiers[FTK_weaponStats2.SkillType.awareness], 3);
+        Assert.Equal(count + 1, MiniHexSanctum.GetDevoteCount(sanctum.m_ID));
+        Assert.False(uiLocationMenuDisplay.Instance.gameObject.activeSelf);
+
+        sanctum.m_SanctumClaimed = false;
+        gShell.Execute("uiLocationMenuDisplay ShowLocationMenu");
+        Assert.False(uiLocationMenuDisplay.Instance.gameObject.activeSelf);
+        Assert.Contains("paragon", FTKUI.Instance.m_MessageAlert.text);
+    }
+
+    [Fact]
+    public void TributeGivesFocusXpAndTheTypesRewardThenTheStatueIsSpent()
+    {
+        Scene.World();
+        MiniHexStoneHero statue = Place<MiniHexStoneHero>(MiniHexInfo.MiniHexType.StoneHero);
+        statue.m_StoneHeroType = MiniHexStoneHero.StoneHeroType.StoneHeroSilver;
+        CharacterOverworld[] cows = FTKHub.Instance.m_CharacterOverworlds.ToArray();
+        CharacterStats stats = Cow.m_CharacterStats;
+        stats.m_FocusPoints = 0;
+        int[] maxHealth = cows.Select(c => c.m_CharacterStats.MaxHealth).ToArray();
+        int xp = GameDefinition.Instance.GetCappedStage(statue.m_HexLand.GetRealm()).GetXpReward(GameStage.GenericRewardTier.High);
+        Visit(statue);
+        gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnPayTribute");
+        Assert.Equal(stats.MaxFocus, stats.m_FocusPoints);
+        Assert.Equal(xp, stats.m_PlayerXP);
+        Assert.All(cows.Select((c, i) => c.m_CharacterStats.MaxHealth - maxHealth[i]), gain => Assert.Equal(3, gain));
+        Assert.True(statue.m_Deactivated);
+        Assert.Equal(1, MiniHexStoneHero.GetStoneHeroTributeCount());
+        Assert.Equal(1, StatsAchievements.StatsAchievements.GetPlayerStatistic(FTK_statistic.ID.STAT_HERO_STATUES_TRIBUTED).Value);
+
+        gShell.Execute("uiLocationMenuDisplay ShowLocationMenu");
+        Assert.False(uiLocationMenuDisplay.Instance.gameObject.activeSelf);
+    }
+}
