@@ -67,6 +67,7 @@ public static class TitleScene
         BuildTimeOfDay();
 
         BuildStartGame();
+        HazardsScene.Build();
         SceneBuilder.Create<ContinueFSMManager>("ContinueFSMManager");
         SceneBuilder.Create<OnOffManager>("OnOffManager");
     }

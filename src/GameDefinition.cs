@@ -58,6 +58,7 @@ public class GameDefinition : ScriptableObject
     public RealmProperties m_DefaultRealmProperties = new RealmProperties();
     public GameStage[] m_StagesArray = new GameStage[0];
     public FTK_talkingHead.ID m_GeneralMessageTalker;
+    public int m_MiniEncounterSpawnsPerDay;
     public Dictionary<Quest.Reward, StapleQuestProperties> m_StapleQuests = new Dictionary<Quest.Reward, StapleQuestProperties>();
     public string m_Map = "Fahrul";
     public FTK_realm.ID m_StartRealm = FTK_realm.ID.Plains;

@@ -28,10 +28,9 @@ public class HexLand : MonoBehaviour
     public List<CharacterOverworld> m_PlayersInHex = new List<CharacterOverworld>();
     [NonSerialized]
     public List<HexLand> m_Neighbors = new List<HexLand>();
+    public bool m_IsRevealed;
     [NonSerialized]
     public bool m_KrakenImmune;
-    [NonSerialized]
-    public bool m_Revealed;
 
     public MiniHexInfo GetPOI()
     {
@@ -46,6 +45,14 @@ public class HexLand : MonoBehaviour
     public bool IsWater()
     {
         return m_Type == Type.Sea;
+    }
+
+    /// <summary>
+    /// Water at the board's edge: a water hex with fewer than six neighbours.
+    /// </summary>
+    public bool IsEdgeWater()
+    {
+        return IsWater() && m_Neighbors.Count < 6;
     }
 
     public bool IsShore()
