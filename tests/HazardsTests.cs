@@ -174,6 +174,7 @@ public class HazardsTests
         Assert.Equal(2, POIs(MiniHexInfo.MiniHexType.DeadAdventurer).Count);
 
         EndRounds(shell, 1);
+        shell.Execute("wait 2.5");
         Assert.True(market.m_Deactivated);
         ward.ToggleActivateUtility(true, false);
         GameLogic.Instance.m_WeatherManager.m_IsRaining = true;
