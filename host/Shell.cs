@@ -77,14 +77,14 @@ public class Shell
             PhotonNetwork.RemotePlayerLeft(int.Parse(words[1]));
             EngineLoop.RunFrames(2);
         }
-        else if (words[0] == "click" && words.Length > 1)
+        else if ((words[0] == "click" || words[0] == "rightclick") && words.Length > 1)
         {
             GameObject target = Find(words[1]);
             if (target == null)
             {
                 return "no object " + words[1] + "\n";
             }
-            EventSystem.Click(target);
+            EventSystem.Click(target, words[0] == "click" ? PointerEventData.InputButton.Left : PointerEventData.InputButton.Right);
             EngineLoop.RunFrame();
         }
         else if (words.Length > 1)
@@ -98,7 +98,7 @@ public class Shell
         }
         else
         {
-            return "commands: <object path> <method> [arguments], click <object path>, wait <seconds>, join <nickname>, leave <player id>, show, quit\n";
+            return "commands: <object path> <method> [arguments], click <object path>, rightclick <object path>, wait <seconds>, join <nickname>, leave <player id>, show, quit\n";
         }
         Dictionary<string, string> now = Snapshot();
         foreach (KeyValuePair<string, string> p in now.OrderBy(p => p.Key))

@@ -33,6 +33,7 @@ public static class TitleScene
         ui.m_LoreLockIcons = Enumerable.Range(0, 4).Select(i => new Sprite { name = "LoreLock" + i }).ToArray();
         BuildWorld();
         LocationScene.Build();
+        InventoryScene.SetUpShop(uiBuyMenuHud.Instance);
         SceneBuilder.Create<uiSystemDialog>("uiSystemDialog").gameObject.SetActive(false);
 
         CameraShakeManager shake = SceneBuilder.Create<CameraShakeManager>("MainCamera", null, typeof(Camera));

@@ -18,6 +18,11 @@ public class AudioManager : MonoBehaviour
         }
     }
 
+    public void AudioEvent(string _event)
+    {
+        AudioEvent(_event, null);
+    }
+
     public void AudioEvent(string _event, GameObject _source)
     {
         AkSoundEngine.PostEvent(_event, _source != null ? _source : gameObject);

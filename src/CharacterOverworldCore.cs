@@ -224,7 +224,7 @@ public partial class CharacterOverworld
     {
     }
 
-    public void AddItemToBackpack(FTK_itembase.ID _item, bool _notify)
+    public void AddItemToBackpack(FTK_itembase.ID _item, bool _notify = true)
     {
         m_PlayerInventory.Get(PlayerInventory.ContainerID.Backpack).Add(_item, 1);
     }

@@ -30,6 +30,7 @@ public class FTKUI : MonoBehaviour
     public uiMovementSlots m_MovementSlots;
     public uiPlayerInventory m_PlayerInventory;
     public uiPlayerMiniInventory m_PlayerMiniInventory;
+    public uiPopupMenu m_PopupMenu;
     public uiPoiNameTag m_PoiNameTagPrefab;
     public Transform m_PoiNameTags;
     public Text m_MessageAlert;

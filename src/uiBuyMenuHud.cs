@@ -1,12 +1,15 @@
 using System.Collections.Generic;
+using System.Linq;
 using GridEditor;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
 /// A location's market: its stock at the location's price, bought and sold for the character's gold.
+/// The stock is also shown as item icons, whose item menu buys the item.
 /// </summary>
-public class uiBuyMenuHud : MonoBehaviour
+public class uiBuyMenuHud : uiPlayerItemContainerBase, IuiItemContainerList
 {
     static uiBuyMenuHud gInstance;
     public static uiBuyMenuHud Instance { get { return gInstance != null ? gInstance : (gInstance = FindObjectOfType<uiBuyMenuHud>()); } }
@@ -15,13 +18,42 @@ public class uiBuyMenuHud : MonoBehaviour
     public uiLocationMenuEntry m_EntryPrefab;
     public Transform m_EntryRoot;
     public Transform m_SellRoot;
+    public Transform m_ItemTarget;
 
     [System.NonSerialized]
     public MiniHexInfo m_POI;
     [System.NonSerialized]
     public CharacterOverworld m_Cow;
+    [System.NonSerialized]
+    public FTK_itembase.ID m_CurrentItem = FTK_itembase.ID.None;
     ContinueFSM m_ContinueFSM;
+    uiItemContainerBase.OnItemClick m_BaseRightClick;
     List<uiLocationMenuEntry> m_Entries = new List<uiLocationMenuEntry>();
+
+    protected override void Awake()
+    {
+        base.Awake();
+        m_BaseRightClick = m_OnRightClickHandler;
+        m_OnRightClickHandler = new uiItemContainerBase.OnItemClick(OnRightClick);
+    }
+
+    public Transform GetListRootTransform()
+    {
+        return m_ItemTarget;
+    }
+
+    public void OnRightClick(uiItemIcon _itemIcon, PointerEventData _eventData)
+    {
+        m_CurrentItem = _itemIcon.m_ItemName;
+        m_BaseRightClick(_itemIcon, _eventData);
+    }
+
+    public override void SetItemAppearance(uiItemIcon _itemIcon)
+    {
+        base.SetItemAppearance(_itemIcon);
+        _itemIcon.m_NameText.text = _itemIcon.m_ItemInfo.GetLocalizedName();
+        _itemIcon.m_CountText.text = _itemIcon.GetItemCount().ToString();
+    }
 
     public void EnableMenu(string _title, ContinueFSM _cfsm, MiniHexInfo _poi, FTKPlayerID _player)
     {
@@ -29,8 +61,31 @@ public class uiBuyMenuHud : MonoBehaviour
         m_ContinueFSM = _cfsm;
         m_POI = _poi;
         m_Cow = FTKHub.Instance.GetCharacterOverworldByFID(_player);
+        m_Owner = m_Cow;
         gameObject.SetActive(true);
         Refresh();
+    }
+
+    public int GetShopItemCost(FTK_itembase.ID _item)
+    {
+        return GetBuyPrice(_item);
+    }
+
+    public int GetItemCountInStock(FTK_itembase.ID _item, CharacterOverworld _cow)
+    {
+        return m_POI.m_ShopItemStockCurrent.GetItemCount(_item, _cow);
+    }
+
+    public void BuyCurrentItem()
+    {
+        Buy(m_CurrentItem);
+    }
+
+    public void BuyAndEquipCurrentItem()
+    {
+        FTK_itembase.ID item = m_CurrentItem;
+        Buy(item);
+        m_Cow.ForceEquip(item, true);
     }
 
     public int GetBuyPrice(FTK_itembase.ID _item)
@@ -50,6 +105,11 @@ public class uiBuyMenuHud : MonoBehaviour
             Destroy(entry.gameObject);
         }
         m_Entries.Clear();
+        foreach (Transform icon in new List<Transform>(m_ItemTarget.Cast<Transform>()))
+        {
+            icon.SetParent(null);
+            Destroy(icon.gameObject);
+        }
         foreach (FTK_itembase.ID item in new List<FTK_itembase.ID>(m_POI.m_ShopItemStockCurrent.Items))
         {
             int count = m_POI.m_ShopItemStockCurrent.GetItemCount(item);
@@ -57,6 +117,10 @@ public class uiBuyMenuHud : MonoBehaviour
             {
                 int price = GetBuyPrice(item);
                 AddEntry(m_EntryRoot, item, count, price, () => Buy(item)).UpdateWithCost(price);
+                uiItemIcon icon = uiItemIcon.CreateInstance(m_ItemIconPrefab, item, m_POI.m_ShopItemStockCurrent, this, m_ItemTarget.childCount);
+                icon.Setup(this);
+                SetItemAppearance(icon);
+                icon.transform.SetParent(m_ItemTarget, false);
             }
         }
         foreach (FTK_itembase.ID item in new List<FTK_itembase.ID>(m_Cow.m_Backpack.Items))
@@ -67,6 +131,7 @@ public class uiBuyMenuHud : MonoBehaviour
                 AddEntry(m_SellRoot, item, count, GetSellPrice(item), () => Sell(item));
             }
         }
+        Changed();
     }
 
     uiLocationMenuEntry AddEntry(Transform _root, FTK_itembase.ID _item, int _count, int _price, UnityEngine.Events.UnityAction _action)

@@ -140,6 +140,7 @@ public class uiPlayerInventory : MonoBehaviour
 
     public void OnClose()
     {
+        FTKUI.Instance.m_PopupMenu.Hide();
         CloseInventory();
     }
 

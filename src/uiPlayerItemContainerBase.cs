@@ -15,6 +15,12 @@ public class uiPlayerItemContainerBase : uiItemContainerBase
     protected override void Awake()
     {
         base.Awake();
+        m_OnRightClickHandler = new uiItemContainerBase.OnItemClick(ShowPopupMenu);
+    }
+
+    public void ShowPopupMenu(uiItemIcon _itemIcon, PointerEventData _eventData)
+    {
+        FTKUI.Instance.m_PopupMenu.Show(_eventData.position, m_Owner, _itemIcon);
     }
 
     public virtual void OnLostFocus()

@@ -82,9 +82,9 @@ namespace UnityEngine.EventSystems
         }
 
         /// <summary>A pointer click on the object: its click handlers, as the input module would call them.</summary>
-        public static void Click(GameObject _target)
+        public static void Click(GameObject _target, PointerEventData.InputButton _button = PointerEventData.InputButton.Left)
         {
-            PointerEventData data = new PointerEventData(current) { button = PointerEventData.InputButton.Left, pointerEnter = _target };
+            PointerEventData data = new PointerEventData(current) { button = _button, pointerEnter = _target };
             foreach (IPointerClickHandler h in _target.GetComponents<IPointerClickHandler>())
             {
                 if (h is Behaviour b && !b.isActiveAndEnabled)
