@@ -80,7 +80,7 @@ public class ItemContainer
     }
 
     /// <summary>
-    /// A character's own count is the container's; _cow is the one asking, when a shop asks for one.
+    /// The count is the same whichever character asks.
     /// </summary>
     public int GetItemCount(FTK_itembase.ID _item, CharacterOverworld _cow)
     {
