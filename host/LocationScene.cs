@@ -13,6 +13,8 @@ public static class LocationScene
         {
             VisualParams.Instance.m_ColorTints.m_CharacterModTypeColor[type] = Color.white;
         }
+        VisualParams.Instance.m_NewShopIconRound = 3;
+        VisualParams.Instance.m_NewQuestIconRound = 3;
         uiLocationMenuDisplay display = uiLocationMenuDisplay.Instance;
         SetUpEntry(display.m_Menu.m_EntryPrefab, display.m_Menu.m_EntryRoot, true);
         display.gameObject.SetActive(false);
@@ -26,6 +28,13 @@ public static class LocationScene
             Child("Close", menu.transform).gameObject.AddComponent<Button>().onClick.AddListener(() => menu.SendMessage("Close"));
             menu.gameObject.SetActive(false);
         }
+
+        GameObject prefabs = new GameObject("LocationPrefabs");
+        prefabs.SetActive(false);
+        GameObject boat = Child("MMboat", prefabs.transform).gameObject;
+        boat.AddComponent<PhotonView>();
+        boat.AddComponent<MiniHexBoat>().m_MiniHexType = MiniHexInfo.MiniHexType.Boat;
+        Resources.Register(boat.name, boat);
     }
 
     static void SetUpEntry(uiLocationMenuEntry _entry, Transform _root, bool _callsLocation)

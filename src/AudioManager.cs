@@ -18,14 +18,24 @@ public class AudioManager : MonoBehaviour
         }
     }
 
+    public void AudioEvent(string _event, GameObject _source)
+    {
+        AkSoundEngine.PostEvent(_event, _source != null ? _source : gameObject);
+    }
+
     public void AudioEvent(string _event)
     {
         AudioEvent(_event, null);
     }
 
-    public void AudioEvent(string _event, GameObject _source)
+    public void AudioEvent(AkEventID _event, GameObject _source)
     {
-        AkSoundEngine.PostEvent(_event, _source != null ? _source : gameObject);
+        AudioEvent(_event.m_EventID, _source);
+    }
+
+    public void AudioEvent(int _eventID, GameObject _source = null)
+    {
+        AkSoundEngine.PostEvent((uint)_eventID, _source != null ? _source : gameObject);
     }
 
     public void MainMenuToGameStartMusic()

@@ -156,6 +156,14 @@ public partial class CharacterOverworld
         m_Avatar.gameObject.SetActive(_visible);
     }
 
+    public void Vibrate()
+    {
+        foreach (Rewired.Joystick joystick in Rewired.ReInput.players.GetSystemPlayer().controllers.Joysticks)
+        {
+            joystick.SetVibration(1.0f, 0.25f);
+        }
+    }
+
     public void SetCameraTarget(bool _instant)
     {
         m_FollowHelper.SetCameraTarget(_instant);
@@ -222,6 +230,7 @@ public partial class CharacterOverworld
 
     public void PlayCharacterAbilityEvent(string _text = "", string _subText = "")
     {
+        m_UIPlayMainHud.ShowHudText(_text, _subText);
     }
 
     public void AddItemToBackpack(FTK_itembase.ID _item, bool _notify = true)

@@ -112,9 +112,16 @@ public class GameFlow : FTKNetworkNonMC
         get { return GameDefinition.Instance.m_GameDifficulties[m_GameDifficultyType]; }
     }
 
+    public bool m_AutoEndTurnOverworld = true;
+
+    public bool GetIsAutoEndTurnOverworld()
+    {
+        return m_AutoEndTurnOverworld;
+    }
+
     public bool IsPermaDeath
     {
-        get { throw new NotImplementedException(); }
+        get { return m_LifePool <= 0; }
     }
 
     public void SetGameModeDifficulty(GameDifficulty.DifficultyType _diff)
@@ -147,11 +154,18 @@ public class GameFlow : FTKNetworkNonMC
     {
         m_RoundCount++;
         FTKHub.Instance.m_TimeOfDayProperties.SetTimeOfDay();
+        GameLogic.Instance.UpdatePOITurn(true);
     }
 
     [PunRPC]
     public void SetLifePool(int _lifePool)
     {
         m_LifePool = _lifePool;
+    }
+
+    [PunRPC]
+    public void SetChaos(int _chaos)
+    {
+        m_Chaos = _chaos;
     }
 }

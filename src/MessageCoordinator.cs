@@ -1,3 +1,4 @@
+using GridEditor;
 using UnityEngine;
 
 /// <summary>
@@ -31,10 +32,25 @@ public class MessageCoordinator : MonoBehaviour
 
     public void CoordinateMsg(ContinueFSM _cfsm, MessageType _type, params object[] _args)
     {
-        if (_type == MessageType.GlobalMessageCOW)
+        switch (_type)
         {
-            FTKUI.Instance.DisplayMessageAlert(new[] { ((OnlineText)_args[0]).GetText() });
+            case MessageType.GeneralPortraitMsg:
+                MessagePresenter.Instance.ShowPortraitMessage(FTK_talkingHeadDB.Get((FTK_talkingHead.ID)_args[0]), ((OnlineText)_args[1]).GetText(), () => _cfsm.Continue());
+                break;
+            case MessageType.GlobalMessageCOW:
+                FTKUI.Instance.DisplayMessageAlert(new[] { ((OnlineText)_args[0]).GetText() });
+                _cfsm.Continue();
+                break;
+            case MessageType.ChooseReward:
+                FTKUI.Instance.m_ChooseRewardMenu.InitializeFromDatabase(((OnlineText)_args[0]).GetText(), GameLogic.Instance.GetCurrentCOW(), (FTK_chooseReward.ID)_args[1], _cfsm);
+                break;
+            case MessageType.ChaosChange:
+                GameFlow.Instance.RPCAllSelf("SetChaos", Mathf.Clamp((int)_args[0] + FTKUtil.RoundToInt((float)_args[1]), 0, GameFlow.Instance.m_MaxChaos));
+                _cfsm.Continue();
+                break;
+            default:
+                _cfsm.Continue();
+                break;
         }
-        _cfsm.Continue();
     }
 }

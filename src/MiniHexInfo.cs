@@ -20,6 +20,8 @@ public class MiniHexInfo : FTKNetworkObject
     {
         None,
         Town,
+        Enemy,
+        EnemyCamp,
         Sanctum,
         StoneHero,
         Dungeon,
@@ -41,6 +43,7 @@ public class MiniHexInfo : FTKNetworkObject
         public string m_Title;
         public string m_Top;
         public string m_Bottom;
+        public Color m_TitleColor = Color.white;
 
         public MenuPOIDisplayValues(MiniHexInfo _poi)
         {
@@ -250,7 +253,8 @@ public class MiniHexInfo : FTKNetworkObject
     [NonSerialized]
     public GameObject m_AttachedObject;
     [NonSerialized]
-    public AkEventID m_EnterSoundEvent;
+    public AkEventID m_EnterSoundEvent = new AkEventID();
+    public AkEventID m_ExitSoundEvent = new AkEventID();
 
     public void AttachGameObject(GameObject _art, bool _worldPositionStays = false, float _height = 0.0f)
     {
@@ -331,8 +335,31 @@ public class MiniHexInfo : FTKNetworkObject
         if (cow != null && cow.IsOwner)
         {
             cow.m_CharacterStats.m_Gold -= _price;
-            cow.AddItemToBackpack(_item, true);
+            if (!_fromStock && FTK_itemsDB.GetDB().GetEntry(_item).m_IsBoat)
+            {
+                LaunchBoat(cow);
+            }
+            else
+            {
+                cow.AddItemToBackpack(_item, true);
+            }
         }
+    }
+
+    /// <summary>
+    /// A boat is put on the first free water hex beside the location and the character boards it.
+    /// </summary>
+    void LaunchBoat(CharacterOverworld _cow)
+    {
+        HexLand water = m_HexLand.m_Neighbors.Find(n => n.IsWater() && n.m_POI == null && n.m_PlayersInHex.Count == 0);
+        MiniHexBoat boat = PhotonNetwork.InstantiateSceneObject("MMboat", water.transform.position, Quaternion.identity, 0, new object[]
+        {
+            false,
+            water.m_ParentIndex,
+            water.m_Index
+        }).GetComponent<MiniHexBoat>();
+        boat.m_Health = _cow.m_CharacterStats.m_BoatMaxHealth;
+        _cow.SnapTo(water, true, true);
     }
 
     [PunRPC]

@@ -24,6 +24,17 @@ public class LocationsTests
         gShell.Execute("uiLocationMenuDisplay ShowLocationMenu");
     }
 
+    /// <summary>
+    /// The location's portrait message shows, and is clicked away.
+    /// </summary>
+    static void Portrait(string _text)
+    {
+        gShell.Execute("wait 0.3");
+        Assert.Contains(_text, MessagePresenter.Instance.m_PortraitMessageHud.m_Message.text);
+        gShell.Execute("wait 0.3");
+        gShell.Execute("click MessagePresenter/m_PortraitMessageHud");
+    }
+
     static string[] MenuEntries()
     {
         return uiLocationMenuDisplay.Instance.m_Menu.m_Entries.Select(e => e.name).ToArray();
@@ -65,6 +76,26 @@ public class LocationsTests
         gShell.Execute("click FTKUI/uiTownServiceMenu/m_EntryRoot/Healer");
         Assert.Equal(0, stats.m_Gold);
         Assert.Equal(stats.MaxHealth, stats.m_HealthCurrent);
+
+        Assert.Equal(VisualParams.Instance.m_NewShopIconRound, town.m_NewShopCounter);
+        for (int i = 0; i < FTKHub.Instance.m_CharacterOverworlds.Count; ++i)
+        {
+            gShell.Execute("GameFlowMC EndTurn");
+        }
+        Assert.Equal(System.Math.Max(VisualParams.Instance.m_NewShopIconRound - 1, 0), town.m_NewShopCounter);
+        Assert.Equal(stock, town.m_ShopItemStockCurrent.GetItemCount(FTK_itembase.ID.pipeUpgrade));
+    }
+
+    [Fact]
+    public void ALockedTownShowsItsMessageAndNoMenu()
+    {
+        Scene.World();
+        MiniHexTown town = Place<MiniHexTown>(MiniHexInfo.MiniHexType.Town, 1);
+        town.m_Locked = true;
+        Visit(town);
+        Assert.False(uiLocationMenuDisplay.Instance.gameObject.activeSelf);
+        Assert.Equal("This town is not accessible", FTKUI.Instance.m_MessageAlert.text);
+        Assert.Equal("Done", uiLocationMenuDisplay.Instance.m_FSM.ActiveStateName);
     }
 
     [Fact]
@@ -78,6 +109,7 @@ public class LocationsTests
         int count = MiniHexSanctum.GetDevoteCount(sanctum.m_ID);
         Visit(sanctum);
         gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnDevote");
+        Portrait("takes you as its paragon");
         Assert.True(sanctum.m_SanctumClaimed);
         Assert.Equal(first.m_FTKPlayerID, sanctum.m_DevotedPlayer);
         Assert.Equal(sanctum.m_ID, stats.m_MySanctumID);
@@ -105,6 +137,7 @@ public class LocationsTests
         int xp = GameDefinition.Instance.GetCappedStage(statue.m_HexLand.GetRealm()).GetXpReward(GameStage.GenericRewardTier.High);
         Visit(statue);
         gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnPayTribute");
+        Portrait("accepts your tribute");
         Assert.Equal(stats.MaxFocus, stats.m_FocusPoints);
         Assert.Equal(xp, stats.m_PlayerXP);
         Assert.All(cows.Select((c, i) => c.m_CharacterStats.MaxHealth - maxHealth[i]), gain => Assert.Equal(3, gain));
@@ -114,5 +147,22 @@ public class LocationsTests
 
         gShell.Execute("uiLocationMenuDisplay ShowLocationMenu");
         Assert.False(uiLocationMenuDisplay.Instance.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void AtAShoreTownACharacterWithABoatIsOfferedTheLaunch()
+    {
+        Scene.World();
+        MiniHexTown town = Place<MiniHexTown>(MiniHexInfo.MiniHexType.Town, 2);
+        CharacterOverworld cow = Cow;
+        cow.AddItemToBackpack(FTK_itembase.ID.boatSmall, false);
+        Visit(town);
+        Assert.True(FTKUI.Instance.m_GlobalMessage.gameObject.activeSelf);
+        Assert.Contains("Launch your", FTKUI.Instance.m_GlobalMessage.m_Message.text);
+        gShell.Execute("FTKUI/m_GlobalMessage OnYes");
+        Assert.False(cow.HasInventoryItem(FTK_itembase.ID.boatSmall));
+        Assert.True(cow.m_HexLand.IsWater());
+        Assert.IsType<MiniHexBoat>(cow.m_HexLand.m_POI);
+        Assert.Equal("Done", uiLocationMenuDisplay.Instance.m_FSM.ActiveStateName);
     }
 }

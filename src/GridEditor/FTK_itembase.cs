@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 
 namespace GridEditor
 {
@@ -94,5 +95,6 @@ namespace GridEditor
             return FTKUtil.RoundToInt(_goldValue * 0.5f);
         }
         public bool m_IsBoat;
+        public GameObject m_Prefab;
     }
 }
