@@ -99,6 +99,7 @@ public class InventoryTests
         Assert.Contains("Red Herb (1)", use);
         Assert.Equal(7, Cur.m_CharacterStats.m_HealthCurrent);
 
+        shell.Execute("click " + Menu + "Close");
         shell.Execute("rightclick " + Lists + "All/m_ItemIcon(Clone)#1");
         Assert.False(Enabled("Use"));
         Assert.True(Enabled("Equip"));
@@ -139,10 +140,13 @@ public class InventoryTests
         town.m_ShopItemStockCurrent = new ItemContainer();
         town.m_ShopItemStockCurrent.Add(FTK_itembase.ID.herbRed, 2);
         town.m_ShopItemStockCurrent.Add(FTK_itembase.ID.armorLeather, 1);
-        Shell shell = Open("herbRed", "herbRed");
+        Shell shell = Open("herbRed", "herbRed", "questRelic");
         CharacterStats stats = Cur.m_CharacterStats;
         stats.m_Gold = 100;
-        shell.Execute("rightclick " + Lists + "All/m_ItemIcon(Clone)");
+        shell.Execute("rightclick " + Lists + "All/m_ItemIcon(Clone)#1");
+        Assert.False(Enabled("Sell"));
+        shell.Execute("click " + Menu + "Close");
+        shell.Execute("rightclick " + Lists + "All/m_ItemIcon(Clone)#0");
         Assert.Equal("Sell (5)", Shell.Find(Menu + "Sell/m_Text").GetComponent<Text>().text);
         shell.Execute("click " + Menu + "Sell");
         Assert.Equal(105, stats.m_Gold);
@@ -159,6 +163,7 @@ public class InventoryTests
         Assert.Equal(2, Count(Cur, PlayerInventory.ContainerID.Backpack, FTK_itembase.ID.herbRed));
         Assert.Equal(1, town.m_ShopItemStockCurrent.GetItemCount(FTK_itembase.ID.herbRed));
 
+        shell.Execute("click " + Menu + "Close");
         shell.Execute("rightclick uiBuyMenuHud/m_ItemTarget/m_ItemIcon(Clone)#1");
         shell.Execute("click " + Menu + "BuyEquip");
         Assert.Equal(1, Count(Cur, PlayerInventory.ContainerID.Body, FTK_itembase.ID.armorLeather));
