@@ -244,7 +244,7 @@ public partial class CharacterOverworld
     }
 
     /// <summary>
-    /// Equips the item whether or not the backpack holds it (a reward, a purchase, a pipe).
+    /// Equips the item whether or not the backpack holds it (a reward, a purchase).
     /// </summary>
     public void ForceEquip(FTK_itembase.ID _item, bool _notify)
     {

@@ -30,8 +30,6 @@ public class uiPlayerInventory : MonoBehaviour
 
     [NonSerialized]
     public CharacterOverworld m_InventoryOwner;
-    [NonSerialized]
-    public uiItemIcon m_SelectedIcon;
 
     void Awake()
     {
@@ -128,13 +126,11 @@ public class uiPlayerInventory : MonoBehaviour
 
     public void SelectItemIcon(uiItemIcon _itemIcon)
     {
-        m_SelectedIcon = _itemIcon;
         FTKUI.Instance.m_ItemCardDisplay.Show(_itemIcon.m_ItemName, _itemIcon.transform, m_InventoryOwner, uiItemDetail.Mode.ItemDisplay, null, false, 0, null, false);
     }
 
     public void DeselectItemIcon()
     {
-        m_SelectedIcon = null;
         FTKUI.Instance.m_ItemCardDisplay.Close(uiItemDetail.Mode.ItemDisplay);
     }
 
