@@ -78,8 +78,7 @@ public partial class CharacterOverworld
     public BoatBeforeEncounter m_BoatBeforeEncounter = new BoatBeforeEncounter();
     [System.NonSerialized]
     public int m_PlayerAction;
-    [System.NonSerialized]
-    public ItemContainer m_Backpack = new ItemContainer();
+    public ItemContainer m_Backpack { get { return m_PlayerInventory.Get(PlayerInventory.ContainerID.Backpack); } }
     [System.NonSerialized]
     public bool m_IsLoading;
     [System.NonSerialized]
@@ -234,18 +233,26 @@ public partial class CharacterOverworld
         m_UIPlayMainHud.ShowHudText(_text, _subText);
     }
 
-    public void AddItemToBackpack(FTK_itembase.ID _item, bool _notify)
+    public void AddItemToBackpack(FTK_itembase.ID _item, bool _notify = true)
     {
-        m_Backpack.Add(_item, 1);
+        m_PlayerInventory.Get(PlayerInventory.ContainerID.Backpack).Add(_item, 1);
     }
 
     public void RemoveItemFromBackpack(FTK_itembase.ID _item)
     {
-        m_Backpack.Add(_item, -1);
+        RemoveItem(PlayerInventory.ContainerID.Backpack, _item);
     }
 
+    /// <summary>
+    /// Equips the item whether or not the backpack holds it (a reward, a purchase).
+    /// </summary>
     public void ForceEquip(FTK_itembase.ID _item, bool _notify)
     {
+        if (m_PlayerInventory.Get(PlayerInventory.ContainerID.Backpack).ContainsKey(_item))
+        {
+            RemoveItemFromBackpack(_item);
+        }
+        PutInSlot(_item);
     }
 
     public bool HasInventoryBoatItem()
