@@ -15,6 +15,11 @@ public static class LocationScene
         }
         VisualParams.Instance.m_NewShopIconRound = 3;
         VisualParams.Instance.m_NewQuestIconRound = 3;
+        Transform fx = FTKHex.Instance.m_FxPoiActive.transform;
+        Transform fxHolder = Child(fx.name + "Holder", fx.parent);
+        fxHolder.gameObject.SetActive(false);
+        fx.SetParent(fxHolder, false);
+
         uiLocationMenuDisplay display = uiLocationMenuDisplay.Instance;
         SetUpEntry(display.m_Menu.m_EntryPrefab, display.m_Menu.m_EntryRoot, true);
         display.gameObject.SetActive(false);

@@ -23,6 +23,7 @@ public class FTKHex : MonoBehaviour
     }
 
     public GameObject m_FxQuestLock;
+    public GameObject m_FxPoiActive;
 
     /// <summary>
     /// A random hex between _minDist and _maxDist of the nearest living character. _emptyPOI asks for a hex

@@ -208,8 +208,19 @@ public class MiniHexInfo : FTKNetworkObject
         m_Deactivated = false;
     }
 
+    [NonSerialized]
+    public GameObject m_ActiveFx;
+
+    /// <summary>
+    /// The effect that marks a point of interest still to be used.
+    /// </summary>
     public void ActiveFxToggle(bool _on)
     {
+        if (m_ActiveFx == null)
+        {
+            m_ActiveFx = UnityEngine.Object.Instantiate(FTKHex.Instance.m_FxPoiActive, transform);
+        }
+        m_ActiveFx.SetActive(_on);
     }
 
     public void PoiEffectToggle(bool _on)

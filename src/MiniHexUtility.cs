@@ -105,8 +105,8 @@ public class MiniHexUtility : MiniHexInfo
 		case FTK_utility.ID.Lighthouse:
 		case FTK_utility.ID.KrakenWard:
 		case FTK_utility.ID.USS_Atlas:
-            // For these three IDs the active effect shows while the utility is not yet used; the
-            // later call with m_Locked overrides this setting.
+            // For these three IDs the active effect shows while the utility is not yet used; a
+            // locked utility hides it below.
             ActiveFxToggle(!m_UtilityActivated);
             break;
 		}
@@ -118,7 +118,10 @@ public class MiniHexUtility : MiniHexInfo
 			ToggleActivateUtility(true, true);
 		}
 		m_LockFx.SetActive(m_Locked);
-		ActiveFxToggle(m_Locked);
+		if (m_Locked)
+		{
+			ActiveFxToggle(false);
+		}
 	}
 
 	public FTK_utility GetDBEntry()

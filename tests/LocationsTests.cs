@@ -233,6 +233,7 @@ public class LocationsTests
     {
         Scene.World();
         MiniHexUtility ward = Utility(FTK_utility.ID.KrakenWard);
+        Assert.True(ward.m_ActiveFx.activeSelf);
         Visit(ward);
         gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnActivateKrakenWard");
         System.Collections.Generic.List<HexLand> range = new System.Collections.Generic.List<HexLand>();
@@ -240,6 +241,7 @@ public class LocationsTests
         Assert.All(range, hex => Assert.True(hex.m_KrakenImmune));
         Assert.All(GameStart.Instance.m_Board.GetComponentsInChildren<HexLand>().Except(range), hex => Assert.False(hex.m_KrakenImmune));
         Assert.True(ward.m_UtilityActivated);
+        Assert.False(ward.m_ActiveFx.activeSelf);
         Assert.False(uiLocationMenuDisplay.Instance.gameObject.activeSelf);
     }
 
