@@ -340,7 +340,7 @@ public class GameLogic : FTKNetworkNonMC
     {
         HexLand hex = _hexLandID.GetHexLand();
         GameObject prefab = Resources.Load<GameObject>(_resource);
-        GameObject go = prefab != null ? Instantiate(prefab, hex.transform) : new GameObject(_resource);
+        GameObject go = prefab != null ? Instantiate(prefab) : new GameObject(_resource);
         go.transform.SetParent(hex.transform, false);
         if (!string.IsNullOrEmpty(_name))
         {

@@ -229,17 +229,14 @@ public class MiniHexInfo : FTKNetworkObject
 
     [NonSerialized]
     public bool m_BlockLocationMenu;
-    [FTKSerialize]
-    public int m_Timer = -1;
-
     /// <summary>
-    /// The point of interest lasts the given number of rounds.
+    /// A new point of interest starts counting its rounds on the board; the upkeep clears it after _rounds.
     /// </summary>
     public void CreateTimer(int _rounds)
     {
         if (!m_IsDeserializing)
         {
-            m_Timer = _rounds;
+            m_RoundsOnBoard = 0;
         }
     }
 
