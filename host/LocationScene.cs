@@ -15,6 +15,11 @@ public static class LocationScene
         }
         VisualParams.Instance.m_NewShopIconRound = 3;
         VisualParams.Instance.m_NewQuestIconRound = 3;
+        Transform fx = FTKHex.Instance.m_FxPoiActive.transform;
+        Transform fxHolder = Child(fx.name + "Holder", fx.parent);
+        fxHolder.gameObject.SetActive(false);
+        fx.SetParent(fxHolder, false);
+
         uiLocationMenuDisplay display = uiLocationMenuDisplay.Instance;
         SetUpEntry(display.m_Menu.m_EntryPrefab, display.m_Menu.m_EntryRoot, true);
         display.gameObject.SetActive(false);
@@ -28,6 +33,15 @@ public static class LocationScene
             Child("Close", menu.transform).gameObject.AddComponent<Button>().onClick.AddListener(() => menu.SendMessage("Close"));
             menu.gameObject.SetActive(false);
         }
+
+        GameLogic.Instance.m_MiscManager.m_BaseBoatRepairCost = 20;
+
+        GameObject prefabs = new GameObject("LocationPrefabs");
+        prefabs.SetActive(false);
+        GameObject boat = Child("MMboat", prefabs.transform).gameObject;
+        boat.AddComponent<PhotonView>();
+        boat.AddComponent<MiniHexBoat>().m_MiniHexType = MiniHexInfo.MiniHexType.Boat;
+        Resources.Register(boat.name, boat);
     }
 
     static void SetUpEntry(uiLocationMenuEntry _entry, Transform _root, bool _callsLocation)

@@ -96,14 +96,14 @@ public class Shell
             SteamMatchmaking.InviteAccepted(new CSteamID(ulong.Parse(words[1])));
             EngineLoop.RunFrames(2);
         }
-        else if (words[0] == "click" && words.Length > 1)
+        else if ((words[0] == "click" || words[0] == "rightclick") && words.Length > 1)
         {
             GameObject target = Find(words[1]);
             if (target == null)
             {
                 return "no object " + words[1] + "\n";
             }
-            EventSystem.Click(target);
+            EventSystem.Click(target, words[0] == "click" ? PointerEventData.InputButton.Left : PointerEventData.InputButton.Right);
             EngineLoop.RunFrame();
         }
         else if (words.Length > 1)
@@ -117,7 +117,7 @@ public class Shell
         }
         else
         {
-            return "commands: <object path> <method> [arguments], click <object path>, wait <seconds>, join <nickname>, leave <player id>, fail <disconnect cause>, room <name>, lobby <id> <join info>, invite <lobby id>, show, quit\n";
+            return "commands: <object path> <method> [arguments], click <object path>, rightclick <object path>, wait <seconds>, join <nickname>, leave <player id>, fail <disconnect cause>, room <name>, lobby <id> <join info>, invite <lobby id>, show, quit\n";
         }
         Dictionary<string, string> now = Snapshot();
         foreach (KeyValuePair<string, string> p in now.OrderBy(p => p.Key))
@@ -177,6 +177,18 @@ public class Shell
                 return null;
             }
         }
+        if (_args.Length == 1)
+        {
+            foreach (MonoBehaviour b in target.GetComponents<MonoBehaviour>())
+            {
+                FieldInfo f = b.GetType().GetField(_method, BindingFlags.Instance | BindingFlags.Public);
+                if (f != null)
+                {
+                    f.SetValue(b, Convert(_args[0], f.FieldType));
+                    return null;
+                }
+            }
+        }
         return "no method " + _method + " with " + _args.Length + " arguments on " + _path;
     }
 
@@ -193,6 +205,10 @@ public class Shell
         if (typeof(Component).IsAssignableFrom(_type))
         {
             return Find(_arg)?.GetComponent(_type);
+        }
+        if (_type == typeof(ContinueFSM))
+        {
+            return new ContinueFSM(Find(_arg).GetComponent<PlayMakerFSM>().Fsm, null);
         }
         return System.Convert.ChangeType(_arg, _type, CultureInfo.InvariantCulture);
     }

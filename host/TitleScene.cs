@@ -29,10 +29,12 @@ public static class TitleScene
         {
             Hide(u.m_PoiNameTagPrefab.transform, u.transform);
             u.m_MessageAlert.gameObject.SetActive(false);
+            InventoryScene.SetUp(u);
         });
         ui.m_LoreLockIcons = Enumerable.Range(0, 4).Select(i => new Sprite { name = "LoreLock" + i }).ToArray();
         BuildWorld();
         LocationScene.Build();
+        InventoryScene.SetUpShop(uiBuyMenuHud.Instance);
         SceneBuilder.Create<uiSystemDialog>("uiSystemDialog").gameObject.SetActive(false);
 
         CameraShakeManager shake = SceneBuilder.Create<CameraShakeManager>("MainCamera", null, typeof(Camera));
@@ -68,6 +70,7 @@ public static class TitleScene
 
         BuildStartGame();
         HazardsScene.Build();
+        MenusScene.Build(ui);
         SceneBuilder.Create<ContinueFSMManager>("ContinueFSMManager");
         SceneBuilder.Create<OnOffManager>("OnOffManager");
 

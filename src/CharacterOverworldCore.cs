@@ -78,8 +78,7 @@ public partial class CharacterOverworld
     public BoatBeforeEncounter m_BoatBeforeEncounter = new BoatBeforeEncounter();
     [System.NonSerialized]
     public int m_PlayerAction;
-    [System.NonSerialized]
-    public ItemContainer m_Backpack = new ItemContainer();
+    public ItemContainer m_Backpack { get { return m_PlayerInventory.Get(PlayerInventory.ContainerID.Backpack); } }
     [System.NonSerialized]
     public bool m_IsLoading;
     [System.NonSerialized]
@@ -157,6 +156,14 @@ public partial class CharacterOverworld
         m_Avatar.gameObject.SetActive(_visible);
     }
 
+    public void Vibrate()
+    {
+        foreach (Rewired.Joystick joystick in Rewired.ReInput.players.GetSystemPlayer().controllers.Joysticks)
+        {
+            joystick.SetVibration(1.0f, 0.25f);
+        }
+    }
+
     public void SetCameraTarget(bool _instant)
     {
         m_FollowHelper.SetCameraTarget(_instant);
@@ -223,20 +230,29 @@ public partial class CharacterOverworld
 
     public void PlayCharacterAbilityEvent(string _text = "", string _subText = "")
     {
+        m_UIPlayMainHud.ShowHudText(_text, _subText);
     }
 
-    public void AddItemToBackpack(FTK_itembase.ID _item, bool _notify)
+    public void AddItemToBackpack(FTK_itembase.ID _item, bool _notify = true)
     {
-        m_Backpack.Add(_item, 1);
+        m_PlayerInventory.Get(PlayerInventory.ContainerID.Backpack).Add(_item, 1);
     }
 
     public void RemoveItemFromBackpack(FTK_itembase.ID _item)
     {
-        m_Backpack.Add(_item, -1);
+        RemoveItem(PlayerInventory.ContainerID.Backpack, _item);
     }
 
+    /// <summary>
+    /// Equips the item whether or not the backpack holds it (a reward, a purchase).
+    /// </summary>
     public void ForceEquip(FTK_itembase.ID _item, bool _notify)
     {
+        if (m_PlayerInventory.Get(PlayerInventory.ContainerID.Backpack).ContainsKey(_item))
+        {
+            RemoveItemFromBackpack(_item);
+        }
+        PutInSlot(_item);
     }
 
     public bool HasInventoryBoatItem()

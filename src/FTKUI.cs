@@ -30,6 +30,7 @@ public class FTKUI : MonoBehaviour
     public uiMovementSlots m_MovementSlots;
     public uiPlayerInventory m_PlayerInventory;
     public uiPlayerMiniInventory m_PlayerMiniInventory;
+    public uiPopupMenu m_PopupMenu;
     public uiPoiNameTag m_PoiNameTagPrefab;
     public Transform m_PoiNameTags;
     public Text m_MessageAlert;
@@ -68,9 +69,17 @@ public class FTKUI : MonoBehaviour
         return _bold ? "<b>" + colored + "</b>" : colored;
     }
 
+    /// <summary>
+    /// The message, then the objective as key information, then its detail.
+    /// </summary>
     public static string GetPortraitMessageObjectiveString(string _title, string _objective, string _detail)
     {
-        throw new System.NotImplementedException();
+        return _title + "\n\n" + GetKeyInfoRichText(VisualParams.Instance.m_ColorTints.m_Gold, true, _objective) + "\n" + _detail;
+    }
+
+    public void EnableGlobalMessage(string _message, ContinueFSM _cfsm, float _delay, FTKInput.InputMode _inputMode, bool _showButton)
+    {
+        m_GlobalMessage.InitializeChoiceMessage(_message, _cfsm, null, _delay, false);
     }
 
     public void EnableBattleStanceButtons()

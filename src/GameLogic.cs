@@ -92,6 +92,7 @@ public class GameLogic : FTKNetworkNonMC
 
     [NonSerialized]
     public Dictionary<GridEditor.FTK_realm.ID, Vector3> m_RealmAverageCenters = new Dictionary<GridEditor.FTK_realm.ID, Vector3>();
+    public List<GridEditor.FTK_itembase.ID> m_CantSellOrDiscardItems = new List<GridEditor.FTK_itembase.ID>();
 
     public bool IsSinglePlayer()
     {
@@ -344,7 +345,7 @@ public class GameLogic : FTKNetworkNonMC
     {
         HexLand hex = _hexLandID.GetHexLand();
         GameObject prefab = Resources.Load<GameObject>(_resource);
-        GameObject go = prefab != null ? Instantiate(prefab, hex.transform) : new GameObject(_resource);
+        GameObject go = prefab != null ? Instantiate(prefab) : new GameObject(_resource);
         go.transform.SetParent(hex.transform, false);
         if (!string.IsNullOrEmpty(_name))
         {

@@ -18,11 +18,16 @@ public class MiniEncounter : MiniHexInfo
     [FTKSerialize]
     public bool m_HasBeenConsumed;
 
+    [FTKSerialize]
+    public bool m_Known;
+
     public override void Awake2()
     {
         base.Awake2();
         m_Type = (FTK_miniEncounter.ID)(int)m_PhotonView.instantiationData[(int)InstantiationDataMiniEncounter.Type];
-        m_Hidden = !(bool)m_PhotonView.instantiationData[(int)InstantiationDataMiniEncounter.Known];
+        m_Known = (bool)m_PhotonView.instantiationData[(int)InstantiationDataMiniEncounter.Known];
+        m_Hidden = !m_Known;
+        AttachGameObject(Instantiate(GetDBEntry().m_ArtAsset));
         if (GetDBEntry().m_OncePerSession)
         {
             GameLogic.Instance.m_MiniEncounterManager.AddToOncePerSession(m_Type);
@@ -32,6 +37,12 @@ public class MiniEncounter : MiniHexInfo
     public override string GetIDString()
     {
         return m_Type.ToString();
+    }
+
+    public void SetAsKnown()
+    {
+        m_Known = true;
+        m_Hidden = false;
     }
 
     public FTK_miniEncounter GetDBEntry()

@@ -45,6 +45,7 @@ public class MiniHexDungeon : MiniHexInfo
     {
         return FTK_dungeonEncounterDB.GetDB().GetEntry(m_ID);
     }
+    public GridEditor.FTK_dungeonMiniEncounter.ID m_CurrentDungeonMiniEncounter = GridEditor.FTK_dungeonMiniEncounter.ID.None;
 
     public bool IsDungeonCleared()
     {

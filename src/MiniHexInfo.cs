@@ -43,6 +43,7 @@ public class MiniHexInfo : FTKNetworkObject
         public string m_Title;
         public string m_Top;
         public string m_Bottom;
+        public Color m_TitleColor = Color.white;
 
         public MenuPOIDisplayValues(MiniHexInfo _poi)
         {
@@ -207,8 +208,19 @@ public class MiniHexInfo : FTKNetworkObject
         m_Deactivated = false;
     }
 
+    [NonSerialized]
+    public GameObject m_ActiveFx;
+
+    /// <summary>
+    /// The effect that marks a point of interest still to be used.
+    /// </summary>
     public void ActiveFxToggle(bool _on)
     {
+        if (m_ActiveFx == null)
+        {
+            m_ActiveFx = UnityEngine.Object.Instantiate(FTKHex.Instance.m_FxPoiActive, transform);
+        }
+        m_ActiveFx.SetActive(_on);
     }
 
     public void PoiEffectToggle(bool _on)
@@ -217,17 +229,14 @@ public class MiniHexInfo : FTKNetworkObject
 
     [NonSerialized]
     public bool m_BlockLocationMenu;
-    [FTKSerialize]
-    public int m_Timer = -1;
-
     /// <summary>
-    /// The point of interest lasts the given number of rounds.
+    /// A new point of interest starts counting its rounds on the board; the upkeep clears it after _rounds.
     /// </summary>
     public void CreateTimer(int _rounds)
     {
         if (!m_IsDeserializing)
         {
-            m_Timer = _rounds;
+            m_RoundsOnBoard = 0;
         }
     }
 
@@ -252,7 +261,8 @@ public class MiniHexInfo : FTKNetworkObject
     [NonSerialized]
     public GameObject m_AttachedObject;
     [NonSerialized]
-    public AkEventID m_EnterSoundEvent;
+    public AkEventID m_EnterSoundEvent = new AkEventID();
+    public AkEventID m_ExitSoundEvent = new AkEventID();
 
     public void AttachGameObject(GameObject _art, bool _worldPositionStays = false, float _height = 0.0f)
     {
@@ -333,8 +343,31 @@ public class MiniHexInfo : FTKNetworkObject
         if (cow != null && cow.IsOwner)
         {
             cow.m_CharacterStats.m_Gold -= _price;
-            cow.AddItemToBackpack(_item, true);
+            if (!_fromStock && FTK_itemsDB.GetDB().GetEntry(_item).m_IsBoat)
+            {
+                LaunchBoat(cow);
+            }
+            else
+            {
+                cow.AddItemToBackpack(_item, true);
+            }
         }
+    }
+
+    /// <summary>
+    /// A boat is put on the first free water hex beside the location and the character boards it.
+    /// </summary>
+    void LaunchBoat(CharacterOverworld _cow)
+    {
+        HexLand water = m_HexLand.m_Neighbors.Find(n => n.IsWater() && n.m_POI == null && n.m_PlayersInHex.Count == 0);
+        MiniHexBoat boat = PhotonNetwork.InstantiateSceneObject("MMboat", water.transform.position, Quaternion.identity, 0, new object[]
+        {
+            false,
+            water.m_ParentIndex,
+            water.m_Index
+        }).GetComponent<MiniHexBoat>();
+        boat.m_Health = _cow.m_CharacterStats.m_BoatMaxHealth;
+        _cow.SnapTo(water, true, true);
     }
 
     [PunRPC]

@@ -9,6 +9,8 @@ public class uiLocationMenuDisplay : MonoBehaviour
     static uiLocationMenuDisplay gInstance;
     public static uiLocationMenuDisplay Instance { get { return gInstance != null ? gInstance : (gInstance = FindObjectOfType<uiLocationMenuDisplay>()); } }
 
+    public Material m_PortalPortraitMaterial;
+
     public uiLocationMenu m_Menu;
     public Text m_Title;
     public Text m_Top;
