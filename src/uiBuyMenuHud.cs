@@ -95,7 +95,7 @@ public class uiBuyMenuHud : uiPlayerItemContainerBase, IuiItemContainerList
 
     public static int GetSellPrice(FTK_itembase.ID _item)
     {
-        return FTK_itemsDB.GetDB().GetEntry(_item)._goldValue / 2;
+        return FTK_itembase.GetItemBase(_item).GetSellValue(null, null);
     }
 
     public void Refresh()
