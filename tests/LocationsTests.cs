@@ -171,16 +171,6 @@ public class LocationsTests
         return GameLogic.Instance.GetPOIList(MiniHexInfo.MiniHexType.Utility).Cast<MiniHexUtility>().First(u => u.m_ID == _id);
     }
 
-    /// <summary>
-    /// The map has no stone table or lighthouse: the kraken ward's hex holds one instead.
-    /// </summary>
-    static MiniHexUtility Retyped(FTK_utility.ID _id)
-    {
-        MiniHexUtility utility = Utility(FTK_utility.ID.KrakenWard);
-        utility.m_ID = _id;
-        return utility;
-    }
-
     [Fact]
     public void PortSellsBoatsAndRepairsAndReclaimsThem()
     {
@@ -251,7 +241,7 @@ public class LocationsTests
         Scene.World();
         CharacterStats stats = Cow.m_CharacterStats;
         int maxHealth = stats.MaxHealth;
-        MiniHexUtility table = Retyped(FTK_utility.ID.StoneTable);
+        MiniHexUtility table = Utility(FTK_utility.ID.StoneTable);
         Visit(table);
         gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnUseStoneTable");
         Assert.Equal(maxHealth - 20, stats.MaxHealth);
@@ -266,7 +256,7 @@ public class LocationsTests
     {
         Scene.World();
         CharacterOverworld cow = Cow;
-        MiniHexUtility lighthouse = Retyped(FTK_utility.ID.Lighthouse);
+        MiniHexUtility lighthouse = Utility(FTK_utility.ID.Lighthouse);
         Visit(lighthouse);
         gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnActivateLightHouse");
         System.Collections.Generic.List<HexLand> range = new System.Collections.Generic.List<HexLand>();
