@@ -303,16 +303,13 @@ public class GameLogic : FTKNetworkNonMC
     };
 
     /// <summary>
-    /// Every location takes its turn; at a new round the towns restock.
+    /// The towns take their turn (the managers run the other locations'); at a new round they restock.
     /// </summary>
     public void UpdatePOITurn(bool _isNewRound)
     {
-        foreach (List<MiniHexInfo> list in m_MiniHexList.Values)
+        foreach (MiniHexInfo town in GetPOIList(MiniHexInfo.MiniHexType.Town).ToArray())
         {
-            foreach (MiniHexInfo poi in list.ToArray())
-            {
-                poi.UpdateTurn(_isNewRound);
-            }
+            town.UpdateTurn(_isNewRound);
         }
         if (_isNewRound)
         {

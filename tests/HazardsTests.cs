@@ -89,6 +89,17 @@ public class HazardsTests
     }
 
     [Fact]
+    public void ARoundsEndCountsOneRoundOnTheVolcano()
+    {
+        Scene.World();
+        Shell shell = new Shell();
+        MiniHexVolcano volcano = (MiniHexVolcano)Assert.Single(POIs(MiniHexInfo.MiniHexType.Volcano));
+        FieldInfo count = typeof(MiniHexVolcano).GetField("m_EruptionRoundCount", BindingFlags.NonPublic | BindingFlags.Instance);
+        EndRounds(shell, 1);
+        Assert.Equal(1, (int)count.GetValue(volcano));
+    }
+
+    [Fact]
     public void AlluringPoolsAreOrderedNearestFirstFromTheStartAndLeadToEachOther()
     {
         Scene.World();
