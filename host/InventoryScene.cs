@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
+using static TitleScene;
 
 /// <summary>
 /// The inventory's part of the game's UI as the saved scene holds it: the backpack lists and their
@@ -139,12 +140,5 @@ public static class InventoryScene
         T lists = root.gameObject.AddComponent<T>();
         lists.m_ItemIconPrefab = _icon;
         return lists;
-    }
-
-    static Transform Child(string _name, Transform _parent)
-    {
-        Transform t = new GameObject(_name).transform;
-        t.SetParent(_parent, false);
-        return t;
     }
 }

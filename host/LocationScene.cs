@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using static TitleScene;
 
 /// <summary>
 /// The location menus the scene holds: the menu panel with its entry button, the market, the services and the
@@ -16,9 +17,7 @@ public static class LocationScene
         VisualParams.Instance.m_NewShopIconRound = 3;
         VisualParams.Instance.m_NewQuestIconRound = 3;
         Transform fx = FTKHex.Instance.m_FxPoiActive.transform;
-        Transform fxHolder = Child(fx.name + "Holder", fx.parent);
-        fxHolder.gameObject.SetActive(false);
-        fx.SetParent(fxHolder, false);
+        Hide(fx, fx.parent);
 
         uiLocationMenuDisplay display = uiLocationMenuDisplay.Instance;
         SetUpEntry(display.m_Menu.m_EntryPrefab, display.m_Menu.m_EntryRoot, true);
@@ -46,21 +45,12 @@ public static class LocationScene
 
     static void SetUpEntry(uiLocationMenuEntry _entry, Transform _root, bool _callsLocation)
     {
-        Transform holder = Child(_entry.name + "Holder", _root.parent);
-        holder.gameObject.SetActive(false);
-        _entry.transform.SetParent(holder, false);
+        Hide(_entry.transform, _root.parent);
         _entry.m_Button = _entry.gameObject.AddComponent<Button>();
         _entry.gameObject.AddComponent<ServiceButton>();
         if (_callsLocation)
         {
             _entry.m_Button.onClick.AddPersistentListener(_entry.OnClick);
         }
-    }
-
-    static Transform Child(string _name, Transform _parent)
-    {
-        Transform t = new GameObject(_name).transform;
-        t.SetParent(_parent, false);
-        return t;
     }
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using static TitleScene;
 
 /// <summary>
 /// The menus at a point of interest in the scene: the encounter menu with its panels, the portrait
@@ -69,19 +70,5 @@ public static class MenusScene
             Hide(panel.m_ButtonPrefab.transform, panel.transform);
         }
         _menu.m_MainPanel.SetActive(false);
-    }
-
-    static void Hide(Transform _prefab, Transform _owner)
-    {
-        Transform holder = Child(_prefab.name + "Holder", _owner);
-        holder.gameObject.SetActive(false);
-        _prefab.SetParent(holder, false);
-    }
-
-    static Transform Child(string _name, Transform _parent)
-    {
-        Transform t = new GameObject(_name).transform;
-        t.SetParent(_parent, false);
-        return t;
     }
 }

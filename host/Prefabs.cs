@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using GridEditor;
 using UnityEngine;
+using static TitleScene;
 
 /// <summary>
 /// The project's prefabs the scripts instantiate, held inactive under "Prefabs" and registered in Resources by their paths.
@@ -82,12 +83,5 @@ public static class Prefabs
         Child("WeaponHolder", Child("Hand", body.m_AnimRoot));
         Child("Portrait", body.transform);
         return body;
-    }
-
-    static Transform Child(string _name, Transform _parent)
-    {
-        Transform t = new GameObject(_name).transform;
-        t.SetParent(_parent, false);
-        return t;
     }
 }

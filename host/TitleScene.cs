@@ -266,7 +266,7 @@ public static class TitleScene
     /// <summary>
     /// A prefab the scene keeps out of sight, under an inactive holder.
     /// </summary>
-    static void Hide(Transform _prefab, Transform _owner)
+    internal static void Hide(Transform _prefab, Transform _owner)
     {
         Transform holder = Child(_prefab.name + "Holder", _owner);
         holder.gameObject.SetActive(false);
@@ -329,7 +329,7 @@ public static class TitleScene
         _button.onClick.AddListener(_action);
     }
 
-    static Transform Child(string _name, Transform _parent)
+    internal static Transform Child(string _name, Transform _parent)
     {
         Transform t = new GameObject(_name).transform;
         t.SetParent(_parent, false);
