@@ -46,16 +46,6 @@ public class ItemContainer
         Changed();
     }
 
-    public int Count
-    {
-        get { return m_CountDictionary.Count; }
-    }
-
-    public IEnumerable<FTK_itembase.ID> Items
-    {
-        get { return m_CountDictionary.Keys; }
-    }
-
     public bool ContainsKey(FTK_itembase.ID _item)
     {
         return m_CountDictionary.ContainsKey(_item);

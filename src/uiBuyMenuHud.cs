@@ -68,7 +68,7 @@ public class uiBuyMenuHud : uiPlayerItemContainerBase, IuiItemContainerList
 
     public int GetShopItemCost(FTK_itembase.ID _item)
     {
-        return GetBuyPrice(_item);
+        return FTKUtil.Price(FTK_itemsDB.GetDB().GetEntry(_item)._goldValue, m_POI.GetCostMultiplier(m_Cow));
     }
 
     public int GetItemCountInStock(FTK_itembase.ID _item, CharacterOverworld _cow)
@@ -88,11 +88,6 @@ public class uiBuyMenuHud : uiPlayerItemContainerBase, IuiItemContainerList
         m_Cow.ForceEquip(item, true);
     }
 
-    public int GetBuyPrice(FTK_itembase.ID _item)
-    {
-        return FTKUtil.Price(FTK_itemsDB.GetDB().GetEntry(_item)._goldValue, m_POI.GetCostMultiplier(m_Cow));
-    }
-
     public static int GetSellPrice(FTK_itembase.ID _item)
     {
         return FTK_itembase.GetItemBase(_item).GetSellValue(null, null);
@@ -110,12 +105,12 @@ public class uiBuyMenuHud : uiPlayerItemContainerBase, IuiItemContainerList
             icon.SetParent(null);
             Destroy(icon.gameObject);
         }
-        foreach (FTK_itembase.ID item in new List<FTK_itembase.ID>(m_POI.m_ShopItemStockCurrent.Items))
+        foreach (FTK_itembase.ID item in new List<FTK_itembase.ID>(m_POI.m_ShopItemStockCurrent.m_CountDictionary.Keys))
         {
             int count = m_POI.m_ShopItemStockCurrent.GetItemCount(item);
             if (count > 0)
             {
-                int price = GetBuyPrice(item);
+                int price = GetShopItemCost(item);
                 AddEntry(m_EntryRoot, item, count, price, () => Buy(item)).UpdateWithCost(price);
                 uiItemIcon icon = uiItemIcon.CreateInstance(m_ItemIconPrefab, item, m_POI.m_ShopItemStockCurrent, this, m_ItemTarget.childCount);
                 icon.Setup(this);
@@ -123,7 +118,7 @@ public class uiBuyMenuHud : uiPlayerItemContainerBase, IuiItemContainerList
                 icon.transform.SetParent(m_ItemTarget, false);
             }
         }
-        foreach (FTK_itembase.ID item in new List<FTK_itembase.ID>(m_Cow.m_Backpack.Items))
+        foreach (FTK_itembase.ID item in new List<FTK_itembase.ID>(m_Cow.m_Backpack.m_CountDictionary.Keys))
         {
             int count = m_Cow.m_Backpack.GetItemCount(item);
             if (count > 0)
@@ -149,7 +144,7 @@ public class uiBuyMenuHud : uiPlayerItemContainerBase, IuiItemContainerList
 
     public void Buy(FTK_itembase.ID _item)
     {
-        m_POI.RPCAllSelf("BuyDoneRPC", m_Cow.m_FTKPlayerID, _item, GetBuyPrice(_item), true);
+        m_POI.RPCAllSelf("BuyDoneRPC", m_Cow.m_FTKPlayerID, _item, GetShopItemCost(_item), true);
         Refresh();
     }
 
