@@ -63,14 +63,6 @@ public class FTKHex : MonoBehaviour
     /// </summary>
     public HexLand GetRandomAllLandHex()
     {
-        System.Collections.Generic.List<HexLand> options = new System.Collections.Generic.List<HexLand>();
-        foreach (HexLand hex in FindObjectsOfType<HexLand>())
-        {
-            if (!hex.IsWater() && hex.CanTravel() && hex.m_POI == null && hex.m_PlayersInHex.Count == 0)
-            {
-                options.Add(hex);
-            }
-        }
-        return options.Count > 0 ? options[Random.Range(0, options.Count)] : null;
+        return GetRandomHexNearPlayers(float.PositiveInfinity, 0.0f, true, false, false, true, false, GridEditor.FTK_realm.ID.None, null);
     }
 }
