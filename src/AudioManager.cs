@@ -18,14 +18,9 @@ public class AudioManager : MonoBehaviour
         }
     }
 
-    public void AudioEvent(string _event, GameObject _source)
+    public void AudioEvent(string _event, GameObject _source = null)
     {
         AkSoundEngine.PostEvent(_event, _source != null ? _source : gameObject);
-    }
-
-    public void AudioEvent(string _event)
-    {
-        AudioEvent(_event, null);
     }
 
     public void AudioEvent(AkEventID _event, GameObject _source)
