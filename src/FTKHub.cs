@@ -63,7 +63,7 @@ public class FTKHub : MonoBehaviour
 
     public GameObject GetEnemyPrefab(string _id)
     {
-        return GridEditor.FTK_enemyCombatDB.Get((GridEditor.FTK_enemyCombat.ID)System.Enum.Parse(typeof(GridEditor.FTK_enemyCombat.ID), _id)).m_EnemyAsset.gameObject;
+        return GridEditor.FTK_enemyCombatDB.Get(GridEditor.FTK_enemyCombat.GetEnum(_id)).m_EnemyAsset.gameObject;
     }
 
     public static void SetEncounterLayer(GameObject _go)
