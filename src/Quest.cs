@@ -61,9 +61,7 @@ public class Quest
         }
     }
 
-    public HexLandID m_Origin;
     public HexLandID m_Destination;
-    public Reward m_Reward;
     public GameStage m_Stage;
 
     /// <summary>
@@ -72,9 +70,7 @@ public class Quest
     /// </summary>
     public Quest(HexLand _hexLand, GameStage _stage, List<int> _currentQuests, Reward _reward)
     {
-        m_Origin = _hexLand.GetHexLandID();
         m_Stage = _stage;
-        m_Reward = _reward;
         List<HexLand> used = new List<HexLand>();
         foreach (int id in _currentQuests)
         {
