@@ -112,7 +112,3 @@ namespace UnityEngine.Serialization
         }
     }
 }
-
-namespace UnityEngine.SceneManagement
-{
-}
