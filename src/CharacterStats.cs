@@ -71,9 +71,17 @@ public class CharacterStats : FTKNetworkNonMC
         return m_Immunities.Contains(_category);
     }
 
+    /// <summary>
+    /// A turn that begins with a queued inn rest takes it: health back to full.
+    /// </summary>
     public void SetIsMyTurn(bool _myTurn)
     {
         m_IsMyTurn = _myTurn;
+        if (_myTurn && m_InnQue > 0)
+        {
+            m_InnQue = 0;
+            GainSpecificHealth(MaxHealth, true, false);
+        }
     }
 
     public void ChangeGold(int _gold)

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using GridEditor;
 using UnityEngine;
 using UnityEngine.EventSystems;
@@ -86,6 +85,7 @@ public class uiBuyMenuHud : uiPlayerItemContainerBase, IuiItemContainerList
         FTK_itembase.ID item = m_CurrentItem;
         Buy(item);
         m_Cow.ForceEquip(item, true);
+        Refresh();
     }
 
     public static int GetSellPrice(FTK_itembase.ID _item)
@@ -100,11 +100,6 @@ public class uiBuyMenuHud : uiPlayerItemContainerBase, IuiItemContainerList
             Destroy(entry.gameObject);
         }
         m_Entries.Clear();
-        foreach (Transform icon in new List<Transform>(m_ItemTarget.Cast<Transform>()))
-        {
-            icon.SetParent(null);
-            Destroy(icon.gameObject);
-        }
         foreach (FTK_itembase.ID item in new List<FTK_itembase.ID>(m_POI.m_ShopItemStockCurrent.m_CountDictionary.Keys))
         {
             int count = m_POI.m_ShopItemStockCurrent.GetItemCount(item);
@@ -112,10 +107,6 @@ public class uiBuyMenuHud : uiPlayerItemContainerBase, IuiItemContainerList
             {
                 int price = GetShopItemCost(item);
                 AddEntry(m_EntryRoot, item, count, price, () => Buy(item)).UpdateWithCost(price);
-                uiItemIcon icon = uiItemIcon.CreateInstance(m_ItemIconPrefab, item, m_POI.m_ShopItemStockCurrent, this, m_ItemTarget.childCount);
-                icon.Setup(this);
-                SetItemAppearance(icon);
-                icon.transform.SetParent(m_ItemTarget, false);
             }
         }
         foreach (FTK_itembase.ID item in new List<FTK_itembase.ID>(m_Cow.m_Backpack.m_CountDictionary.Keys))
@@ -126,7 +117,7 @@ public class uiBuyMenuHud : uiPlayerItemContainerBase, IuiItemContainerList
                 AddEntry(m_SellRoot, item, count, GetSellPrice(item), () => Sell(item));
             }
         }
-        Changed();
+        GenerateListChild(m_POI.m_ShopItemStockCurrent, m_Cow);
     }
 
     uiLocationMenuEntry AddEntry(Transform _root, FTK_itembase.ID _item, int _count, int _price, UnityEngine.Events.UnityAction _action)

@@ -168,6 +168,7 @@ public class InventoryTests
         shell.Execute("click " + Menu + "BuyEquip");
         Assert.Equal(1, Count(Cur, PlayerInventory.ContainerID.Body, FTK_itembase.ID.armorLeather));
         Assert.Equal(0, Count(Cur, PlayerInventory.ContainerID.Backpack, FTK_itembase.ID.armorLeather));
+        Assert.Equal(new[] { "herbRed", "questRelic" }, Shell.Find("FTKUI/uiBuyMenuHud/m_SellRoot").transform.Cast<Transform>().Select(t => t.name));
     }
 
     [Fact]

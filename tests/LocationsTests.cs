@@ -87,6 +87,22 @@ public class LocationsTests
     }
 
     [Fact]
+    public void TheMarketShowsItsPipeUpgradeAsTheCharactersNextPipe()
+    {
+        Scene.World();
+        Visit(Place<MiniHexTown>(MiniHexInfo.MiniHexType.Town));
+        gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnVisitShop");
+        foreach ((FTK_pipe.ID pipe, FTK_itembase.ID shown) in new[] { (FTK_pipe.ID.None, FTK_itembase.ID.pipe1), (FTK_pipe.ID.pipe1, FTK_itembase.ID.pipe2), (FTK_pipe.ID.pipe3, FTK_itembase.ID.pipe3) })
+        {
+            Cow.m_CharacterStats.m_Pipe = pipe;
+            uiBuyMenuHud.Instance.Refresh();
+            EngineLoop.RunFrame();
+            Assert.Equal(shown, Shell.Find("FTKUI/uiBuyMenuHud/m_ItemTarget/m_ItemIcon(Clone)#0").GetComponent<uiItemIcon>().m_ItemName);
+        }
+        Assert.Equal(FTK_pipe.ID.None, FTK_pipeDB.GetDB().GetNextPipe(Cow));
+    }
+
+    [Fact]
     public void ALockedTownShowsItsMessageAndNoMenu()
     {
         Scene.World();
@@ -282,11 +298,12 @@ public class LocationsTests
     }
 
     [Fact]
-    public void RestingOrMeditatingAtASafeCampEndsTheTurn()
+    public void RestingOrMeditatingAtASafeCampEndsTheTurnAndTheRestHealsWhenTheNextTurnBegins()
     {
         Scene.World();
         MiniHexSafeCamp camp = Place<MiniHexSafeCamp>(MiniHexInfo.MiniHexType.SafeCamp);
         CharacterOverworld first = Cow;
+        first.m_CharacterStats.m_HealthCurrent = 2;
         Visit(camp);
         Assert.Equal(new[] { "OnRest", "OnMeditate" }, MenuEntries());
         gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnRest");
@@ -300,5 +317,14 @@ public class LocationsTests
         Assert.Equal(second.m_CharacterStats.MaxFocus, second.m_CharacterStats.m_FocusPoints);
         Assert.NotSame(second, Cow);
         Assert.False(second.m_CharacterStats.m_IsMyTurn);
+
+        Assert.Equal(2, first.m_CharacterStats.m_HealthCurrent);
+        for (int i = 0; i < 3 && !first.m_CharacterStats.m_IsMyTurn; ++i)
+        {
+            gShell.Execute("GameFlowMC EndTurn");
+            gShell.Execute("wait 1");
+        }
+        Assert.Equal(first.m_CharacterStats.MaxHealth, first.m_CharacterStats.m_HealthCurrent);
+        Assert.Equal(0, first.m_CharacterStats.m_InnQue);
     }
 }

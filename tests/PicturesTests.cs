@@ -61,6 +61,18 @@ public class PicturesTests
         Assert.Null(Target(cam));
     }
 
+    [Fact]
+    public void EveryItemRowShowsItsModelBeforeTheCamera()
+    {
+        OffscreenCamera cam = OffscreenCamManager.Instance.GetOSC("Item", 64, 64);
+        foreach (string id in FTK_itemsDB.GetDB().m_Array.Concat<FTK_itembase>(FTK_weaponStats2DB.GetDB().m_Array).Select(i => i.m_ID))
+        {
+            new Shell().Execute(c_Cam + " SetTargetObject " + id);
+            Assert.Equal(id + "(Clone)", Target(cam).name);
+            cam.StopStream();
+        }
+    }
+
     static int PngPixels(byte[] _png)
     {
         int Int(int _at) => (_png[_at] << 24) | (_png[_at + 1] << 16) | (_png[_at + 2] << 8) | _png[_at + 3];

@@ -22,6 +22,9 @@ namespace GridEditor
             bladeSword = 7,
             bladeAxe = 8,
             questRelic = 9,
+            pipe1 = 10,
+            pipe2 = 11,
+            pipe3 = 12,
             boatSmall = 20,
             boatLarge = 21,
         }

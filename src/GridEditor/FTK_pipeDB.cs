@@ -17,9 +17,13 @@ namespace GridEditor
             return GetDB().GetEntryByInt((int)_id);
         }
 
+        /// <summary>
+        /// The pipe after the character's in the table (the first while it has none); None past the last.
+        /// </summary>
         public FTK_pipe.ID GetNextPipe(CharacterOverworld _cow)
         {
-            throw new System.NotImplementedException();
+            int next = System.Array.FindIndex(m_Array, _p => GetIntFromID(_p.m_ID) == (int)_cow.m_CharacterStats.m_Pipe) + 1;
+            return next < m_Array.Length ? (FTK_pipe.ID)GetIntFromID(m_Array[next].m_ID) : FTK_pipe.ID.None;
         }
     }
 }
