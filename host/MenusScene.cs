@@ -28,6 +28,23 @@ public static class MenusScene
         {
             row.m_ArtAsset = art.gameObject;
         }
+        GameObject deadAdventurer = PlaceArt("DeadAdventurer", art.parent);
+        foreach (GridEditor.FTK_deadAdventurer row in GridEditor.FTK_deadAdventurerDB.GetDB().m_Array)
+        {
+            row.m_ArtAsset = deadAdventurer;
+        }
+        GameObject dungeon = PlaceArt("Dungeon", art.parent);
+        foreach (GridEditor.FTK_dungeonEncounter row in GridEditor.FTK_dungeonEncounterDB.GetDB().m_Array)
+        {
+            row.m_ArtAsset = dungeon;
+        }
+        GameObject town = PlaceArt("Town", art.parent);
+        foreach (GridEditor.FTK_townStats row in GridEditor.FTK_townStatsDB.GetDB().m_Array)
+        {
+            row.m_RenderAsset = town;
+        }
+        Resources.Register("Locations/AlluringPoolArt", PlaceArt("AlluringPool", art.parent));
+        Resources.Register("Locations/SafeCampArt", PlaceArt("SafeCamp", art.parent));
 
         Child("EncounterCam", FTKHub.Instance.m_PlayerPrefab.GetComponent<CharacterOverworld>().m_Avatar.transform);
 
@@ -44,6 +61,17 @@ public static class MenusScene
             }
             hud.m_MessagePanel.gameObject.SetActive(false);
         });
+    }
+
+    /// <summary>
+    /// A place's blank art with the node the encounter camera looks from.
+    /// </summary>
+    static GameObject PlaceArt(string _name, Transform _holder)
+    {
+        Transform art = Child(_name + "Art", _holder);
+        art.gameObject.AddComponent<MeshRenderer>().material = new Material { name = _name };
+        Child("EncounterCam", art);
+        return art.gameObject;
     }
 
     static void SetUpEncounterMenu(uiEncounterMenu _menu)

@@ -111,7 +111,8 @@ public class GameStart : MonoBehaviour
 
     /// <summary>
     /// A point of interest of a kind in the build, made as the network makes it: its view holds the
-    /// hex, the kind and the place's own slots.
+    /// hex, the kind and the place's own slots. A kind with no table naming its art takes the art held
+    /// under Locations/&lt;kind&gt;Art, as its prefab would hold it.
     /// </summary>
     MiniHexInfo Place(BoardMap.Place _place)
     {
@@ -129,6 +130,11 @@ public class GameStart : MonoBehaviour
         poi.m_MiniHexType = _place.m_Type;
         poi.m_FollowHelper = go.AddComponent<FollowHelper>();
         poi.OnPhotonInstantiate(new PhotonMessageInfo(PhotonNetwork.player));
+        GameObject art = Resources.Load<GameObject>("Locations/" + _place.m_Type + "Art");
+        if (art != null)
+        {
+            poi.AttachGameObject(Instantiate(art));
+        }
         return poi;
     }
 

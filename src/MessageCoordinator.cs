@@ -37,6 +37,13 @@ public class MessageCoordinator : MonoBehaviour
             case MessageType.GeneralPortraitMsg:
                 MessagePresenter.Instance.ShowPortraitMessage(FTK_talkingHeadDB.Get((FTK_talkingHead.ID)_args[0]), ((OnlineText)_args[1]).GetText(), () => _cfsm.Continue());
                 break;
+            case MessageType.CultDeviceReveal:
+                ((MiniEncounter)((HexLandID)_args[1]).GetHexLand().GetPOI()).SetAsKnown();
+                MessagePresenter.Instance.ShowPortraitMessage(FTK_talkingHeadDB.Get(GameDefinition.Instance.m_GeneralMessageTalker), FTKHub.Localized<Google2u.TextMisc>((string)_args[2]), () => _cfsm.Continue());
+                break;
+            case MessageType.ChaosStatue:
+                MessagePresenter.Instance.ShowPortraitMessage(FTK_talkingHeadDB.Get(GameDefinition.Instance.m_GeneralMessageTalker), FTKHub.Localized<Google2u.TextMisc>("STR_chaosStatue"), () => _cfsm.Continue());
+                break;
             case MessageType.GlobalMessageCOW:
                 FTKUI.Instance.DisplayMessageAlert(new[] { ((OnlineText)_args[0]).GetText() });
                 _cfsm.Continue();

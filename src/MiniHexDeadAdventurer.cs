@@ -13,6 +13,7 @@ public class MiniHexDeadAdventurer : MiniHexInfo
         base.Awake2();
         FTK_deadAdventurer.SpawnOption spawn = m_HexLand.IsWater() ? FTK_deadAdventurer.SpawnOption.Ocean : FTK_deadAdventurer.SpawnOption.Natural;
         m_ID = GameLogic.Instance.m_MiscManager.GetDeadAdventurer(spawn, GameFlow.Instance.m_Random);
+        AttachGameObject(Instantiate(GetDBEntry().m_ArtAsset));
     }
 
     public FTK_deadAdventurer GetDBEntry()

@@ -39,6 +39,7 @@ public class MiniHexDungeon : MiniHexInfo
         base.Awake2();
         m_ID = (FTK_dungeonEncounter.ID)m_PhotonView.instantiationData[(int)InstantiationDataDungeon.DungeonID];
         m_Type = (Type)m_PhotonView.instantiationData[(int)InstantiationDataDungeon.Type];
+        AttachGameObject(Instantiate(GetDBEntry().m_ArtAsset));
     }
 
     public FTK_dungeonEncounter GetDBEntry()
