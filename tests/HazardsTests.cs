@@ -163,6 +163,10 @@ public class HazardsTests
         shell.Execute("GameLogic/m_MiniEncounterManager UpdateTurn true");
         Assert.True(GameFlowMC.Instance.IsRoundWaiting);
         shell.Execute("wait 1");
+        Assert.Equal("A statue of chaos rises from the land.", MessagePresenter.Instance.m_PortraitMessageHud.m_Message.text);
+        Assert.True(GameFlowMC.Instance.IsRoundWaiting);
+        shell.Execute("click MessagePresenter/m_PortraitMessageHud");
+        shell.Execute("wait 0.2");
         Assert.False(GameFlowMC.Instance.IsRoundWaiting);
         MiniEncounter statue = POIs(MiniHexInfo.MiniHexType.MiniEncounter).Cast<MiniEncounter>().Single(m => m.m_Type == FTK_miniEncounter.ID.VexorStatue);
         Assert.False(statue.m_Hidden);
@@ -171,6 +175,32 @@ public class HazardsTests
         shell.Execute("GameLogic/m_MiniEncounterManager UpdateTurn true");
         shell.Execute("wait 1");
         Assert.Single(POIs(MiniHexInfo.MiniHexType.MiniEncounter).Cast<MiniEncounter>(), m => m.m_Type == FTK_miniEncounter.ID.VexorStatue);
+    }
+
+    [Fact]
+    public void ARoundWithNoLivesLeftAndSomeoneDeadRevealsTheHiddenCultDeviceWithItsMessage()
+    {
+        Scene.World();
+        Shell shell = new Shell();
+        MiniEncounter device = (MiniEncounter)FTKHub.Instance.GetHexLand(new HexLandID(1, 3)).GetPOI();
+        uiPortraitMessageHud hud = MessagePresenter.Instance.m_PortraitMessageHud;
+        foreach (string line in new[] { "GameFlow SetLifePool 1", "Player3 m_WaitForRespawn true", "GameLogic/m_MiniEncounterManager UpdateTurn true", "wait 1",
+            "Player3 m_WaitForRespawn false", "GameFlow SetLifePool 0", "GameLogic/m_MiniEncounterManager UpdateTurn true", "wait 1" })
+        {
+            shell.Execute(line);
+        }
+        Assert.True(device.m_Hidden);
+        Assert.False(hud.IsMessagePanelOpen());
+
+        shell.Execute("Player3 m_WaitForRespawn true");
+        shell.Execute("GameLogic/m_MiniEncounterManager UpdateTurn true");
+        shell.Execute("wait 1");
+        Assert.False(device.m_Hidden);
+        Assert.Equal("With no lives left to spare, a hidden cult device shows itself.", hud.m_Message.text);
+        Assert.True(GameFlowMC.Instance.IsRoundWaiting);
+        shell.Execute("click MessagePresenter/m_PortraitMessageHud");
+        shell.Execute("wait 0.2");
+        Assert.False(GameFlowMC.Instance.IsRoundWaiting);
     }
 
     [Fact]
