@@ -61,12 +61,11 @@ public class MenusTests
     public void EncounterMenuShowsThePictureOfEveryKindOfPlaceAndLeaveClosesItAtTheDeadAdventurersPanel()
     {
         Scene.World();
-        OffscreenCamera cam = null;
         foreach (string place in new[] { "1 1 DeadAdventurer", "1 6 Dungeon", "1 4 Town", "0 7 AlluringPool", "0 2 SafeCamp" })
         {
             string[] at = place.Split(' ');
             Run("uiEncounterMenu m_ContinueFSM FTKHub/m_Movement/m_MovementFSM", Cow.name + " SnapToRPC " + at[0] + " " + at[1] + " false true", "uiEncounterMenu EnableMenu");
-            cam = OffscreenCamManager.Instance.GetOSC("Encounter", 600, 400);
+            OffscreenCamera cam = OffscreenCamManager.Instance.GetOSC("Encounter", 600, 400);
             Assert.Equal(at[2], cam.m_TargetObject.GetComponent<MeshRenderer>().material.name);
             Assert.Same(cam.m_RenderTexture, Menu.m_PoiImage.texture);
             if (at[2] == "DeadAdventurer")
