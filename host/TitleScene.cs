@@ -246,6 +246,8 @@ public static class TitleScene
     {
         uiCharacterCreateRoot root = _start.m_CreateCharacterRoot;
         root.m_UIRoot.gameObject.SetActive(false);
+        root.m_CoopButtons.gameObject.SetActive(false);
+        root.m_Selectables.AddRange(new[] { root.m_StartButton, root.m_BackButton, root.m_RandomizeButton });
         root.m_CreateUITargets = Enumerable.Range(0, GameFlowMC.gMaxPlayers).Select(i => Child("Slot" + i, root.m_UIRoot)).ToArray();
         uiQuickPlayerCreate create = root.m_CreateUIPrefab;
         Hide(create.transform, root.transform);

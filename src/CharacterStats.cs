@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using FullInspector;
 using GridEditor;
 using UnityEngine;
 
@@ -58,6 +59,23 @@ public class CharacterStats : FTKNetworkNonMC
         m_Gold = start.m_Gold;
         m_PlayerLevel = start.m_Level;
         m_PlayerXP = 0;
+    }
+
+    /// <summary>
+    /// A resumed character takes its saved class and stats.
+    /// </summary>
+    [PunRPC]
+    public void StateDataDeserialize(string _state)
+    {
+        PlayerSerialize saved = SerializationHelpers.DeserializeFromContent<PlayerSerialize, FullSerializerSerializer>(_state);
+        m_PlayerClass = saved.m_PlayerClass;
+        m_PlayerLevel = saved.m_PlayerLevel;
+        m_PlayerXP = saved.m_PlayerXP;
+        m_Gold = saved.m_Gold;
+        MaxHealth = saved.m_MaxHealth;
+        m_HealthCurrent = saved.m_HealthCurrent;
+        MaxFocus = saved.m_MaxFocus;
+        m_FocusPoints = saved.m_FocusPoints;
     }
 
     [PunRPC]

@@ -87,6 +87,7 @@ public class FTKInput : MonoBehaviour
 
     public void EnableMapping(Player _player, string _map, bool _enable)
     {
+        _player.controllers.maps.SetMapsEnabled(_enable, _map);
     }
 
     public static FTKSelectable GetSelectable()

@@ -39,6 +39,8 @@ public class GameDefinition : ScriptableObject
     public string m_GUID;
     public string m_DisplayName;
     public string m_DisplayInfoText;
+    public string m_LastChaosWarning;
+    public string m_QuestHasFailedMsg;
     public int m_SelectionPriority;
     public string m_SaveFilename;
     public ModeType m_ModeType;
@@ -134,12 +136,12 @@ public class GameDefinition : ScriptableObject
 
     public string GetLastChaosWarning()
     {
-        throw new System.NotImplementedException();
+        return FTKHub.Localized<TextLore>(m_LastChaosWarning);
     }
 
     public string GetQuestHasFailedMsg()
     {
-        throw new System.NotImplementedException();
+        return FTKHub.Localized<TextLore>(m_QuestHasFailedMsg);
     }
 
     public GameStage GetGameStage()

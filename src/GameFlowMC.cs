@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
@@ -87,7 +88,8 @@ public class GameFlowMC : FTKNetworkMC
 
     /// <summary>
     /// The current character's turn ends and the next in turn order begins; when the turn comes
-    /// back round to the first player, the round ends first.
+    /// back round to the first player, the round ends first and the next turn waits for the
+    /// managers that hold the round.
     /// </summary>
     [PunRPC]
     public void EndTurn()
@@ -99,7 +101,16 @@ public class GameFlowMC : FTKNetworkMC
             GameFlow.Instance.RPCAllSelf("EndRound", null);
             GameLogic.Instance.UpdateManagers(true);
         }
-        RPCAllSelf("SetPlayerCurrentTurn", m_PlayerInfos[next].m_FTKPlayerID);
+        StartCoroutine(BeginTurnOnceRoundGoesOn(next));
+    }
+
+    IEnumerator BeginTurnOnceRoundGoesOn(int _next)
+    {
+        while (IsRoundWaiting)
+        {
+            yield return null;
+        }
+        RPCAllSelf("SetPlayerCurrentTurn", m_PlayerInfos[_next].m_FTKPlayerID);
         m_PlayerCurrentTurn.GetCow().RPCAllSelf("BeginTurn", false);
     }
 }

@@ -31,6 +31,7 @@ public class GameSerialize
     public GameInfo m_GameInfo = new GameInfo();
     public GameStates m_GameStates = new GameStates();
     public PlayerSerialize[] m_PlayerSerialize = new PlayerSerialize[0];
+    public BoardMap m_Map;
 
     public static byte[] Compress(string _content)
     {
@@ -86,6 +87,10 @@ public class GameSerialize
         return gs;
     }
 
+    /// <summary>
+    /// The run is read and its board built, from the map the save holds or, where it holds none,
+    /// from its adventure's map data; a file that is not a save only logs the error.
+    /// </summary>
     public static void Load(string _file, uiStartGame.OnLoadGameFinishedDelegate _callOnFinished)
     {
         GameSerialize gs;
@@ -98,11 +103,21 @@ public class GameSerialize
             Debug.LogError("Load game failed: " + _file + " (" + e.Message + ")");
             return;
         }
+        GameStart.Instance.CreateGameBoard(gs.m_Map);
         _callOnFinished(gs);
     }
 
+    /// <summary>
+    /// Once the saved characters are made, the run goes on at the round of the day that has the
+    /// saved time of day, with the first character's turn.
+    /// </summary>
     public void DeserializeFinal(Action _callOnFinished)
     {
+        GameFlow.Instance.m_RoundCount = Math.Max(0, Array.IndexOf(FTKHub.Instance.m_TimeOfDayProperties.m_TimeOfDayForRound, m_GameInfo.m_TOD));
+        GameFlow.Instance.SyncMember("m_RoundCount");
+        GameFlow.Instance.m_StartTurnIndex = 0;
+        GameFlow.Instance.SyncMember("m_StartTurnIndex");
+        GameFlowMC.Instance.RPCAllSelf("SetPlayerCurrentTurn", GameFlowMC.Instance.m_PlayerInfos[0].m_FTKPlayerID);
         _callOnFinished();
     }
 }

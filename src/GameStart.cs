@@ -38,12 +38,13 @@ public class GameStart : MonoBehaviour
     }
 
     /// <summary>
-    /// Builds the chosen adventure's board from its map data file: the hexes with their neighbours,
-    /// the border around them and the points of interest, then marks the map ready.
+    /// Builds the board from the map data given, else from the chosen adventure's map data file:
+    /// the hexes with their neighbours, the border around them and the points of interest, then
+    /// marks the map ready.
     /// </summary>
-    public void CreateGameBoard()
+    public void CreateGameBoard(BoardMap _map = null)
     {
-        BoardMap map = Resources.Load<BoardMap>("Maps/" + GameDefinition.Instance.m_Map);
+        BoardMap map = _map ?? Resources.Load<BoardMap>("Maps/" + GameDefinition.Instance.m_Map);
         CreateGameBoardNoMap();
 
         Dictionary<(int, int), HexLand> cells = new Dictionary<(int, int), HexLand>();

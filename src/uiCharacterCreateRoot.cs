@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using FullInspector;
 using UnityEngine;
 
 /// <summary>
@@ -15,6 +17,7 @@ public class uiCharacterCreateRoot : MonoBehaviour
     public Transform m_CoopButtons;
     public Transform m_OneCharacterWarning;
     public GameObject m_PressSpacePrompt;
+    public List<FTKSelectable> m_Selectables = new List<FTKSelectable>();
 
     public void Show()
     {
@@ -29,6 +32,10 @@ public class uiCharacterCreateRoot : MonoBehaviour
         uiQuickPlayerCreate ui = Instantiate(m_CreateUIPrefab, m_CreateUITargets[_slot], false);
         ui.m_TurnIndex = _slot;
         ui.m_SerializedData = _serializedData;
+        if (!string.IsNullOrEmpty(_serializedData))
+        {
+            ui.m_PlayerClass = SerializationHelpers.DeserializeFromContent<PlayerSerialize, FullSerializerSerializer>(_serializedData).m_PlayerClass;
+        }
         ui.m_PlayerNameInput.text = _name;
         ui.UpdateDisplay();
         uiStartGame.Instance.RegisterUI(ui);
@@ -37,9 +44,14 @@ public class uiCharacterCreateRoot : MonoBehaviour
 
     public void RemoveFromSelectable(FTKSelectable _selectable)
     {
+        m_Selectables.Remove(_selectable);
     }
 
+    /// <summary>
+    /// The co-op prompt to claim a slot shows while a slot is still free.
+    /// </summary>
     public void ShowSelectSlot()
     {
+        m_CoopButtons.gameObject.SetActive(uiStartGame.Instance.GetNextUnclaimSlot() < uiStartGame.Instance.m_ActualMaxCharCount);
     }
 }

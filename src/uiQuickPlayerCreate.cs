@@ -93,14 +93,16 @@ public class uiQuickPlayerCreate : MonoBehaviour
     }
 
     /// <summary>
-    /// Makes the slot's character on the start town's hex; when it is made, the next slot's follows.
+    /// Makes the slot's character on the start town's hex, a resumed one from its saved data; when
+    /// it is made, the next slot's follows.
     /// </summary>
     public void CreatePlayer(int _turnIndex)
     {
+        bool resumed = !string.IsNullOrEmpty(m_SerializedData);
         HexLand start = FTKHub.Instance.m_StartPOI.m_HexLand;
         GameObject go = PhotonNetwork.Instantiate(FTKHub.Instance.m_PlayerPrefab.name, Vector3.zero, Quaternion.identity, 0, new object[]
         {
-            false,
+            resumed,
             _turnIndex,
             m_PhotonID,
             m_PlayerNameInput.text,
@@ -110,12 +112,16 @@ public class uiQuickPlayerCreate : MonoBehaviour
             m_MainColorArray[m_MainColor],
             m_SkinColorArray[m_SkinColor],
             m_HairColorArray[m_HairColor],
-            true,
+            !resumed,
             m_SkinType,
             FTK_customizeHelmet.ID.None,
             FTK_customizeBackpack.ID.None,
             FTK_customizeArmor.ID.None
         });
+        if (resumed)
+        {
+            go.GetComponent<CharacterStats>().RPCAllSelf("StateDataDeserialize", m_SerializedData);
+        }
         go.GetComponent<CharacterStats>().RPCAllSelf("StateDataDeserializeDone", null);
         go.GetComponent<CharacterOverworld>().RPCAllSelf("StateDataDeserializeDone", null);
         uiStartGame.Instance.RPCAllSelf("CreatePlayerFinishedRPC", null);

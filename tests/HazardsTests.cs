@@ -16,6 +16,10 @@ public class HazardsTests
     {
         for (int i = 0; i < _rounds * FTKHub.Instance.m_CharacterOverworlds.Count; ++i)
         {
+            while (GameFlowMC.Instance.IsRoundWaiting)
+            {
+                _shell.Execute("wait 0.1");
+            }
             _shell.Execute("GameFlowMC EndTurn");
         }
         _shell.Execute("wait 0.1");

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using FullInspector;
+using GridEditor;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -88,6 +89,44 @@ public class SavedRunsTests
         Assert.Equal(TimeOfDayProperties.TimeOfDay.Night, FTKHub.Instance.m_TimeOfDayProperties.m_CurrentTOD);
         Assert.Equal(new[] { "Ada", "Bo" }, Start.m_CreateUIs.Select(ui => ui.m_PlayerNameInput.text));
         Assert.Equal("Bo", SerializationHelpers.DeserializeFromContent<PlayerSerialize, FullSerializerSerializer>(Start.m_CreateUIs[1].m_SerializedData).m_CharacterName);
+        PhotonNetwork.Disconnect();
+    }
+
+    [Fact]
+    public void ResumingARunEntersTheWorldOnItsBoardWithItsCharactersAtItsTimeOfDay()
+    {
+        string data = Scene.Title();
+        GameSerialize gs = Run("Kingdom", GameDifficulty.DifficultyType.Hard, TimeOfDayProperties.TimeOfDay.Night, DateTime.UtcNow, "Ada", "Bo");
+        gs.m_PlayerSerialize[1].m_PlayerClass = FTK_playerGameStart.ID.scholar;
+        gs.m_PlayerSerialize[1].m_Gold = 77;
+        gs.m_PlayerSerialize[1].m_MaxHealth = 12;
+        gs.m_PlayerSerialize[1].m_HealthCurrent = 5;
+        gs.m_Map = Resources.Load<BoardMap>("Maps/Fahrul");
+        BoardMap.Land sea = gs.m_Map.m_Lands.Last();
+        sea.m_Hexes = sea.m_Hexes.Take(3).ToArray();
+        Save(data, "kingdom_2024_1_1_0.run", gs);
+        Start.m_UseOnlineSinglePlayer = false;
+        Shell shell = new Shell();
+        foreach (string line in new[] { "uiStartGame ShowResumeBrowser", "click uiStartGame/m_ResumeBrowser/m_RunRoot/m_RunPrefab(Clone)", "wait 0.1",
+            "uiStartGame _OnJoinedRoom", "uiStartGame ShowCreateCharacterMC", "wait 1.5" })
+        {
+            shell.Execute(line);
+        }
+        Assert.True(GameFlowMC.Instance.m_IsMapReady);
+        Assert.Equal(3, GameStart.Instance.m_Board.Find("Land3").childCount);
+        Assert.Equal("Scholar", Start.m_CreateUIs[1].m_ClassName.text);
+
+        foreach (string line in new[] { "Slot0/m_CreateUIPrefab(Clone) SetReady true", "Slot1/m_CreateUIPrefab(Clone) SetReady true", "click m_EnterFahrulButton", "wait 1" })
+        {
+            shell.Execute(line);
+        }
+        CharacterOverworld[] cows = FTKHub.Instance.m_CharacterOverworlds.ToArray();
+        Assert.Equal(new[] { "Ada", "Bo" }, cows.Select(c => c.m_CharacterStats.m_CharacterName));
+        CharacterStats bo = cows[1].m_CharacterStats;
+        Assert.Equal((FTK_playerGameStart.ID.scholar, 77, 12, 5), (bo.m_PlayerClass, bo.m_Gold, bo.MaxHealth, bo.m_HealthCurrent));
+        Assert.Same(cows[0], GameLogic.Instance.GetCurrentCOW());
+        Assert.True(cows[0].m_CharacterStats.m_IsMyTurn);
+        Assert.Equal(TimeOfDayProperties.TimeOfDay.Night, FTKHub.Instance.m_TimeOfDayProperties.m_CurrentTOD);
         PhotonNetwork.Disconnect();
     }
 

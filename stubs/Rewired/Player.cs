@@ -1,5 +1,7 @@
-// Stands in for Rewired's Player: there is no input device here, so no button is ever down.
+// Stands in for Rewired's Player: there is no input device here, so no button is ever down; turning a
+// category of input maps on or off is logged.
 using System.Collections.Generic;
+using UnityEngine;
 
 namespace Rewired
 {
@@ -7,7 +9,16 @@ namespace Rewired
     {
         public class ControllerHelper
         {
+            public class MapHelper
+            {
+                public void SetMapsEnabled(bool _state, string _categoryName)
+                {
+                    Debug.Log("Rewired: maps " + _categoryName + (_state ? " enabled" : " disabled"));
+                }
+            }
+
             readonly List<Joystick> m_Joysticks = new List<Joystick>();
+            public readonly MapHelper maps = new MapHelper();
 
             public IList<Joystick> Joysticks
             {
