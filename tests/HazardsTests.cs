@@ -26,6 +26,29 @@ public class HazardsTests
     }
 
     [Fact]
+    public void TheNextRoundsFirstTurnBeginsOnlyOnceTheRoundNoLongerWaits()
+    {
+        Scene.World();
+        Shell shell = new Shell();
+        List<CharacterOverworld> cows = FTKHub.Instance.m_CharacterOverworlds;
+        CharacterOverworld first = GameLogic.Instance.GetCurrentCOW();
+        for (int i = 1; i < cows.Count; ++i)
+        {
+            shell.Execute("GameFlowMC EndTurn");
+        }
+        GameLogic.Instance.SetWaitRound();
+        shell.Execute("GameFlowMC EndTurn");
+        shell.Execute("wait 2.5");
+        Assert.Equal(1, GameFlow.Instance.m_RoundCount);
+        Assert.All(cows, cow => Assert.False(cow.m_CharacterStats.m_IsMyTurn));
+
+        GameLogic.Instance.ResumeWaitRound();
+        shell.Execute("wait 0.1");
+        Assert.Same(first, GameLogic.Instance.GetCurrentCOW());
+        Assert.True(first.m_CharacterStats.m_IsMyTurn);
+    }
+
+    [Fact]
     public void PoisonHexPoisonsWhoEntersUnlessImmuneAndAgesAwayOverRounds()
     {
         Scene.World();

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using GridEditor;
 using UnityEngine;
@@ -32,6 +33,41 @@ public class NewGameTests
         shell.Execute("Slot2/m_CreateUIPrefab(Clone) SetReady true");
         Assert.True(start.m_EnterFahrulButton.gameObject.activeSelf);
         Assert.False(start.m_RandomizePartyButton.GetComponent<UnityEngine.UI.Button>().interactable);
+    }
+
+    [Fact]
+    public void CoopCreationPromptsForSlotsOnTheSlotInputMapUntilEverySlotIsClaimed()
+    {
+        Scene.Title();
+        Shell shell = new Shell();
+        List<string> log = new List<string>();
+        Application.LogCallback onLog = (_text, _stack, _type) => log.Add(_text);
+        Application.logMessageReceived += onLog;
+        try
+        {
+            foreach (string line in new[] { "uiStartGame OnPrepareToDie", "wait 0.1", "uiStartGame ShowStartPage", "uiStartGame ShowGameConfig",
+                "uiStartGame/m_GameConfig/m_GameType SetValueWithoutNotify 1", "uiStartGame/m_GameConfig OnChangeValueGameType 1", "click uiStartGame/m_GameConfig/m_CreateGame",
+                "wait 0.1", "uiStartGame _OnJoinedLobby", "wait 0.1", "uiStartGame _OnJoinedRoom", "uiStartGame ShowCreateCharacterMC", "wait 1.5" })
+            {
+                shell.Execute(line);
+            }
+        }
+        finally
+        {
+            Application.logMessageReceived -= onLog;
+        }
+        uiCharacterCreateRoot root = uiStartGame.Instance.m_CreateCharacterRoot;
+        Assert.Equal(new[] { "Rewired: maps Default disabled", "Rewired: maps SelectSlot enabled" }, log.Where(l => l.StartsWith("Rewired")));
+        Assert.Equal(new[] { root.m_BackButton, root.m_RandomizeButton }, root.m_Selectables);
+        Assert.True(root.m_CoopButtons.gameObject.activeSelf);
+
+        for (int slot = 0; slot < 3; ++slot)
+        {
+            shell.Execute("uiStartGame TryClaimNextSlot " + slot + " " + PhotonNetwork.player.ID + " Controller 0");
+            Assert.Equal(slot < 2, root.m_CoopButtons.gameObject.activeSelf);
+        }
+        Assert.Equal(3, uiStartGame.Instance.m_CreateUIs.Count);
+        PhotonNetwork.Disconnect();
     }
 
     [Fact]
@@ -141,6 +177,15 @@ public class NewGameTests
         float first = -Mathf.Pow(GameLogic.Instance.m_TownTeleportSkillMod * 100, 0) / 100;
         float second = -Mathf.Pow(GameLogic.Instance.m_TownTeleportSkillMod * 100, 1) / 100;
         Assert.Equal(first + second, stats.m_StatModifiers[FTK_weaponStats2.SkillType.vitality], 5);
+    }
+
+    [Fact]
+    public void TheLastChaosAndQuestFailedTextsSentByAnotherClientAreTheAdventuresOwn()
+    {
+        Scene.Title();
+        OnlineText[] sent = { new OnlineText(new OnlineText.Data(OnlineText.Data.Type.LastChaos, null)), new OnlineText(new OnlineText.Data(OnlineText.Data.Type.QuestHasFailed, null)) };
+        Assert.Equal(new[] { "Chaos is at the gates. One more surge and the kingdom falls.", "The quest has failed: chaos has overrun the kingdom." },
+            sent.Select(t => ((OnlineText)OnlineText.Deserialize(OnlineText.Serialize(t))).GetText()));
     }
 
     [Fact]
