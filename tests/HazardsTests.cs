@@ -12,17 +12,22 @@ public class HazardsTests
         return GameLogic.Instance.GetPOIList(_type);
     }
 
-    static void EndRounds(Shell _shell, int _rounds)
+    internal static void EndRounds(Shell _shell, int _rounds)
     {
         for (int i = 0; i < _rounds * FTKHub.Instance.m_CharacterOverworlds.Count; ++i)
         {
-            while (GameFlowMC.Instance.IsRoundWaiting)
-            {
-                _shell.Execute("wait 0.1");
-            }
+            WaitRound(_shell);
             _shell.Execute("GameFlowMC EndTurn");
         }
         _shell.Execute("wait 0.1");
+    }
+
+    internal static void WaitRound(Shell _shell)
+    {
+        while (GameFlowMC.Instance.IsRoundWaiting)
+        {
+            _shell.Execute("wait 0.1");
+        }
     }
 
     [Fact]

@@ -108,6 +108,7 @@ public class NewGameTests
             Assert.False(current.m_CharacterStats.m_IsMyTurn);
             Assert.Equal("Deactivate", current.m_TurnEngage.ActiveStateName);
             shell.Execute("wait 1");
+            HazardsTests.WaitRound(shell);
         }
         Assert.Equal(1, flow.m_RoundCount);
         Assert.Equal(order[flow.m_StartTurnIndex], GameLogic.Instance.GetCurrentCOW().m_FTKPlayerID);
@@ -119,11 +120,8 @@ public class NewGameTests
             Assert.Equal(flow.TimeIndex >= tod.GetFirstNightIndex(), tod.IsItNight());
             Assert.Equal(System.Math.Max(tod.GetFirstNightIndex() - flow.TimeIndex, 0), tod.GetRoundsTillNight());
             Assert.False(FTKUI.Instance.m_MessageAlert.gameObject.activeSelf);
-            for (int turn = 0; turn < order.Length; ++turn)
-            {
-                shell.Execute("GameFlowMC EndTurn");
-            }
-            shell.Execute("wait 0.6");
+            HazardsTests.EndRounds(shell, 1);
+            shell.Execute("wait 0.5");
         }
         Assert.Equal(0, flow.TimeIndex);
         Assert.Equal(TimeOfDayProperties.TimeOfDay.Dawn, tod.m_CurrentTOD);
