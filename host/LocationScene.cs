@@ -41,6 +41,10 @@ public static class LocationScene
         boat.AddComponent<PhotonView>();
         boat.AddComponent<MiniHexBoat>().m_MiniHexType = MiniHexInfo.MiniHexType.Boat;
         Resources.Register(boat.name, boat);
+
+        GameObject airShip = new GameObject("AirShip");
+        airShip.AddComponent<PhotonView>();
+        airShip.AddComponent<MiniHexAirShip>();
     }
 
     static void SetUpEntry(uiLocationMenuEntry _entry, Transform _root, bool _callsLocation)

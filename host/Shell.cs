@@ -182,6 +182,11 @@ public class Shell
             foreach (MonoBehaviour b in target.GetComponents<MonoBehaviour>())
             {
                 FieldInfo f = b.GetType().GetField(_method, BindingFlags.Instance | BindingFlags.Public);
+                if (f != null && f.FieldType.IsGenericType && f.GetValue(b) is System.Collections.IList list)
+                {
+                    list.Add(Convert(_args[0], f.FieldType.GetGenericArguments()[0]));
+                    return null;
+                }
                 if (f != null)
                 {
                     f.SetValue(b, Convert(_args[0], f.FieldType));

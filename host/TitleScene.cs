@@ -236,7 +236,8 @@ public static class TitleScene
             cow.m_UIPlayMainHud.m_Death.SetActive(false);
             cow.m_UIPlayMainHud.m_HudText.gameObject.SetActive(false);
             cow.m_UIPlayMainHud.gameObject.SetActive(false);
-            Child("Dummy", cow.transform).gameObject.AddComponent<CharacterDummy>();
+            CharacterDummy dummy = Child("Dummy", cow.transform).gameObject.AddComponent<CharacterDummy>();
+            dummy.m_EventListener = SceneBuilder.Create<CharacterEventListener>("Body", body => body.m_Animator.Play("Idle"), dummy.transform);
         }, prefabs, typeof(PhotonView), typeof(CharacterStats));
         hub.m_PlayerPrefab = player.gameObject;
         Resources.Register(player.name, player.gameObject);

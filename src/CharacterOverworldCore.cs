@@ -196,6 +196,10 @@ public partial class CharacterOverworld
 
     public void ArrivedOnHexLand(HexLand _hexLand)
     {
+        if (m_HexLand != _hexLand)
+        {
+            SnapTo(_hexLand, false, false);
+        }
         MiniHexInfo poi = _hexLand.GetPOI();
         if (poi != null && !poi.m_VisitedBy.Contains(m_FTKPlayerID))
         {

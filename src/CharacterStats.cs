@@ -32,6 +32,7 @@ public class CharacterStats : FTKNetworkNonMC
     public List<int> m_SideQuests = new List<int>();
     public int m_BoatHealth;
     public int m_BoatMaxHealth = 10;
+    public bool m_LostBoat;
     public FTK_playerGameStart.ID m_PlayerClass = FTK_playerGameStart.ID.None;
     public Color m_ColorMain;
     public int m_HealthCurrent;
@@ -171,9 +172,20 @@ public class CharacterStats : FTKNetworkNonMC
         m_StatModifiers[_skill] = modifier + _amount;
     }
 
+    /// <summary>
+    /// One choice for each weapon the character carries in its backpack.
+    /// </summary>
     public List<MultiChoose> GetEquipWeaponCombatChoices()
     {
-        throw new System.NotImplementedException();
+        List<MultiChoose> choices = new List<MultiChoose>();
+        foreach (FTK_itembase.ID id in GetComponent<CharacterOverworld>().m_Backpack.m_CountDictionary.Keys)
+        {
+            if (FTK_itembase.GetItemBase(id).m_ObjectType == FTK_itembase.ObjectType.weapon)
+            {
+                choices.Add(new MultiChoose(ChooseType.EquipItemCombat, 1, id));
+            }
+        }
+        return choices;
     }
 
     /// <summary>

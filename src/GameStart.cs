@@ -63,6 +63,7 @@ public class GameStart : MonoBehaviour
                 hl.m_Type = hex.m_Type;
                 hl.m_HexInfo = go.AddComponent<HexInfo>();
                 hl.m_HexInfo.m_Realm = map.m_Lands[land].m_Realm;
+                go.AddComponent<SphereCollider>().enabled = false;
                 cells[(hex.m_Q, hex.m_R)] = hl;
             }
         }

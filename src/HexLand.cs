@@ -94,9 +94,13 @@ public class HexLand : MonoBehaviour
         return null;
     }
 
+    /// <summary>
+    /// A neighbouring land hex at random that can be walked onto and holds no point of interest; with none, this hex.
+    /// </summary>
     public HexLand GetRandomFleeHex()
     {
-        throw new NotImplementedException();
+        List<HexLand> options = m_Neighbors.FindAll(n => !n.IsWater() && n.CanTravel() && n.GetPOI() == null);
+        return options.Count > 0 ? options[UnityEngine.Random.Range(0, options.Count)] : this;
     }
 
     /// <summary>

@@ -367,12 +367,25 @@ public class MiniHexInfo : FTKNetworkObject
             water.m_Index
         }).GetComponent<MiniHexBoat>();
         boat.m_Health = _cow.m_CharacterStats.m_BoatMaxHealth;
+        boat.m_Owner = _cow;
         _cow.SnapTo(water, true, true);
     }
 
+    /// <summary>
+    /// The point of interest leaves its hex and the board's list; _destroy removes it from the scene.
+    /// </summary>
     [PunRPC]
     public void DetachPOI(bool _destroy)
     {
+        if (m_HexLand.m_POI == this)
+        {
+            m_HexLand.m_POI = null;
+        }
+        GameLogic.Instance.GetPOIList(m_MiniHexType).Remove(this);
+        if (_destroy)
+        {
+            Destroy(gameObject);
+        }
     }
 
     [NonSerialized]

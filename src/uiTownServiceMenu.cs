@@ -54,6 +54,10 @@ public class uiTownServiceMenu : MonoBehaviour
             entry.m_Button.onClick.AddListener(() => OnService(service));
             entry.EnableButton();
             entry.UpdateWithCost(cost);
+            if (service == MiniHexServiceType.BoatReclaim && !m_Cow.m_CharacterStats.m_LostBoat)
+            {
+                entry.DisableButton();
+            }
             m_Entries.Add(entry);
         }
     }
@@ -61,7 +65,7 @@ public class uiTownServiceMenu : MonoBehaviour
     /// <summary>
     /// Takes the service's cost and gives what the service is: a night at the inn or a meditation ends the turn
     /// (the inn heals when the next turn starts, meditation fills focus), the healer heals fully, the priest lifts
-    /// curses, the boat repair mends the boat carried and the reclaim gives a lost boat back.
+    /// curses, the boat repair mends the boat carried and the reclaim gives a boat lost in a wreck back (greyed for anyone else).
     /// </summary>
     public void OnService(MiniHexServiceType _service)
     {
@@ -88,10 +92,8 @@ public class uiTownServiceMenu : MonoBehaviour
                 stats.m_BoatHealth = stats.m_BoatMaxHealth;
                 break;
             case MiniHexServiceType.BoatReclaim:
-                if (!m_Cow.HasInventoryBoatItem())
-                {
-                    m_Cow.AddItemToBackpack(m_POI.GetBoatItemsForSale()[0], true);
-                }
+                stats.m_LostBoat = false;
+                m_Cow.AddItemToBackpack(m_POI.GetBoatItemsForSale()[0], true);
                 break;
         }
         Close();

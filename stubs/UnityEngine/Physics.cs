@@ -1,4 +1,6 @@
-// Stand-in for Unity's physics: bodies and colliders keep their values; no physics scene runs, so casts hit nothing.
+// Stand-in for Unity's physics: bodies and colliders keep their values; no physics scene runs. A sphere cast
+// sweeps its sphere along the ray against the enabled sphere colliders of active objects on the mask's layers,
+// each a sphere of Unity's default radius at its object's position, and gives the hits nearest first.
 namespace UnityEngine
 {
     public class Rigidbody : Component
@@ -35,15 +37,39 @@ namespace UnityEngine
 
     public static class Physics
     {
+        const float c_ColliderRadius = 0.5f;
+
         public static RaycastHit[] SphereCastAll(Ray _ray, float _radius, float _maxDistance, int _layerMask)
         {
-            return new RaycastHit[0];
+            System.Collections.Generic.List<RaycastHit> hits = new System.Collections.Generic.List<RaycastHit>();
+            foreach (SphereCollider c in Object.FindObjectsOfType<SphereCollider>())
+            {
+                if (!c.enabled || (_layerMask & (1 << c.gameObject.layer)) == 0)
+                {
+                    continue;
+                }
+                Vector3 toCenter = c.transform.position - _ray.origin;
+                float along = Vector3.Dot(toCenter, _ray.direction);
+                float reach = _radius + c_ColliderRadius;
+                float off = reach * reach - (toCenter.sqrMagnitude - along * along);
+                if (off < 0.0f || along + Mathf.Sqrt(off) < 0.0f)
+                {
+                    continue;
+                }
+                float distance = Mathf.Max(along - Mathf.Sqrt(off), 0.0f);
+                if (distance <= _maxDistance)
+                {
+                    hits.Add(new RaycastHit { collider = c, distance = distance });
+                }
+            }
+            hits.Sort((a, b) => a.distance.CompareTo(b.distance));
+            return hits.ToArray();
         }
     }
 
     public static class LayerMask
     {
-        static readonly string[] s_Layers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Encounter" };
+        static readonly string[] s_Layers = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Encounter", "shore" };
 
         public static int NameToLayer(string _name)
         {
