@@ -211,6 +211,11 @@ public class Shell
         {
             return Find(_arg)?.GetComponent(_type);
         }
+        if (_type == typeof(ContinueFSM) && _arg.StartsWith("accept:"))
+        {
+            ContinueFSM next = (ContinueFSM)Convert(_arg.Substring("accept:".Length), _type);
+            return new ContinueFSM(_v => uiChooseRewardMenu.AcceptChooseReward(_v, next));
+        }
         if (_type == typeof(ContinueFSM))
         {
             return new ContinueFSM(Find(_arg).GetComponent<PlayMakerFSM>().Fsm, null);

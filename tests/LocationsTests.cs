@@ -194,8 +194,42 @@ public class LocationsTests
         Cow.RemoveItemFromBackpack(FTK_itembase.ID.boatSmall);
         gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnUtilityService");
         gShell.Execute("click FTKUI/uiTownServiceMenu/m_EntryRoot/BoatReclaim");
-        Assert.Equal(180, stats.m_Gold);
-        Assert.True(Cow.HasInventoryBoatItem());
+        Assert.False(Cow.HasInventoryBoatItem());
+    }
+
+    [Fact]
+    public void AWreckPutsTheCrewAshoreDetachesTheBoatTellsOfItAndOnlyItsOwnerReclaimsABoat()
+    {
+        Scene.World();
+        CharacterOverworld owner = Cow;
+        CharacterOverworld mate = FTKHub.Instance.m_CharacterOverworlds.Find(_c => _c != owner);
+        owner.AddItemToBackpack(FTK_itembase.ID.boatSmall, false);
+        Visit(Place<MiniHexTown>(MiniHexInfo.MiniHexType.Town, 2));
+        gShell.Execute("FTKUI/m_GlobalMessage OnYes");
+        MiniHexBoat boat = (MiniHexBoat)owner.m_HexLand.m_POI;
+        HexLand sea = owner.m_HexLand;
+        gShell.Execute(mate.name + " SnapToRPC " + sea.m_ParentIndex + " " + sea.m_Index + " true false");
+        gShell.Execute(owner.name + " BreakShip");
+        Assert.True(owner.m_HexLand.IsShore());
+        Assert.Same(owner.m_HexLand, mate.m_HexLand);
+        Assert.Null(sea.m_POI);
+        Assert.True(boat == null);
+        Assert.False(GameLogic.Instance.m_AllShoreHexes.Exists(_h => _h.GetComponent<SphereCollider>().enabled));
+        Portrait("Your boat is wrecked");
+
+        MiniHexUtility port = Utility(FTK_utility.ID.Port);
+        foreach (CharacterOverworld cow in new[] { mate, owner })
+        {
+            gShell.Execute("GameFlowMC EndTurn");
+            while (Cow != cow)
+            {
+                gShell.Execute("GameFlowMC EndTurn");
+            }
+            Visit(port);
+            gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnUtilityService");
+            gShell.Execute("click FTKUI/uiTownServiceMenu/m_EntryRoot/BoatReclaim");
+            Assert.Equal(cow == owner, cow.HasInventoryBoatItem());
+        }
     }
 
     [Fact]

@@ -146,4 +146,67 @@ public class MenusTests
         Assert.False(hud.IsMessagePanelOpen());
         Assert.False(closed);
     }
+    [Fact]
+    public void EquipWeaponInCombatOffersTheCarriedWeaponsAndEquipsThePickedOne()
+    {
+        Scene.World();
+        string other = FTKHub.Instance.m_CharacterOverworlds.Find(_c => _c != Cow).name;
+        Run(Cow.name + " AddItemToBackpack bladeSword true", Cow.name + " SetInCombat true", Cow.name + " SetIsCombatTurn true",
+            "FTKUI/m_ChooseRewardMenu InitializeEquipWeaponCombat " + Cow.name + " accept:FTKHub/m_Movement/m_MovementFSM");
+        Assert.Equal("Sword", Shell.Find(c_Choices + "#0/m_Text").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal("Cancel", Shell.Find(c_Choices + "#1/m_Text").GetComponent<UnityEngine.UI.Text>().text);
+        Run("click " + c_Choices + "#0");
+        Assert.True(Cow.m_PlayerInventory.Get(PlayerInventory.ContainerID.RightHand).ContainsKey(FTK_itembase.ID.bladeSword));
+        Assert.False(Cow.HasInventoryItem(FTK_itembase.ID.bladeSword));
+
+        Run("FTKUI/m_ChooseRewardMenu InitializeEquipWeaponCombat " + other + " accept:FTKHub/m_Movement/m_MovementFSM");
+        Assert.Equal("Cancel", Shell.Find(c_Choices + "/m_Text").GetComponent<UnityEngine.UI.Text>().text);
+    }
+
+    [Fact]
+    public void CombatReviveBringsTheFallenFighterBackToItsPlaceAndRunsTheContinuation()
+    {
+        Scene.World();
+        CharacterOverworld fallen = FTKHub.Instance.m_CharacterOverworlds.Find(_c => _c != Cow);
+        Transform body = fallen.m_CurrentDummy.m_EventListener.transform;
+        body.localPosition = new Vector3(0.5f, -0.2f, 0.0f);
+        bool revived = false;
+        FTKUI.Instance.m_ChooseRewardMenu.InitializeCombatRevive(Cow, new ContinueFSM(() => revived = true));
+        int index = FTKHub.Instance.m_CharacterOverworlds.IndexOf(fallen);
+        Run("click " + c_Choices + "#" + index, "wait 0.1");
+        Assert.True(revived);
+        Assert.True(fallen.m_CurrentDummy.m_IsAlive);
+        Assert.True(fallen.m_CharacterStats.m_IsInCombat);
+        Assert.Equal(Vector3.zero, body.localPosition);
+    }
+
+    [Fact]
+    public void FleeingLeavesForANeighbouringLandHexWithNoPlaceOnIt()
+    {
+        Scene.World();
+        HexLand from = Cow.m_HexLand;
+        bool finished = false;
+        Cow.EncounterFinish(false, false, true, new ContinueFSM(() => finished = true));
+        Run("wait 0.1");
+        Assert.True(finished);
+        Assert.Contains(Cow.m_HexLand, from.m_Neighbors);
+        Assert.False(Cow.m_HexLand.IsWater());
+        Assert.Null(Cow.m_HexLand.GetPOI());
+    }
+
+    [Fact]
+    public void ATownRespawnOfTheLastOneAboardLandsTheAirshipBesideTheTown()
+    {
+        Scene.World();
+        Run("Player1 SnapToRPC 0 4 false true", "AirShip PlaceAt 2 5", "AirShip m_CarryingPlayers Player3", "Player3 SnapToRPC 2 5 true true");
+        MiniHexAirShip ship = Object.FindObjectOfType<MiniHexAirShip>();
+        CharacterOverworld fallen = Shell.Find("Player3").GetComponent<CharacterOverworld>();
+        Assert.True(fallen.IsInAir());
+        Run("Player3 m_WaitForRespawn true", "FTKUI/m_ChooseRewardMenu InitializeTownRespawn Player3 FTKHub/m_Movement/m_MovementFSM", "click " + c_Choices + "#0");
+        Assert.Same(FTKHub.Instance.m_StartPOI, fallen.GetPOI());
+        Assert.Contains(ship.m_HexLand, fallen.m_HexLand.m_Neighbors);
+        Assert.Same(ship, ship.m_HexLand.m_AirPOI);
+        Assert.Null(FTKHub.Instance.GetHexLand(new HexLandID(2, 5)).m_AirPOI);
+        Assert.True(ship.IsOnLand());
+    }
 }

@@ -28,6 +28,7 @@ namespace FTKHelp
             }
         }
 
+        [System.NonSerialized]
         public GameObject m_CurrentFlasher;
 
         public void ShowTutorial(Type _type, bool _force, bool _wait)

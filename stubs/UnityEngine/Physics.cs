@@ -1,6 +1,6 @@
 // Stand-in for Unity's physics: bodies and colliders keep their values; no physics scene runs. A sphere cast
 // sweeps its sphere along the ray against the enabled sphere colliders of active objects on the mask's layers,
-// each a sphere of Unity's default radius at its object's position, and gives the hits nearest first.
+// each taken as a point at its object's position (colliders keep no size), and gives the hits nearest first.
 namespace UnityEngine
 {
     public class Rigidbody : Component
@@ -37,8 +37,6 @@ namespace UnityEngine
 
     public static class Physics
     {
-        const float c_ColliderRadius = 0.5f;
-
         public static RaycastHit[] SphereCastAll(Ray _ray, float _radius, float _maxDistance, int _layerMask)
         {
             System.Collections.Generic.List<RaycastHit> hits = new System.Collections.Generic.List<RaycastHit>();
@@ -50,8 +48,7 @@ namespace UnityEngine
                 }
                 Vector3 toCenter = c.transform.position - _ray.origin;
                 float along = Vector3.Dot(toCenter, _ray.direction);
-                float reach = _radius + c_ColliderRadius;
-                float off = reach * reach - (toCenter.sqrMagnitude - along * along);
+                float off = _radius * _radius - (toCenter.sqrMagnitude - along * along);
                 if (off < 0.0f || along + Mathf.Sqrt(off) < 0.0f)
                 {
                     continue;
