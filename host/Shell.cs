@@ -182,6 +182,11 @@ public class Shell
             foreach (MonoBehaviour b in target.GetComponents<MonoBehaviour>())
             {
                 FieldInfo f = b.GetType().GetField(_method, BindingFlags.Instance | BindingFlags.Public);
+                if (f != null && f.FieldType.IsGenericType && f.GetValue(b) is System.Collections.IList list)
+                {
+                    list.Add(Convert(_args[0], f.FieldType.GetGenericArguments()[0]));
+                    return null;
+                }
                 if (f != null)
                 {
                     f.SetValue(b, Convert(_args[0], f.FieldType));
@@ -205,6 +210,11 @@ public class Shell
         if (typeof(Component).IsAssignableFrom(_type))
         {
             return Find(_arg)?.GetComponent(_type);
+        }
+        if (_type == typeof(ContinueFSM) && _arg.StartsWith("accept:"))
+        {
+            ContinueFSM next = (ContinueFSM)Convert(_arg.Substring("accept:".Length), _type);
+            return new ContinueFSM(_v => uiChooseRewardMenu.AcceptChooseReward(_v, next));
         }
         if (_type == typeof(ContinueFSM))
         {
