@@ -236,11 +236,13 @@ public class LocationsTests
         MiniHexUtility port = Utility(FTK_utility.ID.Port);
         foreach (CharacterOverworld cow in new[] { mate, owner })
         {
-            gShell.Execute("GameFlowMC EndTurn");
-            while (Cow != cow)
+            do
             {
+                HazardsTests.WaitRound(gShell);
                 gShell.Execute("GameFlowMC EndTurn");
+                HazardsTests.WaitRound(gShell);
             }
+            while (Cow != cow);
             Visit(port);
             gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnUtilityService");
             gShell.Execute("click FTKUI/uiTownServiceMenu/m_EntryRoot/BoatReclaim");
@@ -259,6 +261,7 @@ public class LocationsTests
 
         while (!FTKHub.Instance.m_TimeOfDayProperties.IsItNight())
         {
+            HazardsTests.WaitRound(gShell);
             gShell.Execute("GameFlowMC EndTurn");
         }
         Visit(market);
@@ -356,7 +359,7 @@ public class LocationsTests
         for (int i = 0; i < 3 && !first.m_CharacterStats.m_IsMyTurn; ++i)
         {
             gShell.Execute("GameFlowMC EndTurn");
-            gShell.Execute("wait 1");
+            HazardsTests.WaitRound(gShell);
         }
         Assert.Equal(first.m_CharacterStats.MaxHealth, first.m_CharacterStats.m_HealthCurrent);
         Assert.Equal(0, first.m_CharacterStats.m_InnQue);

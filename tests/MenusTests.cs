@@ -171,6 +171,7 @@ public class MenusTests
         Assert.False(hud.IsMessagePanelOpen());
         Assert.False(closed);
     }
+
     [Fact]
     public void EquipWeaponInCombatOffersTheCarriedWeaponsAndEquipsThePickedOne()
     {
