@@ -12,24 +12,6 @@ public class HazardsTests
         return GameLogic.Instance.GetPOIList(_type);
     }
 
-    internal static void EndRounds(Shell _shell, int _rounds)
-    {
-        for (int i = 0; i < _rounds * FTKHub.Instance.m_CharacterOverworlds.Count; ++i)
-        {
-            WaitRound(_shell);
-            _shell.Execute("GameFlowMC EndTurn");
-        }
-        _shell.Execute("wait 0.1");
-    }
-
-    internal static void WaitRound(Shell _shell)
-    {
-        while (GameFlowMC.Instance.IsRoundWaiting)
-        {
-            _shell.Execute("wait 0.1");
-        }
-    }
-
     [Fact]
     public void TheNextRoundsFirstTurnBeginsOnlyOnceTheRoundNoLongerWaits()
     {
@@ -72,10 +54,10 @@ public class HazardsTests
         MiniHexPoison aging = (MiniHexPoison)Assert.Single(POIs(MiniHexInfo.MiniHexType.Poison));
         Assert.Null(FTKHub.Instance.GetHexLand(new HexLandID(0, 5)).m_POI);
 
-        EndRounds(shell, 1);
+        Scene.EndRounds(shell, 1);
         Assert.Equal(1, aging.m_LifeTime);
         Assert.Equal(1, hazards.m_CurrentPoisonCount);
-        EndRounds(shell, 1);
+        Scene.EndRounds(shell, 1);
         Assert.Equal(0, hazards.m_CurrentPoisonCount);
         Assert.True(aging.m_Decaying);
         shell.Execute("wait 1.2");
@@ -127,7 +109,7 @@ public class HazardsTests
         Shell shell = new Shell();
         MiniHexVolcano volcano = (MiniHexVolcano)Assert.Single(POIs(MiniHexInfo.MiniHexType.Volcano));
         FieldInfo count = typeof(MiniHexVolcano).GetField("m_EruptionRoundCount", BindingFlags.NonPublic | BindingFlags.Instance);
-        EndRounds(shell, 1);
+        Scene.EndRounds(shell, 1);
         Assert.Equal(1, (int)count.GetValue(volcano));
     }
 
@@ -140,7 +122,7 @@ public class HazardsTests
         Vector3 start = FTKHub.Instance.m_StartPOI.transform.position;
         Assert.Equal(POIs(MiniHexInfo.MiniHexType.AlluringPool).OrderBy(p => Vector3.Distance(start, p.transform.position)), ordered);
 
-        EndRounds(shell, 2);
+        Scene.EndRounds(shell, 2);
         MiniHexAlluringPool near = (MiniHexAlluringPool)ordered[0];
         MiniHexAlluringPool far = Assert.Single(near.GetAlluringPoolOptions());
         CharacterOverworld cow = FTKHub.Instance.m_CharacterOverworlds[0];
@@ -161,7 +143,7 @@ public class HazardsTests
         Assert.All(rolled, t => Assert.InRange(t, 1, flow.RoundsPerDay - 1));
         MiniEncounter cult = (MiniEncounter)Assert.Single(POIs(MiniHexInfo.MiniHexType.MiniEncounter));
 
-        EndRounds(shell, rolled[0]);
+        Scene.EndRounds(shell, rolled[0]);
         MiniEncounter spawned = (MiniEncounter)POIs(MiniHexInfo.MiniHexType.MiniEncounter).Last();
         Assert.NotSame(cult, spawned);
         Assert.Equal(FTK_miniEncounter.SpawnOption.Natural, spawned.GetDBEntry().m_Spawn);
@@ -174,7 +156,7 @@ public class HazardsTests
         Assert.Equal(spawned.GetDBEntry().m_OncePerSession, manager.HasOncePerSessionEntry(spawned.m_Type));
         Assert.Same(cult, manager.GetClosestMiniEncounterOfType(new List<FTK_miniEncounter.ID> { FTK_miniEncounter.ID.CultDeviceA }, FTK_realm.ID.None, true, true));
 
-        EndRounds(shell, flow.RoundsPerDay - flow.m_RoundCount);
+        Scene.EndRounds(shell, flow.RoundsPerDay - flow.m_RoundCount);
         Assert.Equal(1, flow.CurrentGameLevel);
         Assert.Equal(2, manager.m_SpawnOnTurns.Count);
         Assert.All(manager.m_SpawnOnTurns, t => Assert.InRange(t, flow.RoundsPerDay + 1, 2 * flow.RoundsPerDay - 1));
@@ -246,29 +228,29 @@ public class HazardsTests
         MiniHexUtility ward = utilities.Single(u => u.m_ID == FTK_utility.ID.KrakenWard);
         Assert.Equal(2, POIs(MiniHexInfo.MiniHexType.DeadAdventurer).Count);
 
-        EndRounds(shell, 1);
+        Scene.EndRounds(shell, 1);
         shell.Execute("wait 2.5");
         Assert.True(market.m_Deactivated);
         ward.ToggleActivateUtility(true, false);
         GameLogic.Instance.m_WeatherManager.m_IsRaining = true;
         GameFlow.Instance.m_Chaos = 1;
-        EndRounds(shell, 1);
+        Scene.EndRounds(shell, 1);
         Assert.False(ward.m_UtilityActivated);
         shell.Execute("wait 2.5");
         Assert.Empty(POIs(MiniHexInfo.MiniHexType.DeadAdventurer));
         Assert.InRange(POIs(MiniHexInfo.MiniHexType.Chaos).Count, 3, GameLogic.Instance.m_BigHexInRealm.Count);
         Assert.False(GameFlowMC.Instance.IsRoundWaiting);
-        EndRounds(shell, 1);
+        Scene.EndRounds(shell, 1);
         shell.Execute("wait 2.5");
         Assert.Equal(GameLogic.Instance.m_BigHexInRealm.Count, POIs(MiniHexInfo.MiniHexType.Chaos).Count);
         Assert.Empty(POIs(MiniHexInfo.MiniHexType.SafeCamp));
         Assert.Equal(2, POIs(MiniHexInfo.MiniHexType.Portal).Count);
 
         GameFlow.Instance.m_Chaos = 0;
-        EndRounds(shell, FTKHub.Instance.m_TimeOfDayProperties.GetRoundsTillNight());
+        Scene.EndRounds(shell, FTKHub.Instance.m_TimeOfDayProperties.GetRoundsTillNight());
         shell.Execute("wait 2.5");
         Assert.True(FTKHub.Instance.m_TimeOfDayProperties.IsItNight());
-        EndRounds(shell, 1);
+        Scene.EndRounds(shell, 1);
         Assert.True(FTKHub.Instance.m_TimeOfDayProperties.IsItNight());
         Assert.False(market.m_Deactivated);
         Assert.Empty(POIs(MiniHexInfo.MiniHexType.Chaos));

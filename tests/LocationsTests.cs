@@ -238,9 +238,9 @@ public class LocationsTests
         {
             do
             {
-                HazardsTests.WaitRound(gShell);
+                Scene.WaitRound(gShell);
                 gShell.Execute("GameFlowMC EndTurn");
-                HazardsTests.WaitRound(gShell);
+                Scene.WaitRound(gShell);
             }
             while (Cow != cow);
             Visit(port);
@@ -261,7 +261,7 @@ public class LocationsTests
 
         while (!FTKHub.Instance.m_TimeOfDayProperties.IsItNight())
         {
-            HazardsTests.WaitRound(gShell);
+            Scene.WaitRound(gShell);
             gShell.Execute("GameFlowMC EndTurn");
         }
         Visit(market);
@@ -359,7 +359,7 @@ public class LocationsTests
         for (int i = 0; i < 3 && !first.m_CharacterStats.m_IsMyTurn; ++i)
         {
             gShell.Execute("GameFlowMC EndTurn");
-            HazardsTests.WaitRound(gShell);
+            Scene.WaitRound(gShell);
         }
         Assert.Equal(first.m_CharacterStats.MaxHealth, first.m_CharacterStats.m_HealthCurrent);
         Assert.Equal(0, first.m_CharacterStats.m_InnQue);

@@ -108,7 +108,7 @@ public class NewGameTests
             Assert.False(current.m_CharacterStats.m_IsMyTurn);
             Assert.Equal("Deactivate", current.m_TurnEngage.ActiveStateName);
             shell.Execute("wait 1");
-            HazardsTests.WaitRound(shell);
+            Scene.WaitRound(shell);
         }
         Assert.Equal(1, flow.m_RoundCount);
         Assert.Equal(order[flow.m_StartTurnIndex], GameLogic.Instance.GetCurrentCOW().m_FTKPlayerID);
@@ -120,7 +120,7 @@ public class NewGameTests
             Assert.Equal(flow.TimeIndex >= tod.GetFirstNightIndex(), tod.IsItNight());
             Assert.Equal(System.Math.Max(tod.GetFirstNightIndex() - flow.TimeIndex, 0), tod.GetRoundsTillNight());
             Assert.False(FTKUI.Instance.m_MessageAlert.gameObject.activeSelf);
-            HazardsTests.EndRounds(shell, 1);
+            Scene.EndRounds(shell, 1);
             shell.Execute("wait 0.5");
         }
         Assert.Equal(0, flow.TimeIndex);

@@ -50,6 +50,30 @@ public static class Scene
         return data;
     }
 
+    /// <summary>
+    /// Ends every character's turn for that many rounds, each turn once the round no longer waits.
+    /// </summary>
+    public static void EndRounds(Shell _shell, int _rounds)
+    {
+        for (int i = 0; i < _rounds * FTKHub.Instance.m_CharacterOverworlds.Count; ++i)
+        {
+            WaitRound(_shell);
+            _shell.Execute("GameFlowMC EndTurn");
+        }
+        _shell.Execute("wait 0.1");
+    }
+
+    /// <summary>
+    /// Runs frames while a manager holds the round, as the next turn waits for it.
+    /// </summary>
+    public static void WaitRound(Shell _shell)
+    {
+        while (GameFlowMC.Instance.IsRoundWaiting)
+        {
+            _shell.Execute("wait 0.1");
+        }
+    }
+
     public static string Empty()
     {
         PhotonNetwork.Disconnect();
