@@ -212,8 +212,19 @@ public partial class CharacterOverworld
         }
     }
 
+    /// <summary>
+    /// The end of an attack move: one who set out from a boat is back aboard on the boat's hex,
+    /// facing the way it looked at the start; one on land stays on the hex it fought on.
+    /// </summary>
     public void AttackMoveToFinish(bool _wasOnBoat, HexLandID _boatHex, Vector3 _startLook, ContinueFSM _cfsm)
     {
+        if (_wasOnBoat)
+        {
+            SnapTo(_boatHex.GetHexLand(), true, false);
+            ScaleDownPlayer(false);
+            transform.LookAt(transform.position + _startLook);
+        }
+        _cfsm.Continue(null);
     }
 
     [PunRPC]
@@ -256,7 +267,14 @@ public partial class CharacterOverworld
         {
             RemoveItemFromBackpack(_item);
         }
-        PutInSlot(_item);
+        if (FTK_itembase.IsPipeItem(_item))
+        {
+            m_CharacterStats.m_Pipe = (FTK_pipe.ID)FTK_pipeDB.GetDB().GetIntFromID(System.Array.Find(FTK_pipeDB.GetDB().m_Array, _p => _p.m_PipeItem == _item).m_ID);
+        }
+        else
+        {
+            PutInSlot(_item);
+        }
     }
 
     public bool HasInventoryBoatItem()

@@ -70,10 +70,15 @@ public class ItemContainer
     }
 
     /// <summary>
-    /// The count is the same whichever character asks.
+    /// The count is the same whichever character asks; a pipe not held as itself counts the pipe
+    /// upgrades held, as a market stocks its pipe.
     /// </summary>
     public int GetItemCount(FTK_itembase.ID _item, CharacterOverworld _cow)
     {
+        if (!ContainsKey(_item) && FTK_itembase.IsPipeItem(_item))
+        {
+            return GetItemCount(FTK_itembase.ID.pipeUpgrade);
+        }
         return GetItemCount(_item);
     }
 

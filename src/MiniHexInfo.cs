@@ -337,7 +337,7 @@ public class MiniHexInfo : FTKNetworkObject
     {
         if (_fromStock)
         {
-            m_ShopItemStockCurrent.Add(_item, -1);
+            m_ShopItemStockCurrent.Add(FTK_itembase.IsPipeItem(_item) ? FTK_itembase.ID.pipeUpgrade : _item, -1);
         }
         CharacterOverworld cow = FTKHub.Instance.GetCharacterOverworldByFID(_buyer);
         if (cow != null && cow.IsOwner)
@@ -346,6 +346,10 @@ public class MiniHexInfo : FTKNetworkObject
             if (!_fromStock && FTK_itemsDB.GetDB().GetEntry(_item).m_IsBoat)
             {
                 LaunchBoat(cow);
+            }
+            else if (FTK_itembase.IsPipeItem(_item))
+            {
+                cow.ForceEquip(_item, true);
             }
             else
             {

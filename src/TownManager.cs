@@ -78,7 +78,7 @@ public class TownManager : MonoBehaviour
         foreach (FTK_itembase item in FTK_itemsDB.GetDB().m_Array)
         {
             FTK_itembase.ID id = (FTK_itembase.ID)FTK_itemsDB.GetDB().GetIntFromID(item.m_ID);
-            if (!item.m_IsBoat && item._goldValue > 0 && !_poi.m_ShopItemStock.ContainsKey(id))
+            if (!item.m_IsBoat && item._goldValue > 0 && !FTK_itembase.IsPipeItem(id) && !_poi.m_ShopItemStock.ContainsKey(id))
             {
                 pool.Add(id);
             }

@@ -88,6 +88,15 @@ public class uiBuyMenuHud : uiPlayerItemContainerBase, IuiItemContainerList
         Refresh();
     }
 
+    /// <summary>
+    /// The pipe the market's pipe upgrade sells: the character's next pipe, or its own at the last.
+    /// </summary>
+    FTK_itembase.ID GetPipeItem()
+    {
+        FTK_pipe.ID next = FTK_pipeDB.GetDB().GetNextPipe(m_Cow);
+        return FTK_pipeDB.Get(next == FTK_pipe.ID.None ? m_Cow.m_CharacterStats.m_Pipe : next).m_PipeItem;
+    }
+
     public static int GetSellPrice(FTK_itembase.ID _item)
     {
         return FTK_itembase.GetItemBase(_item).GetSellValue(null, null);
@@ -105,8 +114,9 @@ public class uiBuyMenuHud : uiPlayerItemContainerBase, IuiItemContainerList
             int count = m_POI.m_ShopItemStockCurrent.GetItemCount(item);
             if (count > 0)
             {
-                int price = GetShopItemCost(item);
-                AddEntry(m_EntryRoot, item, count, price, () => Buy(item)).UpdateWithCost(price);
+                FTK_itembase.ID bought = item == FTK_itembase.ID.pipeUpgrade ? GetPipeItem() : item;
+                int price = GetShopItemCost(bought);
+                AddEntry(m_EntryRoot, item, count, price, () => Buy(bought)).UpdateWithCost(price);
             }
         }
         foreach (FTK_itembase.ID item in new List<FTK_itembase.ID>(m_Cow.m_Backpack.m_CountDictionary.Keys))

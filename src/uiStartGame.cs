@@ -831,6 +831,10 @@ public class uiStartGame : FTKNetworkMC, OnOffManager.ISingleton
         GameFlow.Instance.SetGameModeDifficulty(_dt);
         GameFlow.Instance.m_Rules = _rules;
         GameFlow.Instance.m_Random = new FTKRandom(_seed);
+        if (!_isResuming)
+        {
+            GameFlow.Instance.SetLifePool((int)_rules.m_Params.GetValueOrDefault(FTK_gameParams.ID.lifePool));
+        }
     }
 
     [PunRPC]

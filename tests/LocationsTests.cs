@@ -52,10 +52,11 @@ public class LocationsTests
         stats.m_Gold = 100;
         gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnVisitShop");
         int stock = town.m_ShopItemStockCurrent.GetItemCount(FTK_itembase.ID.pipeUpgrade);
-        int price = FTKUtil.Price(FTK_itemsDB.GetDB().GetEntry(FTK_itembase.ID.pipeUpgrade)._goldValue, town.GetCostMultiplier(Cow));
+        int price = FTKUtil.Price(FTK_itemsDB.GetDB().GetEntry(FTK_itembase.ID.pipe1)._goldValue, town.GetCostMultiplier(Cow));
         gShell.Execute("click FTKUI/uiBuyMenuHud/m_EntryRoot/pipeUpgrade");
         Assert.Equal(100 - price, stats.m_Gold);
-        Assert.True(Cow.HasInventoryItem(FTK_itembase.ID.pipeUpgrade));
+        Assert.Equal(FTK_pipe.ID.pipe1, stats.m_Pipe);
+        Assert.True(Cow.m_Backpack.IsEmpty());
         Assert.Equal(stock - 1, town.m_ShopItemStockCurrent.GetItemCount(FTK_itembase.ID.pipeUpgrade));
         gShell.Execute("click FTKUI/uiBuyMenuHud/Close");
 
@@ -100,6 +101,29 @@ public class LocationsTests
             Assert.Equal(shown, Shell.Find("FTKUI/uiBuyMenuHud/m_ItemTarget/m_ItemIcon(Clone)#0").GetComponent<uiItemIcon>().m_ItemName);
         }
         Assert.Equal(FTK_pipe.ID.None, FTK_pipeDB.GetDB().GetNextPipe(Cow));
+    }
+
+    [Fact]
+    public void BuyAndEquipOnThePipeIconPaysItsPriceTakesTheUpgradeAndFitsThePipeThenTheNextPipeIsSoldOut()
+    {
+        Scene.World();
+        MiniHexTown town = Place<MiniHexTown>(MiniHexInfo.MiniHexType.Town);
+        Visit(town);
+        CharacterStats stats = Cow.m_CharacterStats;
+        stats.m_Gold = 100;
+        gShell.Execute("click uiLocationMenuDisplay/m_Menu/m_EntryRoot/OnVisitShop");
+        gShell.Execute("rightclick FTKUI/uiBuyMenuHud/m_ItemTarget/m_ItemIcon(Clone)#0");
+        gShell.Execute("click FTKUI/m_PopupMenu/m_DisplayRoot/BuyEquip");
+        Assert.Equal(100 - FTKUtil.Price(60, town.GetCostMultiplier(Cow)), stats.m_Gold);
+        Assert.Equal(FTK_pipe.ID.pipe1, stats.m_Pipe);
+        Assert.True(Cow.m_Backpack.IsEmpty());
+        Assert.Equal(0, town.m_ShopItemStockCurrent.GetItemCount(FTK_itembase.ID.pipeUpgrade));
+
+        uiItemIcon icon = Shell.Find("FTKUI/uiBuyMenuHud/m_ItemTarget/m_ItemIcon(Clone)#0").GetComponent<uiItemIcon>();
+        Assert.Equal(FTK_itembase.ID.pipe2, icon.m_ItemName);
+        Assert.Equal("0", icon.m_CountText.text);
+        gShell.Execute("rightclick FTKUI/uiBuyMenuHud/m_ItemTarget/m_ItemIcon(Clone)#0");
+        Assert.False(Shell.Find("FTKUI/m_PopupMenu/m_DisplayRoot/BuyEquip").GetComponent<UnityEngine.UI.Button>().interactable);
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Linq;
 using GridEditor;
 using UnityEngine;
 using Xunit;
@@ -87,7 +88,7 @@ public class MenusTests
     {
         AtTheCultDevice();
         CharacterOverworld fallen = FTKHub.Instance.m_CharacterOverworlds.Find(_c => _c != Cow);
-        Run(fallen.name + " m_WaitForRespawn true", "uiEncounterMenu EnableMenuRevival");
+        Run("GameFlow SetLifePool 0", fallen.name + " m_WaitForRespawn true", "uiEncounterMenu EnableMenuRevival");
         Assert.True(Menu.m_RevivalPanel.gameObject.activeInHierarchy);
         Assert.True(Menu.m_WarningPopup.gameObject.activeSelf);
 
@@ -218,6 +219,60 @@ public class MenusTests
         Assert.Contains(Cow.m_HexLand, from.m_Neighbors);
         Assert.False(Cow.m_HexLand.IsWater());
         Assert.Null(Cow.m_HexLand.GetPOI());
+    }
+
+    [Fact]
+    public void AnAttackMoveEndsOnTheHexFoughtOnOrAboardTheBoatItSetOutFromFacingItsStartLook()
+    {
+        Scene.World();
+        CharacterOverworld cow = Cow;
+        HexLand fought = cow.m_HexLand;
+        bool finished = false;
+        Run(cow.name + " m_MovementMode Attack");
+        cow.EncounterFinish(false, false, false, new ContinueFSM(() => finished = true));
+        Run("wait 0.1");
+        Assert.True(finished);
+        Assert.Same(fought, cow.m_HexLand);
+
+        Run(cow.name + " AddItemToBackpack boatSmall true", cow.name + " SnapToRPC 2 4 true true", "uiLocationMenuDisplay ShowLocationMenu", "FTKUI/m_GlobalMessage OnYes");
+        HexLand boatHex = cow.m_HexLand;
+        cow.m_BoatBeforeEncounter = new CharacterOverworld.BoatBeforeEncounter { m_WasOnBoat = true, m_WasBoatHex = boatHex.GetHexLandID(), m_StartLook = Vector3.right };
+        HexLand sea = boatHex.m_Neighbors.Find(_h => _h.m_Type == HexLand.Type.Sea && _h.m_POI == null);
+        cow.SnapTo(sea, true, false);
+        finished = false;
+        cow.EncounterFinish(false, false, false, new ContinueFSM(() => finished = true));
+        Run("wait 0.1");
+        Assert.True(finished);
+        Assert.Same(boatHex, cow.m_HexLand);
+        Assert.Contains(cow, boatHex.m_PlayersInHex);
+        Assert.True(Vector3.Distance(Vector3.right, cow.transform.forward) < 0.001f);
+    }
+
+    [Fact]
+    public void TheEncounterMenuShowsTextsNotKeysAtEveryPlaceForEveryMiniEncounterAndOnTheRevivalPanel()
+    {
+        AtTheCultDevice();
+        Run("uiEncounterMenu EnableMenu");
+        Assert.Equal("Cult Device", Menu.m_PoiName.text);
+        MiniEncounter device = (MiniEncounter)Cow.GetPOI();
+        foreach (FTK_miniEncounter row in FTK_miniEncounterDB.GetDB().m_Array)
+        {
+            device.m_Type = (FTK_miniEncounter.ID)FTK_miniEncounterDB.GetDB().GetIntFromID(row.m_ID);
+            MiniHexInfo.MenuPOIDisplayValues display = device.GetMenuDisplayValues();
+            Assert.DoesNotContain("STR_", display.m_Title + display.m_Top + display.m_Bottom);
+        }
+        foreach (MiniHexInfo poi in GameLogic.Instance.m_MiniHexList.Values.SelectMany(_list => _list))
+        {
+            MiniHexInfo.MenuPOIDisplayValues display = poi.GetMenuDisplayValues();
+            Assert.DoesNotContain("STR_", display.m_Title + display.m_Top + display.m_Bottom);
+        }
+
+        CharacterOverworld fallen = FTKHub.Instance.m_CharacterOverworlds.Find(_c => _c != Cow);
+        Run(fallen.name + " m_WaitForRespawn true", "GameFlow SetLifePool 0", "uiEncounterMenu EnableMenuRevival");
+        Assert.Equal("Revive", Menu.m_PoiName.text);
+        Assert.DoesNotContain("STR_", Menu.m_WarningPopup.text);
+        Run("GameFlow SetLifePool 1", "uiEncounterMenu EnableMenuRevival");
+        Assert.DoesNotContain("STR_", Menu.m_FlavorPopup.text);
     }
 
     [Fact]

@@ -92,6 +92,14 @@ public class NewGameTests
     }
 
     [Fact]
+    public void ANewGameStartsWithItsRulesLifePool()
+    {
+        Scene.World();
+        Assert.Equal(6, GameFlow.Instance.m_LifePool);
+        Assert.False(GameFlow.Instance.IsPermaDeath);
+    }
+
+    [Fact]
     public void EndingEachTurnInOrderEndsTheRoundAndNightTurnsToANewDay()
     {
         Scene.World();
