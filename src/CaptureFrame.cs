@@ -10,6 +10,7 @@ public class CaptureFrame : MonoBehaviour
 	public bool m_StartCapture;
 	private bool m_StartCapturePrev;
 	private int frameNo;
+	private float m_MaximumDeltaTimePrev;
 	private Texture2D m_ScreenTexture;
 	[System.NonSerialized]
 	public RenderTexture m_RenderTexture;
@@ -34,7 +35,8 @@ public class CaptureFrame : MonoBehaviour
 			if(m_StartCapturePrev == false)
 			{
 				// Caps the frame delta at one step of m_FPS, so slow frames do not skip game time
-				// between saved frames.
+				// between saved frames, until the capture is turned off.
+				m_MaximumDeltaTimePrev = Time.maximumDeltaTime;
 				Time.maximumDeltaTime = 1.0f / (float)m_FPS;
 				m_StartCapturePrev = true;
 
@@ -79,7 +81,16 @@ public class CaptureFrame : MonoBehaviour
 		}
 		else
 		{
+			if(m_StartCapturePrev)
+			{
+				Time.maximumDeltaTime = m_MaximumDeltaTimePrev;
+			}
 			m_StartCapturePrev = false;
 		}
+	}
+
+	void OnDestroy()
+	{
+		Destroy(m_RenderTexture);
 	}
 }

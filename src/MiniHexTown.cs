@@ -1,5 +1,6 @@
 using FTK;
 using System.Collections.Generic;
+using System.Linq;
 using GridEditor;
 using UnityEngine;
 using Google2u;
@@ -330,9 +331,8 @@ public class MiniHexTown : MiniHexInfo
             townStaples.AddRange(GetBoatItemsForSale());
         }
 
-        // A staple listed in more than one source keeps its stock maximum from the last entry, but
-        // its current stock adds up every time it appears.
-        foreach (FTK_itembase.ID item in townStaples)
+        // A staple listed in more than one source is stocked once.
+        foreach (FTK_itembase.ID item in townStaples.Distinct())
         {
             int num = FTK_itemsDB.GetDB().GetEntry(item)._shopStock;
             int worth = FTK_itemsDB.GetDB().GetEntry(item)._goldValue;
@@ -401,6 +401,7 @@ public class MiniHexTown : MiniHexInfo
                 if (reward != Quest.Reward.None)
                 {
                     validRewards.Add(reward);
+                    break;
                 }             
             }
 

@@ -241,9 +241,7 @@ public class OffscreenCamera : MonoBehaviour
                 }
 
             }
-            // Adds the absolute Time.time each frame, not the frame delta, so time grows much
-            // faster than the clip plays.
-            time += Time.time;
+            time += Time.deltaTime;
             yield return null;
         } while (n < _clip.events.Length);
     }
@@ -532,7 +530,7 @@ public class OffscreenCamera : MonoBehaviour
                 GameObject deleteTarget = m_TargetObject.gameObject;
                 // A target under a separate camera node is destroyed together with that node; this
                 // pairs with SetTargetPosition.
-                if (m_TargetObject.transform.parent != m_TargetTransform && m_TargetObject.transform.parent != transform)
+                if (m_TargetObject.transform.parent != null && m_TargetObject.transform.parent != m_TargetTransform && m_TargetObject.transform.parent != transform)
                 {
                     deleteTarget = m_TargetObject.transform.parent.gameObject;
                 }

@@ -24,7 +24,12 @@ public class ProcessBestiary : BaseBehavior
     public void SetupNext()
     {
         // Spawns the entry at m_Index at the origin and advances the index. Entries whose m_Enemy
-        // is None have a null asset.
+        // is None have a null asset and are stepped over.
+        if (m_Info.m_List[m_Index].m_Enemy == FTK_enemyCombat.ID.None)
+        {
+            m_Index++;
+            return;
+        }
         var instanced = Instantiate(m_Info.m_List[m_Index].m_Asset);
         instanced.transform.position = Vector3.zero;
         instanced.transform.rotation = Quaternion.identity;

@@ -380,7 +380,7 @@ public class TimeOfDayProperties : BaseBehavior
                 }
                 else
                 {
-                    Color col = Color.Lerp(VisualParams.Instance.m_DawnColor, VisualParams.Instance.m_MidDayColor, alpha);
+                    Color col = Color.Lerp(VisualParams.Instance.m_MidDayColor, VisualParams.Instance.m_DawnColor, alpha);
                     m_RoundColor[i] = col;
                 }
             }

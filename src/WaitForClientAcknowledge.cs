@@ -147,6 +147,11 @@ public class WaitForClientAcknowledge
 
 	private bool Acknowledge(string _ackID, int _id)
 	{
+		// An acknowledgement for another wait ID (a late one from an earlier wait) is not counted.
+		if(_ackID != m_WaitID)
+		{
+			return false;
+		}
 		// An acknowledgement after the list is already empty cannot trigger the invoke twice.
 		if(m_WaitList.Count > 0)
 		{

@@ -226,7 +226,7 @@ public class uiEncounterMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoom
         }
         m_PoiImage.texture = m_OffscreenCamera.StartRenderStream(m_PoiImage);
 
-        if ((m_ThisMiniHex.m_MiniHexType) == MiniHexInfo.MiniHexType.Enemy || (m_ThisMiniHex.m_MiniHexType) == MiniHexInfo.MiniHexType.EnemyCamp)
+        if (m_ThisMiniHex && ((m_ThisMiniHex.m_MiniHexType) == MiniHexInfo.MiniHexType.Enemy || (m_ThisMiniHex.m_MiniHexType) == MiniHexInfo.MiniHexType.EnemyCamp))
         {
             var enemyHex = (MiniHexEnemy)m_ThisMiniHex;
             // Wisp enemies use the portal portrait material. Every other case clears the material
@@ -248,6 +248,7 @@ public class uiEncounterMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoom
         // Reset here. The sub-panel chosen in MenuRefresh sets this value before it is read,
         // whether that read happens immediately or later in ResumeAfterRadiusFlasher.
         m_ActualEncounterAmbient = null;
+        MenuRefresh(_revival);
 
         if (willRadiusFlasher || willEnemyBoatFlasher)
         {
@@ -272,8 +273,6 @@ public class uiEncounterMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoom
 
             AudioManager.Instance.AudioEvent(m_ActualEncounterAmbient.m_EventID, null);
         }
-
-        MenuRefresh(_revival);
     }
 
     /// <summary>
@@ -606,7 +605,7 @@ public class uiEncounterMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoom
         // Turns off tooltip focusing for the whole game while the menu closes.
         uiToolTipFocusable.gCanFocus = false;
 
-        if (m_ThisMiniHex.m_ExitSoundEvent.m_EventID != 0)
+        if (m_ThisMiniHex && m_ThisMiniHex.m_ExitSoundEvent.m_EventID != 0)
         {
             AudioManager.Instance.AudioEvent(m_ThisMiniHex.m_ExitSoundEvent.m_EventID);
         }

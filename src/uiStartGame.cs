@@ -1513,7 +1513,7 @@ public class uiStartGame : FTKNetworkMC, OnOffManager.ISingleton
     /// </summary>
     IEnumerator EnterGameClientCR()
     {
-        while (m_UniqueClients.Count < m_ClientsReady[EnterGameSync])
+        while (m_ClientsReady[EnterGameSync] < m_UniqueClients.Count)
         {
             yield return null;
         }

@@ -99,6 +99,17 @@ public class MenusTests
         Run("click " + c_Choices + "#0", "wait 0.5");
         Assert.False(fallen.m_WaitForRespawn);
         Assert.Equal("reviveFinished", MovementFSM.ActiveStateName);
+
+        foreach (CharacterOverworld cow in FTKHub.Instance.m_CharacterOverworlds)
+        {
+            Run(cow.name + " SnapToRPC 0 6 false true");
+        }
+        Assert.Null(Cow.m_HexLand.m_POI);
+        Run(fallen.name + " m_WaitForRespawn true", "uiEncounterMenu EnableMenuRevival");
+        Assert.True(Menu.m_RevivalPanel.gameObject.activeInHierarchy);
+        Run("uiEncounterMenu DisableMenu");
+        Assert.False(Menu.m_MainPanel.activeSelf);
+        Assert.False(OffscreenCamManager.Instance.GetOSC("Encounter", 600, 400).m_IsRendering);
     }
 
     [Fact]

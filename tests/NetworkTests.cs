@@ -120,6 +120,8 @@ public class NetworkTests
 
         WaitForClientAcknowledge wait = new WaitForClientAcknowledge(players, owner);
         wait.Wait("AllAcknowledged", "turn");
+        Assert.False(WaitForClientAcknowledge.AcknowledgeReceived(wait, "move", 1));
+        Assert.Equal(new List<int> { 1, 2 }, wait.m_WaitList);
         Assert.False(WaitForClientAcknowledge.AcknowledgeReceived(wait, "turn", 1));
         EngineLoop.RunFrame();
         Assert.Equal(0, owner.m_Done);

@@ -33,6 +33,16 @@ public class NewGameTests
         shell.Execute("Slot2/m_CreateUIPrefab(Clone) SetReady true");
         Assert.True(start.m_EnterFahrulButton.gameObject.activeSelf);
         Assert.False(start.m_RandomizePartyButton.GetComponent<UnityEngine.UI.Button>().interactable);
+
+        shell.Execute("uiStartGame m_UniqueClients 2");
+        foreach (string line in new[] { "click m_EnterFahrulButton", "wait 0.6", "uiStartGame StartGame", "wait 1" })
+        {
+            shell.Execute(line);
+        }
+        Assert.False(FTKHub.Instance.m_OverworldCamera.gameObject.activeSelf);
+        shell.Execute("uiStartGame ClientReadyRPC EnterGameSync");
+        shell.Execute("wait 0.1");
+        Assert.True(FTKHub.Instance.m_OverworldCamera.gameObject.activeSelf);
     }
 
     [Fact]

@@ -49,6 +49,11 @@ public class PicturesTests
         Assert.True(bandit.m_Animator.GetCurrentAnimatorStateInfo(0).IsName("Portrait"));
         cam.StopStream();
 
+        new Shell().Execute(c_Cam + "#0 SetTargetObject Prefabs/banditCamp/banditCampArt EncounterCam Encounter 0 false");
+        GameObject unplaced = Target(cam);
+        new Shell().Execute(c_Cam + "#0 StopStream");
+        Assert.True(unplaced == null);
+
         new Shell().Execute(c_Cam + "#0 SetTargetObject conPrismaticFish");
         Assert.Same(cam.m_TargetTransform, Target(cam).transform.parent);
         new Shell().Execute(c_Cam + "#0 StopStream");
@@ -85,7 +90,7 @@ public class PicturesTests
         string root = Path.Combine(Path.GetTempPath(), "ftk-tests", Path.GetRandomFileName());
         string dir = Path.Combine(root, "Assets", "code", "Tools", "BestiaryScreenshot");
         Directory.CreateDirectory(dir);
-        File.WriteAllLines(Path.Combine(dir, "ScreenShotList.txt"), new[] { "wolf", "bandit", "dragon" });
+        File.WriteAllLines(Path.Combine(dir, "ScreenShotList.txt"), new[] { "wolf", "dragon", "bandit" });
         string cwd = Directory.GetCurrentDirectory();
         Directory.SetCurrentDirectory(root);
         try
@@ -97,18 +102,17 @@ public class PicturesTests
             Directory.SetCurrentDirectory(cwd);
         }
         ProcessBestiary bestiary = Object.FindObjectOfType<ProcessBestiary>();
-        Assert.Equal(new[] { FTK_enemyCombat.ID.wolfA, FTK_enemyCombat.ID.bandit, FTK_enemyCombat.ID.None }, bestiary.m_Info.m_List.Select(i => i.m_Enemy));
+        Assert.Equal(new[] { FTK_enemyCombat.ID.wolfA, FTK_enemyCombat.ID.None, FTK_enemyCombat.ID.bandit }, bestiary.m_Info.m_List.Select(i => i.m_Enemy));
 
         new Shell().Execute("ProcessBestiary SetupNext");
         new Shell().Execute("ProcessBestiary SetupNext");
-        Assert.Equal(2, bestiary.m_Index);
+        new Shell().Execute("ProcessBestiary SetupNext");
+        Assert.Equal(3, bestiary.m_Index);
         CharacterEventListener[] posed = Object.FindObjectsOfType<CharacterEventListener>().Where(c => c.transform.parent == null).ToArray();
         Assert.Equal(new[] { "wolf(Clone)", "bandit(Clone)" }, posed.Select(c => c.name));
         Assert.Equal(new[] { "claws(Clone)", "sword(Clone)" }, posed.Select(c => c.GetComponentInChildren<Weapon>().name));
         Assert.All(posed, c => Assert.Equal("WeaponHolder", c.GetComponentInChildren<Weapon>().transform.parent.name));
         Assert.All(posed, c => Assert.Equal(Vector3.zero, c.transform.position));
-        Assert.Throws<System.ArgumentException>(() => bestiary.SetupNext());
-        Assert.Equal(2, bestiary.m_Index);
     }
 
     [Fact]

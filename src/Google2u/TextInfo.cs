@@ -64,7 +64,7 @@ namespace Google2u
 				// The cast relies on each rowIds value equalling the row's position in Rows.
 				result = Rows[(int)in_RowID];
 			}
-			catch (KeyNotFoundException ex)
+			catch (ArgumentOutOfRangeException ex)
 			{
 				// Logs the identifier's name, for example "STR_gold not found: ...", and then
 				// returns null.
@@ -84,7 +84,7 @@ namespace Google2u
 				// Index equals the enum value, for example STR_xp = 638 reads Rows[638].
 				result = Rows[(int)in_RowID];
 			}
-			catch (KeyNotFoundException ex)
+			catch (ArgumentOutOfRangeException ex)
 			{
 				Debug.LogError( in_RowID + " not found: " + ex.Message );
 			}

@@ -35,7 +35,7 @@ namespace Google2u {
 			IGoogle2uRow row = null;
 			// The enum value is used as a list index, with no search by id.
 			try { row = this.Rows[(int)in_RowID]; } 
-			catch (System.Collections.Generic.KeyNotFoundException keyError) { Debug.LogError(in_RowID + " not found: " + keyError.Message); }
+			catch (System.ArgumentOutOfRangeException keyError) { Debug.LogError(in_RowID + " not found: " + keyError.Message); }
 			return row;
 		}
 		
@@ -47,7 +47,7 @@ namespace Google2u {
 		public TextMenuRow GetRow(rowIds in_RowID) {
 			TextMenuRow row = null;
 			try { row = this.Rows[(int)in_RowID]; } 
-			catch (System.Collections.Generic.KeyNotFoundException keyError) { Debug.LogError(in_RowID + " not found: " + keyError.Message); }
+			catch (System.ArgumentOutOfRangeException keyError) { Debug.LogError(in_RowID + " not found: " + keyError.Message); }
 			return row;
 		}
 
