@@ -55,7 +55,7 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 	/// Runs after the buttons are added. It needs at least one selectable: with none the error is
 	/// logged and indexing element zero then throws.
 	/// </summary>
-	private void BaseInitialize2()
+	private void BaseFinishInitialize()
 	{
 		if (this.m_InputFocus.m_Selectables.Count == 0)
 		{
@@ -76,7 +76,6 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 	public void InitializeFromDatabase(string _title, CharacterOverworld _cow, FTK_chooseReward.ID _chooseId, ContinueFSM _continueFSM)
 	{
 		this.BaseInitialize(_title, uiChooseRewardMenu.RewardType.ChooseDatabase, _cow, _cow.IsOwner, _continueFSM);
-		FTK_chooseReward ftk_chooseReward = FTK_chooseRewardDB.Get(_chooseId);
 		// A new dictionary is created here, but the equip and boat menus add to the existing one,
 		// which ClickFinished empties after each use.
 		this.m_MultiChooseButtons = new Dictionary<uiChooseRewardButton, MultiChoose>();
@@ -87,7 +86,7 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 			uiChooseRewardMenu.RewardButtonInfo rewardButtonInfo = new uiChooseRewardMenu.RewardButtonInfo(i, multiChoose.GetDisplay(), "ClickMultiChoose", 0f, uiChooseRewardMenu.RewardType.ChooseDatabase);
 			this.m_MultiChooseButtons.Add(this.InstantiateRewardButton(rewardButtonInfo, this), multiChoose);
 		}
-		this.BaseInitialize2();
+		this.BaseFinishInitialize();
 	}
 
 	public void InitializeEquipWeaponCombat(CharacterOverworld _cow, ContinueFSM _continueFSM)
@@ -104,7 +103,7 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 			uiChooseRewardMenu.RewardButtonInfo rewardButtonInfo = new uiChooseRewardMenu.RewardButtonInfo(i, text, "ClickMultiChoose", 0f, uiChooseRewardMenu.RewardType.EquipSelect);
 			this.m_MultiChooseButtons.Add(this.InstantiateRewardButton(rewardButtonInfo, this), multiChoose);
 		}
-		this.BaseInitialize2();
+		this.BaseFinishInitialize();
 	}
 
 	public void InitializeLaunchBoat(CharacterOverworld _cow, ContinueFSM _continueFSM)
@@ -119,7 +118,7 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 			uiChooseRewardMenu.RewardButtonInfo rewardButtonInfo = new uiChooseRewardMenu.RewardButtonInfo(i, text, "ClickMultiChoose", 0f, uiChooseRewardMenu.RewardType.BoatLaunch);
 			this.m_MultiChooseButtons.Add(this.InstantiateRewardButton(rewardButtonInfo, this), multiChoose);
 		}
-		this.BaseInitialize2();
+		this.BaseFinishInitialize();
 	}
 
 	public void InitializeAlluringPool(CharacterOverworld _cow)
@@ -132,14 +131,14 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 		this.m_AlluringPoolButtons = new Dictionary<uiChooseRewardButton, MiniHexAlluringPool>();
 		for (int i = 0; i < alluringPoolOptions.Count; i++)
 		{
-			MiniHexAlluringPool miniHexAlluringPool2 = alluringPoolOptions[i];
-			uiChooseRewardMenu.RewardButtonInfo rewardButtonInfo = new uiChooseRewardMenu.RewardButtonInfo(i, miniHexAlluringPool2.m_HexLand.GetRealmDisplayValue(), "ClickAlluringPool", 0f, uiChooseRewardMenu.RewardType.AlluringPool);
-			this.m_AlluringPoolButtons.Add(this.InstantiateRewardButton(rewardButtonInfo, this), miniHexAlluringPool2);
+			MiniHexAlluringPool pool = alluringPoolOptions[i];
+			uiChooseRewardMenu.RewardButtonInfo rewardButtonInfo = new uiChooseRewardMenu.RewardButtonInfo(i, pool.m_HexLand.GetRealmDisplayValue(), "ClickAlluringPool", 0f, uiChooseRewardMenu.RewardType.AlluringPool);
+			this.m_AlluringPoolButtons.Add(this.InstantiateRewardButton(rewardButtonInfo, this), pool);
 		}
 		// The cancel button maps to null; ClickAlluringPool reads null as cancel.
-		uiChooseRewardMenu.RewardButtonInfo rewardButtonInfo2 = new uiChooseRewardMenu.RewardButtonInfo(this.m_AlluringPoolButtons.Count, FTKHub.Localized<TextMenu>("STR_buttonCancel"), "ClickAlluringPool", 0f, uiChooseRewardMenu.RewardType.AlluringPool);
-		this.m_AlluringPoolButtons.Add(this.InstantiateRewardButton(rewardButtonInfo2, this), null);
-		this.BaseInitialize2();
+		uiChooseRewardMenu.RewardButtonInfo cancelButtonInfo = new uiChooseRewardMenu.RewardButtonInfo(this.m_AlluringPoolButtons.Count, FTKHub.Localized<TextMenu>("STR_buttonCancel"), "ClickAlluringPool", 0f, uiChooseRewardMenu.RewardType.AlluringPool);
+		this.m_AlluringPoolButtons.Add(this.InstantiateRewardButton(cancelButtonInfo, this), null);
+		this.BaseFinishInitialize();
 	}
 
 	public void InitializeTownRespawn(CharacterOverworld _cow, ContinueFSM _continueFSM)
@@ -158,11 +157,11 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 				this.m_RespawnTownButtons.Add(this.InstantiateRewardButton(rewardButtonInfo, this), miniHexTown);
 			}
 		}
-		uiChooseRewardMenu.RewardButtonInfo rewardButtonInfo2 = new uiChooseRewardMenu.RewardButtonInfo(this.m_RespawnTownButtons.Count, FTKHub.Localized<TextMenu>("STR_buttonCancel"), "ClickTownRespawn", 0f, uiChooseRewardMenu.RewardType.TownRespawn);
+		uiChooseRewardMenu.RewardButtonInfo cancelButtonInfo = new uiChooseRewardMenu.RewardButtonInfo(this.m_RespawnTownButtons.Count, FTKHub.Localized<TextMenu>("STR_buttonCancel"), "ClickTownRespawn", 0f, uiChooseRewardMenu.RewardType.TownRespawn);
 		// A null town is the cancel button; ClickTownRespawn and OnRewardButtonSelect both check
 		// for it.
-		this.m_RespawnTownButtons.Add(this.InstantiateRewardButton(rewardButtonInfo2, this), null);
-		this.BaseInitialize2();
+		this.m_RespawnTownButtons.Add(this.InstantiateRewardButton(cancelButtonInfo, this), null);
+		this.BaseFinishInitialize();
 	}
 
 	/// <summary>
@@ -178,7 +177,7 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 		}
 		ContinueFSM yes = new ContinueFSM(delegate()
 		{
-			this.InitializeTownTeleport2(_cow, _cfsm);
+			this.InitializeTownTeleportList(_cow, _cfsm);
 		}, ContinueFSM.WaitClients.Self);
 		ContinueFSM no = new ContinueFSM(delegate()
 		{
@@ -189,7 +188,7 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 		FTKUI.Instance.m_GlobalMessage.InitializeChoiceMessage(message, yes, no, 0.25f, false);
 	}
 
-	public void InitializeTownTeleport2(CharacterOverworld _cow, ContinueFSM _cfsm)
+	public void InitializeTownTeleportList(CharacterOverworld _cow, ContinueFSM _cfsm)
 	{
 		this.BaseInitialize(FTKHub.Localized<TextMenu>("STR_RespawnIn"), uiChooseRewardMenu.RewardType.TownRespawn, _cow, _cow.IsOwner, _cfsm);
 		List<MiniHexInfo> poilist = GameLogic.Instance.GetPOIList(MiniHexInfo.MiniHexType.Town);
@@ -203,9 +202,9 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 				this.m_RespawnTownButtons.Add(this.InstantiateRewardButton(rewardButtonInfo, this), miniHexTown);
 			}
 		}
-		uiChooseRewardMenu.RewardButtonInfo rewardButtonInfo2 = new uiChooseRewardMenu.RewardButtonInfo(this.m_RespawnTownButtons.Count, FTKHub.Localized<TextMenu>("STR_buttonCancel"), "ClickTownTeleport", 0f, uiChooseRewardMenu.RewardType.TownRespawn);
-		this.m_RespawnTownButtons.Add(this.InstantiateRewardButton(rewardButtonInfo2, this), null);
-		this.BaseInitialize2();
+		uiChooseRewardMenu.RewardButtonInfo cancelButtonInfo = new uiChooseRewardMenu.RewardButtonInfo(this.m_RespawnTownButtons.Count, FTKHub.Localized<TextMenu>("STR_buttonCancel"), "ClickTownTeleport", 0f, uiChooseRewardMenu.RewardType.TownRespawn);
+		this.m_RespawnTownButtons.Add(this.InstantiateRewardButton(cancelButtonInfo, this), null);
+		this.BaseFinishInitialize();
 	}
 
 	/// <summary>
@@ -230,7 +229,7 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 			uiChooseRewardMenu.RewardButtonInfo rewardButtonInfo = new uiChooseRewardMenu.RewardButtonInfo(i, _players[i].m_CharacterOverworld.m_CharacterStats.m_CharacterName, "ClickDummySelectCombat", 0f, uiChooseRewardMenu.RewardType.PlayerDummySelect);
 			this.m_DummySelectButtons.Add(this.InstantiateRewardButton(rewardButtonInfo, this), _players[i]);
 		}
-		this.BaseInitialize2();
+		this.BaseFinishInitialize();
 		if (CombatAutomation.Auto)
 		{
 			base.StartCoroutine(this.DoAutomatedSelect(uiChooseRewardMenu.RewardType.PlayerDummySelect));
@@ -269,13 +268,13 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 			return;
 		}
 		this.BaseInitialize(FTKHub.Localized<TextMenu>("STR_RevivePlayer"), uiChooseRewardMenu.RewardType.ReviveSelect, _cow, _cow.IsOwner, null);
-		int num = 0;
+		int buttonIndex = 0;
 		foreach (CharacterOverworld characterOverworld in _cow.m_HexLand.m_PlayersInHex)
 		{
 			// Only other characters in the same hex who are waiting to respawn are listed.
 			if (characterOverworld.m_WaitForRespawn && characterOverworld != _cow)
 			{
-				uiChooseRewardMenu.RewardButtonInfo rewardButtonInfo = new uiChooseRewardMenu.RewardButtonInfo(num++, characterOverworld.m_CharacterStats.m_CharacterName, "ClickReviveSelect", 0f, uiChooseRewardMenu.RewardType.ReviveSelect);
+				uiChooseRewardMenu.RewardButtonInfo rewardButtonInfo = new uiChooseRewardMenu.RewardButtonInfo(buttonIndex++, characterOverworld.m_CharacterStats.m_CharacterName, "ClickReviveSelect", 0f, uiChooseRewardMenu.RewardType.ReviveSelect);
 				this.m_CowSelectButtons.Add(this.InstantiateRewardButton(rewardButtonInfo, this), characterOverworld);
 			}
 		}
@@ -283,10 +282,10 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 		// to the reviver, which ClickReviveSelect treats as cancel.
 		if (!GameLogic.Instance.GetCurrentCOW().IsInDungeon())
 		{
-			uiChooseRewardMenu.RewardButtonInfo rewardButtonInfo2 = new uiChooseRewardMenu.RewardButtonInfo(num++, FTKHub.Localized<TextMenu>("STR_buttonCancel"), "ClickReviveSelect", 0f, uiChooseRewardMenu.RewardType.ReviveSelect);
-			this.m_CowSelectButtons.Add(this.InstantiateRewardButton(rewardButtonInfo2, this), _cow);
+			uiChooseRewardMenu.RewardButtonInfo cancelButtonInfo = new uiChooseRewardMenu.RewardButtonInfo(buttonIndex++, FTKHub.Localized<TextMenu>("STR_buttonCancel"), "ClickReviveSelect", 0f, uiChooseRewardMenu.RewardType.ReviveSelect);
+			this.m_CowSelectButtons.Add(this.InstantiateRewardButton(cancelButtonInfo, this), _cow);
 		}
-		this.BaseInitialize2();
+		this.BaseFinishInitialize();
 	}
 
 	public void InitializeCombatRevive(CharacterOverworld _cow, ContinueFSM _cfsm)
@@ -294,20 +293,20 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 		this.m_ReviveContinueFSM = _cfsm;
 		this.m_DummySelectButtons.Clear();
 		this.BaseInitialize(FTKHub.Localized<TextMenu>("STR_RevivePlayer"), uiChooseRewardMenu.RewardType.ReviveSelect, _cow, _cow.IsOwner, null);
-		int num = 0;
+		int buttonIndex = 0;
 		foreach (CharacterDummy characterDummy in EncounterSession.Instance.m_PlayerDummies.Values)
 		{
 			if (!characterDummy.m_IsAlive)
 			{
-				uiChooseRewardMenu.RewardButtonInfo rewardButtonInfo = new uiChooseRewardMenu.RewardButtonInfo(num++, characterDummy.m_CharacterOverworld.m_CharacterStats.m_CharacterName, "ClickCombatReviveSelect", 0f, uiChooseRewardMenu.RewardType.ReviveSelect);
+				uiChooseRewardMenu.RewardButtonInfo rewardButtonInfo = new uiChooseRewardMenu.RewardButtonInfo(buttonIndex++, characterDummy.m_CharacterOverworld.m_CharacterStats.m_CharacterName, "ClickCombatReviveSelect", 0f, uiChooseRewardMenu.RewardType.ReviveSelect);
 				this.m_DummySelectButtons.Add(this.InstantiateRewardButton(rewardButtonInfo, this), characterDummy);
 			}
 		}
-		uiChooseRewardMenu.RewardButtonInfo rewardButtonInfo2 = new uiChooseRewardMenu.RewardButtonInfo(this.m_DummySelectButtons.Count, FTKHub.Localized<TextMenu>("STR_buttonCancel"), "ClickCombatReviveSelect", 0f, uiChooseRewardMenu.RewardType.ReviveSelect);
+		uiChooseRewardMenu.RewardButtonInfo cancelButtonInfo = new uiChooseRewardMenu.RewardButtonInfo(this.m_DummySelectButtons.Count, FTKHub.Localized<TextMenu>("STR_buttonCancel"), "ClickCombatReviveSelect", 0f, uiChooseRewardMenu.RewardType.ReviveSelect);
 		// A null dummy is the cancel button; ClickCombatReviveSelect then returns control to the
 		// battle stance buttons.
-		this.m_DummySelectButtons.Add(this.InstantiateRewardButton(rewardButtonInfo2, this), null);
-		this.BaseInitialize2();
+		this.m_DummySelectButtons.Add(this.InstantiateRewardButton(cancelButtonInfo, this), null);
+		this.BaseFinishInitialize();
 	}
 
 	/// <summary>
@@ -364,11 +363,11 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 	/// </summary>
 	public static void AcceptChooseReward(object _v, ContinueFSM _cfsm)
 	{
-		object[] array = (object[])_v;
-		ChooseType chooseType = (ChooseType)array[0];
-		float v = (float)array[1];
-		FTK_itembase.ID id = (FTK_itembase.ID)array[2];
-		bool flag = true;
+		object[] values = (object[])_v;
+		ChooseType chooseType = (ChooseType)values[0];
+		float v = (float)values[1];
+		FTK_itembase.ID id = (FTK_itembase.ID)values[2];
+		bool continueAtEnd = true;
 		switch (chooseType)
 		{
 		case ChooseType.Life:
@@ -380,7 +379,7 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 		// Chaos resumes the continuation through the message coordinator, so the final Continue is
 		// skipped for this case.
 		case ChooseType.Chaos:
-			flag = false;
+			continueAtEnd = false;
 			MessageCoordinator.Instance.CoordinateMsg(_cfsm, MessageCoordinator.MessageType.ChaosChange, new object[]
 			{
 				GameFlow.Instance.m_Chaos,
@@ -396,8 +395,8 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 		case ChooseType.Item:
 		{
 			CharacterOverworld currentCOW = GameLogic.Instance.GetCurrentCOW();
-			string value_2 = "+" + FTKHub.Instance.GetItemDisplayName(id);
-			currentCOW.PlayCharacterAbilityEvent(value_2, string.Empty);
+			string abilityText = "+" + FTKHub.Instance.GetItemDisplayName(id);
+			currentCOW.PlayCharacterAbilityEvent(abilityText, string.Empty);
 			currentCOW.AddItemToBackpack(id, true);
 			break;
 		}
@@ -419,13 +418,13 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 		case ChooseType.LaunchBoatItem:
 			if (id != FTK_itembase.ID.None)
 			{
-				CharacterOverworld currentCOW2 = GameLogic.Instance.GetCurrentCOW();
-				currentCOW2.RemoveItemFromBackpack(id);
+				CharacterOverworld currentCOW = GameLogic.Instance.GetCurrentCOW();
+				currentCOW.RemoveItemFromBackpack(id);
 				// The item is removed locally first, then the boat purchase is completed on all
 				// clients at a price of zero.
-				currentCOW2.GetPOI().RPCAllSelf("BuyDoneRPC", new object[]
+				currentCOW.GetPOI().RPCAllSelf("BuyDoneRPC", new object[]
 				{
-					currentCOW2.m_FTKPlayerID,
+					currentCOW.m_FTKPlayerID,
 					id,
 					0,
 					false
@@ -435,79 +434,79 @@ public class uiChooseRewardMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoo
 			break;
 		case ChooseType.ModArmor:
 		{
-			CharacterOverworld currentCOW3 = GameLogic.Instance.GetCurrentCOW();
-			currentCOW3.m_CharacterStats.AugmentCharacterOther(FTK_miniEncounter.TrainerType.PhysDef, v);
+			CharacterOverworld currentCOW = GameLogic.Instance.GetCurrentCOW();
+			currentCOW.m_CharacterStats.AugmentCharacterOther(FTK_miniEncounter.TrainerType.PhysDef, v);
 			break;
 		}
 		case ChooseType.ModResist:
 		{
-			CharacterOverworld currentCOW4 = GameLogic.Instance.GetCurrentCOW();
-			currentCOW4.m_CharacterStats.AugmentCharacterOther(FTK_miniEncounter.TrainerType.MagDef, v);
+			CharacterOverworld currentCOW = GameLogic.Instance.GetCurrentCOW();
+			currentCOW.m_CharacterStats.AugmentCharacterOther(FTK_miniEncounter.TrainerType.MagDef, v);
 			break;
 		}
 		case ChooseType.ModEvade:
 		{
-			CharacterOverworld currentCOW5 = GameLogic.Instance.GetCurrentCOW();
-			currentCOW5.m_CharacterStats.AugmentCharacterOther(FTK_miniEncounter.TrainerType.Evade, v);
+			CharacterOverworld currentCOW = GameLogic.Instance.GetCurrentCOW();
+			currentCOW.m_CharacterStats.AugmentCharacterOther(FTK_miniEncounter.TrainerType.Evade, v);
 			break;
 		}
 		case ChooseType.ModMaxHealth:
 		{
-			CharacterOverworld currentCOW6 = GameLogic.Instance.GetCurrentCOW();
-			currentCOW6.m_CharacterStats.AugmentCharacterOther(FTK_miniEncounter.TrainerType.MaxHP, v);
+			CharacterOverworld currentCOW = GameLogic.Instance.GetCurrentCOW();
+			currentCOW.m_CharacterStats.AugmentCharacterOther(FTK_miniEncounter.TrainerType.MaxHP, v);
 			break;
 		}
 		case ChooseType.ModMaxFocus:
 		{
-			CharacterOverworld currentCOW7 = GameLogic.Instance.GetCurrentCOW();
-			currentCOW7.m_CharacterStats.AugmentCharacterOther(FTK_miniEncounter.TrainerType.MaxFocus, v);
+			CharacterOverworld currentCOW = GameLogic.Instance.GetCurrentCOW();
+			currentCOW.m_CharacterStats.AugmentCharacterOther(FTK_miniEncounter.TrainerType.MaxFocus, v);
 			break;
 		}
 		case ChooseType.ModToughness:
 		{
-			CharacterOverworld currentCOW8 = GameLogic.Instance.GetCurrentCOW();
-			currentCOW8.m_CharacterStats.AugmentCharacterStat(FTK_weaponStats2.SkillType.toughness, v);
+			CharacterOverworld currentCOW = GameLogic.Instance.GetCurrentCOW();
+			currentCOW.m_CharacterStats.AugmentCharacterStat(FTK_weaponStats2.SkillType.toughness, v);
 			break;
 		}
 		case ChooseType.ModFortitude:
 		{
-			CharacterOverworld currentCOW9 = GameLogic.Instance.GetCurrentCOW();
-			currentCOW9.m_CharacterStats.AugmentCharacterStat(FTK_weaponStats2.SkillType.fortitude, v);
+			CharacterOverworld currentCOW = GameLogic.Instance.GetCurrentCOW();
+			currentCOW.m_CharacterStats.AugmentCharacterStat(FTK_weaponStats2.SkillType.fortitude, v);
 			break;
 		}
 		case ChooseType.ModTalent:
 		{
-			CharacterOverworld currentCOW10 = GameLogic.Instance.GetCurrentCOW();
-			currentCOW10.m_CharacterStats.AugmentCharacterStat(FTK_weaponStats2.SkillType.talent, v);
+			CharacterOverworld currentCOW = GameLogic.Instance.GetCurrentCOW();
+			currentCOW.m_CharacterStats.AugmentCharacterStat(FTK_weaponStats2.SkillType.talent, v);
 			break;
 		}
 		case ChooseType.ModVitality:
 		{
-			CharacterOverworld currentCOW11 = GameLogic.Instance.GetCurrentCOW();
-			currentCOW11.m_CharacterStats.AugmentCharacterStat(FTK_weaponStats2.SkillType.vitality, v);
+			CharacterOverworld currentCOW = GameLogic.Instance.GetCurrentCOW();
+			currentCOW.m_CharacterStats.AugmentCharacterStat(FTK_weaponStats2.SkillType.vitality, v);
 			break;
 		}
 		case ChooseType.ModAwareness:
 		{
-			CharacterOverworld currentCOW12 = GameLogic.Instance.GetCurrentCOW();
-			currentCOW12.m_CharacterStats.AugmentCharacterStat(FTK_weaponStats2.SkillType.awareness, v);
+			CharacterOverworld currentCOW = GameLogic.Instance.GetCurrentCOW();
+			currentCOW.m_CharacterStats.AugmentCharacterStat(FTK_weaponStats2.SkillType.awareness, v);
 			break;
 		}
 		case ChooseType.ModQuickness:
 		{
-			CharacterOverworld currentCOW13 = GameLogic.Instance.GetCurrentCOW();
-			currentCOW13.m_CharacterStats.AugmentCharacterStat(FTK_weaponStats2.SkillType.quickness, v);
+			CharacterOverworld currentCOW = GameLogic.Instance.GetCurrentCOW();
+			currentCOW.m_CharacterStats.AugmentCharacterStat(FTK_weaponStats2.SkillType.quickness, v);
 			break;
 		}
 		case ChooseType.ModLuck:
 		{
-			CharacterOverworld currentCOW14 = GameLogic.Instance.GetCurrentCOW();
-			currentCOW14.m_CharacterStats.AugmentCharacterStat(FTK_weaponStats2.SkillType.luck, v);
+			CharacterOverworld currentCOW = GameLogic.Instance.GetCurrentCOW();
+			currentCOW.m_CharacterStats.AugmentCharacterStat(FTK_weaponStats2.SkillType.luck, v);
 			break;
 		}
 		}
 		// Every case except Chaos resumes the caller here.
-		if (flag)
+		if (continueAtEnd)
 		{
 			_cfsm.Continue(null);
 		}

@@ -38,12 +38,11 @@ public class uiInventoryMultiListContainer : uiPlayerItemContainerBase {
         m_BaseRightClick = m_OnRightClickHandler;
         m_OnRightClickHandler = new uiItemContainerBase.OnItemClick(OnRightClick);
         m_TargetTable = new Dictionary<uiPlayerInventory.BackpackCatagory, Transform>();
-        Array values = Enum.GetValues(typeof(uiPlayerInventory.BackpackCatagory));
         // The first category reuses the scene's m_ItemTarget and every later one gets a clone of
         // it, so one list exists per enum value. Clones copy whatever children m_ItemTarget holds
         // when Awake runs.
         Transform original = m_ItemTarget;
-        foreach (uiPlayerInventory.BackpackCatagory backpackCatagory in values) {
+        foreach (uiPlayerInventory.BackpackCatagory backpackCatagory in Enum.GetValues(typeof(uiPlayerInventory.BackpackCatagory))) {
             if (original == null) {
                 original = UnityEngine.Object.Instantiate<Transform>(m_ItemTarget);
             }
@@ -54,29 +53,29 @@ public class uiInventoryMultiListContainer : uiPlayerItemContainerBase {
         }
 
         m_TargetCountTable = new Dictionary<uiPlayerInventory.BackpackCatagory, int>();
-        foreach (uiPlayerInventory.BackpackCatagory current2 in m_TargetTable.Keys) {
+        foreach (uiPlayerInventory.BackpackCatagory category in m_TargetTable.Keys) {
             // Re-parenting with worldPositionStays false puts every list, including the original,
             // as a sibling at the same local layout.
-            m_TargetTable[current2].transform.SetParent(m_ItemTarget.transform.parent, false);
-            m_TargetCountTable[current2] = 0;
+            m_TargetTable[category].transform.SetParent(m_ItemTarget.transform.parent, false);
+            m_TargetCountTable[category] = 0;
         }
     }
 
     /// <summary>
     /// Shows only the list for _cat and makes it the ScrollRect content and selectable parent. _cat
-    /// must be a key in m_TargetTable, or gameObject stays null and the content assignment throws.
+    /// must be a key in m_TargetTable, or activeList stays null and the content assignment throws.
     /// </summary>
     public Transform SetActive(uiPlayerInventory.BackpackCatagory _cat) {
-        GameObject gameObject = null;
-        foreach (uiPlayerInventory.BackpackCatagory current in m_TargetTable.Keys) {
-            m_TargetTable[current].gameObject.SetActive(_cat == current);
-            if (_cat == current) {
-                gameObject = m_TargetTable[current].gameObject;
+        GameObject activeList = null;
+        foreach (uiPlayerInventory.BackpackCatagory category in m_TargetTable.Keys) {
+            m_TargetTable[category].gameObject.SetActive(_cat == category);
+            if (_cat == category) {
+                activeList = m_TargetTable[category].gameObject;
             }
         }
 
-        ScrollRect component = base.GetComponent<ScrollRect>();
-        component.content = gameObject.GetComponent<RectTransform>();
+        ScrollRect scrollRect = base.GetComponent<ScrollRect>();
+        scrollRect.content = activeList.GetComponent<RectTransform>();
         m_SelectableParent = m_TargetTable[_cat];
         return m_TargetTable[_cat];
     }
@@ -98,88 +97,85 @@ public class uiInventoryMultiListContainer : uiPlayerItemContainerBase {
     /// directly.
     /// </summary>
     public void GenerateList(ItemContainer _itemContainer, bool _clear) {
-        foreach (uiPlayerInventory.BackpackCatagory current in m_TargetTable.Keys) {
-            if (current != uiPlayerInventory.BackpackCatagory.Quick) {
-                GenerateListChild(_itemContainer, _clear, current);
+        foreach (uiPlayerInventory.BackpackCatagory category in m_TargetTable.Keys) {
+            if (category != uiPlayerInventory.BackpackCatagory.Quick) {
+                GenerateListChild(_itemContainer, _clear, category);
             }
         }
     }
 
     public void GenerateListChild(ItemContainer _itemContainer, bool _clear, uiPlayerInventory.BackpackCatagory _cat) {
-        Transform transform = m_TargetTable[_cat];
+        Transform listRoot = m_TargetTable[_cat];
         if (_clear) {
             // Children are collected and detached after the loop because changing the parent while
             // enumerating the Transform would disturb the enumeration. Destroy is deferred to
             // frame end, so detaching keeps the old icons out of childCount and layout right away.
-            List<Transform> list = new List<Transform>(transform.childCount);
-            foreach (Transform item in (Transform)transform) {
-                Transform transform2 = (Transform)item;
-                list.Add(transform2.gameObject.transform);
-                transform2.gameObject.SetActive(false);
-                UnityEngine.Object.Destroy(transform2.gameObject);
+            List<Transform> children = new List<Transform>(listRoot.childCount);
+            foreach (Transform child in listRoot) {
+                children.Add(child);
+                child.gameObject.SetActive(false);
+                UnityEngine.Object.Destroy(child.gameObject);
             }
 
-            foreach (Transform current in list) {
-                current.SetParent(null);
+            foreach (Transform child in children) {
+                child.SetParent(null);
             }
         }
 
-        // num is both the index passed to each new icon and the final count stored for the
+        // index is both the index passed to each new icon and the final count stored for the
         // category.
-        int num = 0;
+        int index = 0;
         // Quick lists follow the owner's m_QuickItems order and skip m_FilterFunc, so the same ID
         // can appear once per entry.
         if (_cat == uiPlayerInventory.BackpackCatagory.Quick) {
-            foreach (FTK_itembase.ID current4 in m_uiPlayerInventory.m_InventoryOwner.m_QuickItems) {
-                uiItemIcon quickPrefab = m_QuickPrefab;
-                uiItemIcon uiItemIcon = uiItemIcon.CreateInstance(quickPrefab, current4, _itemContainer, this, num);
-                uiItemIcon.Setup(this);
-                SetItemAppearance(uiItemIcon);
-                uiItemIcon.transform.SetParent(transform, false);
-                uiItemIcon.transform.localScale = Vector3.one;
-                num++;
+            foreach (FTK_itembase.ID itemID in m_uiPlayerInventory.m_InventoryOwner.m_QuickItems) {
+                uiItemIcon itemIcon = uiItemIcon.CreateInstance(m_QuickPrefab, itemID, _itemContainer, this, index);
+                itemIcon.Setup(this);
+                SetItemAppearance(itemIcon);
+                itemIcon.transform.SetParent(listRoot, false);
+                itemIcon.transform.localScale = Vector3.one;
+                index++;
             }
         } else {
             // Groups item IDs by ObjectType so icons come out grouped by type. It walks every key
             // once per enum value, so the cost is types × items.
-            Dictionary<FTK_itembase.ObjectType, List<FTK_itembase.ID>> dictionary = new Dictionary<FTK_itembase.ObjectType, List<FTK_itembase.ID>>();
-            Array values = Enum.GetValues(typeof(FTK_itembase.ObjectType));
-            foreach (FTK_itembase.ObjectType key in values) {
-                foreach (FTK_itembase.ID current3 in _itemContainer.m_CountDictionary.Keys) {
-                    FTK_itembase itemBase = FTK_itembase.GetItemBase(current3);
-                    if (itemBase.m_ObjectType == key) {
-                        if (!dictionary.ContainsKey(key)) {
-                            dictionary[key] = new List<FTK_itembase.ID>();
+            Dictionary<FTK_itembase.ObjectType, List<FTK_itembase.ID>> itemsByType = new Dictionary<FTK_itembase.ObjectType, List<FTK_itembase.ID>>();
+            foreach (FTK_itembase.ObjectType objectType in Enum.GetValues(typeof(FTK_itembase.ObjectType))) {
+                foreach (FTK_itembase.ID itemID in _itemContainer.m_CountDictionary.Keys) {
+                    FTK_itembase itemBase = FTK_itembase.GetItemBase(itemID);
+                    if (itemBase.m_ObjectType == objectType) {
+                        if (!itemsByType.ContainsKey(objectType)) {
+                            itemsByType[objectType] = new List<FTK_itembase.ID>();
                         }
 
-                        dictionary[key].Add(current3);
+                        itemsByType[objectType].Add(itemID);
                     }
                 }
             }
 
-            foreach (FTK_itembase.ObjectType current5 in dictionary.Keys) {
-                foreach (FTK_itembase.ID current6 in dictionary[current5]) {
+            foreach (FTK_itembase.ObjectType objectType in itemsByType.Keys) {
+                foreach (FTK_itembase.ID itemID in itemsByType[objectType]) {
                     // With no m_FilterFunc set, non-Quick lists stay empty.
-                    if (m_FilterFunc != null && m_FilterFunc(current6, _cat)) {
-                        uiItemIcon uiItemIcon2 = m_ItemIconPrefab;
+                    if (m_FilterFunc != null && m_FilterFunc(itemID, _cat)) {
+                        uiItemIcon prefab = m_ItemIconPrefab;
                         // Never true here, since Quick takes the branch above; the regular prefab
                         // is always used.
                         if (_cat == uiPlayerInventory.BackpackCatagory.Quick) {
-                            uiItemIcon2 = m_QuickPrefab;
+                            prefab = m_QuickPrefab;
                         }
 
-                        uiItemIcon uiItemIcon3 = uiItemIcon.CreateInstance(uiItemIcon2, current6, _itemContainer, this, num);
-                        uiItemIcon3.Setup(this);
-                        SetItemAppearance(uiItemIcon3);
-                        uiItemIcon3.transform.SetParent(transform, false);
-                        uiItemIcon3.transform.localScale = Vector3.one;
-                        num++;
+                        uiItemIcon itemIcon = uiItemIcon.CreateInstance(prefab, itemID, _itemContainer, this, index);
+                        itemIcon.Setup(this);
+                        SetItemAppearance(itemIcon);
+                        itemIcon.transform.SetParent(listRoot, false);
+                        itemIcon.transform.localScale = Vector3.one;
+                        index++;
                     }
                 }
             }
         }
 
-        m_TargetCountTable[_cat] = num;
+        m_TargetCountTable[_cat] = index;
         // Listeners are told after the count is stored, so they read the new value.
         Changed();
     }

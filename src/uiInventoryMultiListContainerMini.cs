@@ -45,9 +45,9 @@ public class uiInventoryMultiListContainerMini : uiPlayerItemContainerBase {
         m_TargetTable[uiPlayerInventory.BackpackCatagory.Herbs] = UnityEngine.Object.Instantiate<Transform>(m_ItemTarget);
         m_TargetTable[uiPlayerInventory.BackpackCatagory.Others] = UnityEngine.Object.Instantiate<Transform>(m_ItemTarget);
         m_TargetCountTable = new Dictionary<uiPlayerInventory.BackpackCatagory, int>();
-        foreach (uiPlayerInventory.BackpackCatagory current in m_TargetTable.Keys) {
-            m_TargetTable[current].transform.SetParent(m_ItemTarget.transform.parent, false);
-            m_TargetCountTable[current] = 0;
+        foreach (uiPlayerInventory.BackpackCatagory category in m_TargetTable.Keys) {
+            m_TargetTable[category].transform.SetParent(m_ItemTarget.transform.parent, false);
+            m_TargetCountTable[category] = 0;
         }
     }
 
@@ -56,17 +56,17 @@ public class uiInventoryMultiListContainerMini : uiPlayerItemContainerBase {
     /// frame end, so right after a clearing rebuild this can still be true.
     /// </summary>
     public bool SetActive(uiPlayerInventory.BackpackCatagory _cat) {
-        GameObject gameObject = null;
-        foreach (uiPlayerInventory.BackpackCatagory current in m_TargetTable.Keys) {
-            m_TargetTable[current].gameObject.SetActive(_cat == current);
-            if (_cat == current) {
-                gameObject = m_TargetTable[current].gameObject;
+        GameObject activeList = null;
+        foreach (uiPlayerInventory.BackpackCatagory category in m_TargetTable.Keys) {
+            m_TargetTable[category].gameObject.SetActive(_cat == category);
+            if (_cat == category) {
+                activeList = m_TargetTable[category].gameObject;
             }
         }
 
-        ScrollRect component = base.GetComponent<ScrollRect>();
-        component.content = gameObject.GetComponent<RectTransform>();
-        return gameObject.transform.childCount > 0;
+        ScrollRect scrollRect = base.GetComponent<ScrollRect>();
+        scrollRect.content = activeList.GetComponent<RectTransform>();
+        return activeList.transform.childCount > 0;
     }
 
     public int GetItemCountInCat(uiPlayerInventory.BackpackCatagory _cat) {
@@ -77,50 +77,48 @@ public class uiInventoryMultiListContainerMini : uiPlayerItemContainerBase {
     /// Unlike the full container, Quick is rebuilt here too.
     /// </summary>
     public void GenerateList(ItemContainer _itemContainer, bool _clear) {
-        foreach (uiPlayerInventory.BackpackCatagory current in m_TargetTable.Keys) {
-            GenerateListChild(_itemContainer, _clear, current);
+        foreach (uiPlayerInventory.BackpackCatagory category in m_TargetTable.Keys) {
+            GenerateListChild(_itemContainer, _clear, category);
         }
     }
 
     public void GenerateListChild(ItemContainer _itemContainer, bool _clear, uiPlayerInventory.BackpackCatagory _cat) {
-        Transform transform = m_TargetTable[_cat];
+        Transform listRoot = m_TargetTable[_cat];
         if (_clear) {
             // Icons are only deactivated and destroyed, not detached, so they remain children
             // until Destroy runs at frame end.
-            foreach (Transform transform2 in transform) {
-                transform2.gameObject.SetActive(false);
-                UnityEngine.Object.Destroy(transform2.gameObject);
+            foreach (Transform child in listRoot) {
+                child.gameObject.SetActive(false);
+                UnityEngine.Object.Destroy(child.gameObject);
             }
         }
 
         // Icons here skip Setup(this), unlike the other containers.
-        int num = 0;
+        int index = 0;
         if (_cat == uiPlayerInventory.BackpackCatagory.Quick) {
-            foreach (FTK_itembase.ID current2 in m_uiPlayerMiniInventory.m_InventoryOwner.m_QuickItems) {
-                uiItemIcon quickPrefab = m_QuickPrefab;
-                uiItemIcon uiItemIcon = uiItemIcon.CreateInstance(quickPrefab, current2, _itemContainer, this, num);
-                SetItemAppearance(uiItemIcon);
-                uiItemIcon.transform.SetParent(transform, false);
-                uiItemIcon.transform.localScale = Vector3.one;
-                num++;
+            foreach (FTK_itembase.ID itemID in m_uiPlayerMiniInventory.m_InventoryOwner.m_QuickItems) {
+                uiItemIcon itemIcon = uiItemIcon.CreateInstance(m_QuickPrefab, itemID, _itemContainer, this, index);
+                SetItemAppearance(itemIcon);
+                itemIcon.transform.SetParent(listRoot, false);
+                itemIcon.transform.localScale = Vector3.one;
+                index++;
             }
         } else {
             // Order follows the dictionary's enumeration, with no grouping by type. With no
             // m_FilterFunc set, non-Quick lists stay empty.
-            foreach (KeyValuePair<FTK_itembase.ID, int> current3 in _itemContainer.m_CountDictionary) {
-                if (m_FilterFunc != null && m_FilterFunc(current3.Key, _cat)) {
-                    uiItemIcon itemIconPrefab = m_ItemIconPrefab;
-                    uiItemIcon uiItemIcon2 = uiItemIcon.CreateInstance(itemIconPrefab, current3.Key, _itemContainer, this, num);
-                    SetItemAppearance(uiItemIcon2);
-                    uiItemIcon2.transform.SetParent(transform, false);
-                    uiItemIcon2.transform.localScale = Vector3.one;
-                    num++;
+            foreach (KeyValuePair<FTK_itembase.ID, int> itemCount in _itemContainer.m_CountDictionary) {
+                if (m_FilterFunc != null && m_FilterFunc(itemCount.Key, _cat)) {
+                    uiItemIcon itemIcon = uiItemIcon.CreateInstance(m_ItemIconPrefab, itemCount.Key, _itemContainer, this, index);
+                    SetItemAppearance(itemIcon);
+                    itemIcon.transform.SetParent(listRoot, false);
+                    itemIcon.transform.localScale = Vector3.one;
+                    index++;
                 }
             }
         }
 
         // No Changed() call here, so ChangeEvent listeners are not told of mini-list rebuilds.
-        m_TargetCountTable[_cat] = num;
+        m_TargetCountTable[_cat] = index;
     }
 
     public override void SetItemAppearance(uiItemIcon _itemIcon) {

@@ -55,25 +55,24 @@ public class uiItemContainerBase : FTKInputFocus {
         // This cast throws unless the concrete class implements IuiItemContainerList.
         IuiItemContainerList iuiItemContainerList = (IuiItemContainerList)this;
         Transform listRootTransform = iuiItemContainerList.GetListRootTransform();
-        foreach (Transform item in (Transform)listRootTransform) {
-            Transform transform = (Transform)item;
-            transform.gameObject.SetActive(false);
-            UnityEngine.Object.Destroy(transform.gameObject);
+        foreach (Transform child in listRootTransform) {
+            child.gameObject.SetActive(false);
+            UnityEngine.Object.Destroy(child.gameObject);
         }
 
         // This fixed order decides the display order by type; types not in the array get no icon.
-        FTK_itembase.ObjectType[] array = new FTK_itembase.ObjectType[] { FTK_itembase.ObjectType.upgrade, FTK_itembase.ObjectType.herb, FTK_itembase.ObjectType.scroll, FTK_itembase.ObjectType.orb, FTK_itembase.ObjectType.tool, FTK_itembase.ObjectType.candy, FTK_itembase.ObjectType.resource, FTK_itembase.ObjectType.trinket, FTK_itembase.ObjectType.necklace, FTK_itembase.ObjectType.weapon, FTK_itembase.ObjectType.shield, FTK_itembase.ObjectType.helmet, FTK_itembase.ObjectType.armor, FTK_itembase.ObjectType.boots, FTK_itembase.ObjectType.story };
-        int num = 0;
-        foreach (FTK_itembase.ObjectType objectType in array) {
+        FTK_itembase.ObjectType[] displayOrder = new FTK_itembase.ObjectType[] { FTK_itembase.ObjectType.upgrade, FTK_itembase.ObjectType.herb, FTK_itembase.ObjectType.scroll, FTK_itembase.ObjectType.orb, FTK_itembase.ObjectType.tool, FTK_itembase.ObjectType.candy, FTK_itembase.ObjectType.resource, FTK_itembase.ObjectType.trinket, FTK_itembase.ObjectType.necklace, FTK_itembase.ObjectType.weapon, FTK_itembase.ObjectType.shield, FTK_itembase.ObjectType.helmet, FTK_itembase.ObjectType.armor, FTK_itembase.ObjectType.boots, FTK_itembase.ObjectType.story };
+        int index = 0;
+        foreach (FTK_itembase.ObjectType objectType in displayOrder) {
             if (objectType != FTK_itembase.ObjectType.none) {
-                foreach (KeyValuePair<FTK_itembase.ID, int> current in _itemContainer.m_CountDictionary) {
-                    FTK_itembase iTKItemBase = FTK_itembase.GetItemBase(current.Key);
-                    if (iTKItemBase.m_ObjectType == objectType) {
-                        uiItemIcon uiItemIcon = null;
+                foreach (KeyValuePair<FTK_itembase.ID, int> entry in _itemContainer.m_CountDictionary) {
+                    FTK_itembase itemBase = FTK_itembase.GetItemBase(entry.Key);
+                    if (itemBase.m_ObjectType == objectType) {
+                        uiItemIcon itemIcon = null;
                         // The pipe upgrade entry is shown as the next pipe's item, or the current
                         // pipe's item once there is no next pipe. It is made from the upgrade's
                         // container entry.
-                        if (current.Key == FTK_itembase.ID.pipeUpgrade) {
+                        if (entry.Key == FTK_itembase.ID.pipeUpgrade) {
                             FTK_pipe.ID nextPipe = FTK_pipeDB.GetDB().GetNextPipe(_currentCow);
                             FTK_itembase.ID pipeItem;
                             if (nextPipe == FTK_pipe.ID.None) {
@@ -82,17 +81,17 @@ public class uiItemContainerBase : FTKInputFocus {
                                 pipeItem = FTK_pipeDB.Get(nextPipe).m_PipeItem;
                             }
 
-                            uiItemIcon = uiItemIcon.CreateInstance(this.m_ItemIconPrefab, pipeItem, _itemContainer, this, num);
+                            itemIcon = uiItemIcon.CreateInstance(this.m_ItemIconPrefab, pipeItem, _itemContainer, this, index);
                         } else {
-                            uiItemIcon = uiItemIcon.CreateInstance(this.m_ItemIconPrefab, current.Key, _itemContainer, this, num);
+                            itemIcon = uiItemIcon.CreateInstance(this.m_ItemIconPrefab, entry.Key, _itemContainer, this, index);
                         }
 
-                        uiItemIcon.Setup(this);
-                        SetItemAppearance(uiItemIcon);
-                        uiItemIcon.transform.SetParent(listRootTransform, false);
-                        uiItemIcon.transform.localScale = Vector3.one;
-                        // num gives each created icon its position index.
-                        num++;
+                        itemIcon.Setup(this);
+                        SetItemAppearance(itemIcon);
+                        itemIcon.transform.SetParent(listRootTransform, false);
+                        itemIcon.transform.localScale = Vector3.one;
+                        // index gives each created icon its position.
+                        index++;
                     }
                 }
             }
@@ -108,22 +107,21 @@ public class uiItemContainerBase : FTKInputFocus {
     public void LiveUpdateList(ItemContainer _itemContainer, CharacterOverworld _currentCow) {
         IuiItemContainerList iuiItemContainerList = (IuiItemContainerList)this;
         Transform listRootTransform = iuiItemContainerList.GetListRootTransform();
-        foreach (Transform item in (Transform)listRootTransform) {
-            Transform transform = (Transform)item;
-            uiItemIcon component = transform.GetComponent<uiItemIcon>();
-            if ((bool)component) {
-                if (FTK_itembase.IsPipeItem(FTK_itembase.GetEnum(component.m_ItemInfo.m_ID))) {
+        foreach (Transform child in listRootTransform) {
+            uiItemIcon itemIcon = child.GetComponent<uiItemIcon>();
+            if ((bool)itemIcon) {
+                if (FTK_itembase.IsPipeItem(FTK_itembase.GetEnum(itemIcon.m_ItemInfo.m_ID))) {
                     FTK_pipe.ID nextPipe = FTK_pipeDB.GetDB().GetNextPipe(_currentCow);
                     // At the last pipe the icon keeps its current ID.
                     if (nextPipe != FTK_pipe.ID.None) {
-                        component.ChangeItemID(FTK_pipeDB.Get(nextPipe).m_PipeItem);
+                        itemIcon.ChangeItemID(FTK_pipeDB.Get(nextPipe).m_PipeItem);
                     }
                 }
 
                 // The count is looked up after any pipe ID change, by the icon's m_ItemName.
-                int itemCount = _itemContainer.GetItemCount(component.m_ItemName, null);
-                component.m_CountText.text = itemCount.ToString();
-                SetItemAppearance(component);
+                int itemCount = _itemContainer.GetItemCount(itemIcon.m_ItemName, null);
+                itemIcon.m_CountText.text = itemCount.ToString();
+                SetItemAppearance(itemIcon);
             }
         }
 

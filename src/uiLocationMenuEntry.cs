@@ -56,15 +56,14 @@ public class uiLocationMenuEntry : MonoBehaviour
 		}
 		if (m_MethodInfo == null)
 		{
-			Debug.LogError((object)("Cannot find handler " + _entry.m_Function));
+			Debug.LogError("Cannot find handler " + _entry.m_Function);
 		}
-		CharacterOverworld cOW = GameLogic.Instance.GetCurrentCOW();
-		string function;
+		CharacterOverworld cow = GameLogic.Instance.GetCurrentCOW();
 		// The pipe lookup runs twice; the item is attached only when a next pipe exists, so a
 		// fully upgraded hero keeps whatever item the button already had.
-		if ((function = _entry.m_Function) != null && function == "OnUpgradePipe" && GridEditor.FTK_pipeDB.GetDB().GetNextPipe(cOW) != GridEditor.FTK_pipe.ID.None)
+		if (_entry.m_Function == "OnUpgradePipe" && GridEditor.FTK_pipeDB.GetDB().GetNextPipe(cow) != GridEditor.FTK_pipe.ID.None)
 		{
-			GridEditor.FTK_pipe.ID nextPipe = GridEditor.FTK_pipeDB.GetDB().GetNextPipe(cOW);
+			GridEditor.FTK_pipe.ID nextPipe = GridEditor.FTK_pipeDB.GetDB().GetNextPipe(cow);
 			GetComponent<ServiceButton>().m_AssociatedItem = GridEditor.FTK_pipeDB.Get(nextPipe).m_PipeItem;
 		}
 	}
@@ -96,14 +95,14 @@ public class uiLocationMenuEntry : MonoBehaviour
 
 	public void EnableButton()
 	{
-		((Selectable)m_Button).interactable = true;
-		((Graphic)m_Text0).color = ((Selectable)m_Button).colors.normalColor;
+		m_Button.interactable = true;
+		m_Text0.color = m_Button.colors.normalColor;
 	}
 
 	public void DisableButton()
 	{
-		((Selectable)m_Button).interactable = false;
-		((Graphic)m_Text0).color = ((Selectable)m_Button).colors.disabledColor;
+		m_Button.interactable = false;
+		m_Text0.color = m_Button.colors.disabledColor;
 	}
 
 	private void Update()
@@ -114,12 +113,12 @@ public class uiLocationMenuEntry : MonoBehaviour
 		{
 			if (GameLogic.Instance.GetCurrentCOW().m_CharacterStats.m_Gold >= m_Cost)
 			{
-				if (!((Selectable)m_Button).interactable)
+				if (!m_Button.interactable)
 				{
 					EnableButton();
 				}
 			}
-			else if (((Selectable)m_Button).interactable)
+			else if (m_Button.interactable)
 			{
 				DisableButton();
 			}

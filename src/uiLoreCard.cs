@@ -60,12 +60,12 @@ public class uiLoreCard : uiFTKButton
 	private void ShowUnlock()
 	{
 		ShowNew(false);
-		((Component)m_CostRoot).gameObject.SetActive(false);
-		((Component)m_LockedImage).gameObject.SetActive(false);
-		((Component)m_LoreImage).gameObject.SetActive(true);
-		((Component)m_BackerBought).gameObject.SetActive(true);
-		((Component)m_BackerNotBought).gameObject.SetActive(false);
-		((Graphic)m_LoreImage).material = null;
+		m_CostRoot.gameObject.SetActive(false);
+		m_LockedImage.gameObject.SetActive(false);
+		m_LoreImage.gameObject.SetActive(true);
+		m_BackerBought.gameObject.SetActive(true);
+		m_BackerNotBought.gameObject.SetActive(false);
+		m_LoreImage.material = null;
 		m_LoreImage.sprite = m_LoreItem.m_Render;
 	}
 
@@ -74,12 +74,12 @@ public class uiLoreCard : uiFTKButton
 	/// </summary>
 	private void ShowReveal()
 	{
-		((Component)m_CostRoot).gameObject.SetActive(true);
-		((Component)m_LockedImage).gameObject.SetActive(false);
-		((Component)m_LoreImage).gameObject.SetActive(true);
-		((Component)m_BackerBought).gameObject.SetActive(false);
-		((Component)m_BackerNotBought).gameObject.SetActive(true);
-		((Graphic)m_LoreImage).material = null;
+		m_CostRoot.gameObject.SetActive(true);
+		m_LockedImage.gameObject.SetActive(false);
+		m_LoreImage.gameObject.SetActive(true);
+		m_BackerBought.gameObject.SetActive(false);
+		m_BackerNotBought.gameObject.SetActive(true);
+		m_LoreImage.material = null;
 		m_LoreImage.sprite = m_LoreItem.m_Render;
 		if (m_LoreItem.CanAfford())
 		{
@@ -94,19 +94,19 @@ public class uiLoreCard : uiFTKButton
 	private void ShowUnknown()
 	{
 		ShowNew(false);
-		((Component)m_CostRoot).gameObject.SetActive(false);
-		((Component)m_LockedImage).gameObject.SetActive(true);
-		((Component)m_LoreImage).gameObject.SetActive(false);
-		((Component)m_BackerBought).gameObject.SetActive(false);
-		((Component)m_BackerNotBought).gameObject.SetActive(true);
-		((Graphic)m_LoreImage).material = null;
+		m_CostRoot.gameObject.SetActive(false);
+		m_LockedImage.gameObject.SetActive(true);
+		m_LoreImage.gameObject.SetActive(false);
+		m_BackerBought.gameObject.SetActive(false);
+		m_BackerNotBought.gameObject.SetActive(true);
+		m_LoreImage.material = null;
 		m_LoreImage.sprite = m_LoreItem.m_Render;
 	}
 
 	private void ShowNew(bool _state)
 	{
-		((Component)m_NewTextRoot).gameObject.SetActive(_state);
-		((Component)m_NewHighlight).gameObject.SetActive(_state);
+		m_NewTextRoot.gameObject.SetActive(_state);
+		m_NewHighlight.gameObject.SetActive(_state);
 	}
 
 	public void ShowCanAfford()
@@ -125,7 +125,7 @@ public class uiLoreCard : uiFTKButton
 		m_Selected = true;
 		m_Owner.m_LastSelected = this;
 		m_Owner.ShowCategoryDescription(this);
-		((Component)m_Highlight).gameObject.SetActive(true);
+		m_Highlight.gameObject.SetActive(true);
 		m_Owner.m_ItemDisplay.ShowLoreEntry(this);
 	}
 
@@ -133,7 +133,7 @@ public class uiLoreCard : uiFTKButton
 	{
 		base.Deselect();
 		m_Selected = false;
-		((Component)m_Highlight).gameObject.SetActive(false);
+		m_Highlight.gameObject.SetActive(false);
 	}
 
 	public void OnClick()

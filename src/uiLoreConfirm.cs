@@ -27,7 +27,7 @@ public class uiLoreConfirm : MonoBehaviour
 
 	public void InitializeLoreSpend(uiLoreCard _loreCard)
 	{
-		((Component)this).gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		string text = FTKHub.Localized<Google2u.TextMenu>("STR_LoreSpendPrompt");
 		text = string.Format(text, _loreCard.m_LoreItem.GetLoreCost().ToString(), _loreCard.m_CardTitle);
 		m_TextDisplay.text = text;
@@ -35,19 +35,19 @@ public class uiLoreConfirm : MonoBehaviour
 		// layout must be set up by its own Initialize before its buttons are pressed.
 		m_YesMessageCallBack = _loreCard.CommitToLorePurchase;
 		m_NoMessageCallBack = m_Owner.Refresh;
-		((Component)m_ChoiceButtons).gameObject.SetActive(true);
-		((Component)m_OkayButtons).gameObject.SetActive(false);
+		m_ChoiceButtons.gameObject.SetActive(true);
+		m_OkayButtons.gameObject.SetActive(false);
 		FTKInput.Instance.SetFocus(m_InputFocus, null, true, null, false);
 	}
 
 	public void InitializeLoreCantAfford(uiLoreCard _loreCard)
 	{
-		((Component)this).gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		string text = FTKHub.Localized<Google2u.TextMenu>("STR_LoreSpendNotEnough");
 		m_TextDisplay.text = text;
 		m_OkMessageCallBack = m_Owner.Refresh;
-		((Component)m_ChoiceButtons).gameObject.SetActive(false);
-		((Component)m_OkayButtons).gameObject.SetActive(true);
+		m_ChoiceButtons.gameObject.SetActive(false);
+		m_OkayButtons.gameObject.SetActive(true);
 		FTKInput.Instance.SetFocus(m_InputFocus, null, true, null, false);
 	}
 
@@ -61,20 +61,20 @@ public class uiLoreConfirm : MonoBehaviour
 		// back on the store.
 		FTKInput.Instance.Close(m_InputFocus);
 		m_OkMessageCallBack();
-		((Component)this).gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	public void OnYes()
 	{
 		FTKInput.Instance.Close(m_InputFocus);
 		m_YesMessageCallBack();
-		((Component)this).gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 
 	public void OnNo()
 	{
 		FTKInput.Instance.Close(m_InputFocus);
 		m_NoMessageCallBack();
-		((Component)this).gameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 }

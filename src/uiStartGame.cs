@@ -1423,7 +1423,7 @@ public class uiStartGame : FTKNetworkMC, OnOffManager.ISingleton
                     // does not match again on later calls.
                     m_CreatePlayerCount = m_UniqueClients.Count;
 
-                    GameFlowMC.Instance.SyncMember((object)GameFlowMC.Instance.m_PlayerInfos);
+                    GameFlowMC.Instance.SyncMember(GameFlowMC.Instance.m_PlayerInfos);
 
                     // Turn indexes are handed out from m_CreateUIs in order. Remote clients are
                     // served first and the host last, so the host's AllCowsCreated runs after the

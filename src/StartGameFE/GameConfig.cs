@@ -63,36 +63,30 @@ namespace StartGameFE
 			m_ErrorText.text = string.Empty;
 			m_CanvasGroup.interactable = true;
 			m_Cancel = OnBack;
-			List<string> list = new List<string>();
+			List<string> gameDefNames = new List<string>();
 			foreach (KeyValuePair<string, GameDefinition> gameDefinition in GameDefManager.Instance.m_GameDefinitions)
 			{
 				if (!gameDefinition.Value.IsTutorial())
 				{
-					list.Add(gameDefinition.Value.name);
+					gameDefNames.Add(gameDefinition.Value.name);
 				}
 			}
-			list.Sort((string x, string y) => GameDefManager.Instance.m_GameDefinitions[x].m_SelectionPriority.CompareTo(GameDefManager.Instance.m_GameDefinitions[y].m_SelectionPriority));
-			string @string = PlayerPrefs.GetString("GameDef", GameDefManager.Instance.m_FirstGameDef);
-			int selected = list.IndexOf(@string);
-			FillGameDefButtons(m_Initialized, m_GameDefButtons, m_GameDefRoot, list, m_GameDefButtonPrefab, selected, !m_IsResume);
+			gameDefNames.Sort((string x, string y) => GameDefManager.Instance.m_GameDefinitions[x].m_SelectionPriority.CompareTo(GameDefManager.Instance.m_GameDefinitions[y].m_SelectionPriority));
+			string gameDefName = PlayerPrefs.GetString("GameDef", GameDefManager.Instance.m_FirstGameDef);
+			int selected = gameDefNames.IndexOf(gameDefName);
+			FillGameDefButtons(m_Initialized, m_GameDefButtons, m_GameDefRoot, gameDefNames, m_GameDefButtonPrefab, selected, !m_IsResume);
 			RefreshGameType();
 			m_Initialized = true;
-			uiStartGame.Instance.m_GameDefName = @string;
+			uiStartGame.Instance.m_GameDefName = gameDefName;
 			RefreshDiffDD();
 			m_Difficulty.interactable = !m_IsResume;
 			m_Region.options.Clear();
 			RegionCodeLookup regionCodeLookup = uiStartGame.Instance.m_RegionCodeLookup;
-			CloudRegionCode[] regionListOrder = regionCodeLookup.m_RegionListOrder;
-			foreach (CloudRegionCode code in regionListOrder)
+			foreach (CloudRegionCode code in regionCodeLookup.m_RegionListOrder)
 			{
 				m_Region.options.Add(new Dropdown.OptionData(regionCodeLookup.GetPhotonRegionString(code)));
 			}
 			m_Region.value = regionCodeLookup.GetDisplayIndex(PhotonHandler.BestRegionCodeInPreferences);
-			string[] array = new string[GameFlowMC.gMaxPlayers];
-			for (int l = 0; l < GameFlowMC.gMaxPlayers; l++)
-			{
-				array[l] = (l + 1).ToString();
-			}
 			if (m_IsResume)
 			{
 				uiStartGame.Instance.m_ActualMaxCharCount = Mathf.Clamp(GetPrefsInt("PlayerCount", GameFlowMC.gMaxPlayers), 1, GameFlowMC.gMaxPlayers);
@@ -112,7 +106,7 @@ namespace StartGameFE
 					m_HouseRuleButton.interactable = true;
 				}
 			}
-			OnChangeValueGameDef(@string);
+			OnChangeValueGameDef(gameDefName);
 			UpdateNav();
 		}
 
@@ -123,7 +117,6 @@ namespace StartGameFE
 				_gameDefButtons.Clear();
 				GameDefButton prefab = _prefab;
 				Transform previous = null;
-				int num = 0;
 				foreach (string g in _gdefs)
 				{
 					if (prefab == null)
@@ -137,7 +130,6 @@ namespace StartGameFE
 					uiItemIcon.SetNavigatePairUpDown(previous, prefab.transform);
 					previous = prefab.transform;
 					prefab = null;
-					num++;
 				}
 			}
 			else
@@ -156,7 +148,7 @@ namespace StartGameFE
 
 		public void UpdateNav()
 		{
-			bool flag = GameLogic.Instance.m_GameMode == GameLogic.GameMode.Multiplayer;
+			bool isMultiplayer = GameLogic.Instance.m_GameMode == GameLogic.GameMode.Multiplayer;
 			if (!m_IsResume)
 			{
 				if (m_GameDefButtons.Count > 0)
@@ -167,8 +159,8 @@ namespace StartGameFE
 				{
 					uiItemIcon.SetNavigatePairUpDown(null, m_Difficulty.transform);
 				}
-				Transform transform = null;
-				if (flag)
+				Transform lastSetting = null;
+				if (isMultiplayer)
 				{
 					if (m_GameType.interactable)
 					{
@@ -182,11 +174,11 @@ namespace StartGameFE
 					if (m_HouseRuleButton.interactable)
 					{
 						uiItemIcon.SetNavigatePairUpDown(m_Region.transform, m_HouseRuleButton.transform);
-						transform = m_HouseRuleButton.transform;
+						lastSetting = m_HouseRuleButton.transform;
 					}
 					else
 					{
-						transform = m_Region.transform;
+						lastSetting = m_Region.transform;
 					}
 				}
 				else if (m_GameType.interactable)
@@ -195,17 +187,17 @@ namespace StartGameFE
 					if (m_HouseRuleButton.interactable)
 					{
 						uiItemIcon.SetNavigatePairUpDown(m_GameType.transform, m_HouseRuleButton.transform);
-						transform = m_HouseRuleButton.transform;
+						lastSetting = m_HouseRuleButton.transform;
 					}
 					else
 					{
-						transform = m_GameType.transform;
+						lastSetting = m_GameType.transform;
 					}
 				}
-				uiItemIcon.SetNavigatePairUpDown(transform, m_BackButton.transform);
-				uiItemIcon.SetNavigatePairUpDown(transform, m_CreateGame.transform);
+				uiItemIcon.SetNavigatePairUpDown(lastSetting, m_BackButton.transform);
+				uiItemIcon.SetNavigatePairUpDown(lastSetting, m_CreateGame.transform);
 			}
-			else if (flag)
+			else if (isMultiplayer)
 			{
 				if (m_GameType.interactable)
 				{
@@ -254,12 +246,12 @@ namespace StartGameFE
 				SetPrefsInt("GameType", (int)m_GameModes[_v]);
 			}
 			GameLogic.Instance.m_GameMode = m_GameModes[_v];
-			bool flag = GameLogic.Instance.m_GameMode == GameLogic.GameMode.Multiplayer;
-			m_RoomMessage.transform.parent.gameObject.SetActive(flag);
+			bool isMultiplayer = GameLogic.Instance.m_GameMode == GameLogic.GameMode.Multiplayer;
+			m_RoomMessage.transform.parent.gameObject.SetActive(isMultiplayer);
 			m_RoomMessage.text = GetPrefsString("RoomMsg", $"Game{(int)(UnityEngine.Random.value * 1000f):D4}");
-			m_Password.transform.parent.gameObject.SetActive(flag);
+			m_Password.transform.parent.gameObject.SetActive(isMultiplayer);
 			m_Password.text = GetPrefsString("CreateRoomPW", string.Empty);
-			m_RegionRoot.transform.parent.gameObject.SetActive(flag);
+			m_RegionRoot.transform.parent.gameObject.SetActive(isMultiplayer);
 			UpdateSelectables();
 			UpdateNav();
 		}
@@ -304,8 +296,7 @@ namespace StartGameFE
 
 		private void RefreshDiffDD()
 		{
-			Trophy[] trophies = m_Trophies;
-			foreach (Trophy trophy in trophies)
+			foreach (Trophy trophy in m_Trophies)
 			{
 				trophy.m_Back.gameObject.SetActive(false);
 				trophy.m_Crown.gameObject.SetActive(false);
@@ -321,14 +312,14 @@ namespace StartGameFE
 					break;
 				}
 			}
-			string[] array = new string[GameDefinition.Instance.m_GameDifficulties.Keys.Count];
-			int num = 0;
+			string[] difficultyNames = new string[GameDefinition.Instance.m_GameDifficulties.Keys.Count];
+			int nameCount = 0;
 			foreach (KeyValuePair<GameDifficulty.DifficultyType, GameDifficulty> gameDifficulty in GameDefinition.Instance.m_GameDifficulties)
 			{
-				array[num++] = gameDifficulty.Value.GetDisplayName();
+				difficultyNames[nameCount++] = gameDifficulty.Value.GetDisplayName();
 			}
 			int index = GameDefinition.Instance.GetIndexByDiff(diffType);
-			FTKUtil.FillDropdown(m_Difficulty, array, FTKLocalizationUI.TableName.None, index);
+			FTKUtil.FillDropdown(m_Difficulty, difficultyNames, FTKLocalizationUI.TableName.None, index);
 			if (!m_IsResume)
 			{
 				GameFlow.Instance.SetRulesFromGameDifficulty(diffType);
@@ -336,30 +327,30 @@ namespace StartGameFE
 			if (GameDefinition.Instance.m_ModeType == GameDefinition.ModeType.EndlessDungeon)
 			{
 				m_DungeonTrophyRoot.gameObject.SetActive(true);
-				int num2 = 0;
+				int rooms = 0;
 				int? roomCount = StatsAchievements.StatsAchievements.GetPlayerStatistic(GridEditor.FTK_statistic.ID.STAT_CELLAR_ROOM_COUNT).Value;
 				if (roomCount.HasValue)
 				{
-					num2 = roomCount.Value;
+					rooms = roomCount.Value;
 				}
-				m_DungeonTrophyText.text = num2.ToString();
+				m_DungeonTrophyText.text = rooms.ToString();
 			}
 			else
 			{
-				for (int l = 0; l < GameDefinition.Instance.m_DifficultyStat.Count; l++)
+				for (int i = 0; i < GameDefinition.Instance.m_DifficultyStat.Count; i++)
 				{
-					if (l < m_Trophies.Length)
+					if (i < m_Trophies.Length)
 					{
-						m_Trophies[l].m_Back.gameObject.SetActive(true);
-						bool flag = false;
-						if (l < GameDefinition.Instance.m_DifficultyStat.Count)
+						m_Trophies[i].m_Back.gameObject.SetActive(true);
+						bool crowned = false;
+						if (i < GameDefinition.Instance.m_DifficultyStat.Count)
 						{
-							GridEditor.FTK_statistic.ID @enum = GridEditor.FTK_statistic.GetEnum(GameDefinition.Instance.m_DifficultyStat[l]);
-							IOSQL.sPlayerStatistic playerStatistic = StatsAchievements.StatsAchievements.GetPlayerStatistic(@enum);
+							GridEditor.FTK_statistic.ID statistic = GridEditor.FTK_statistic.GetEnum(GameDefinition.Instance.m_DifficultyStat[i]);
+							IOSQL.sPlayerStatistic playerStatistic = StatsAchievements.StatsAchievements.GetPlayerStatistic(statistic);
 							int? value = playerStatistic.Value;
-							flag = (value.HasValue && value.GetValueOrDefault() > 0);
+							crowned = value.HasValue && value.GetValueOrDefault() > 0;
 						}
-						m_Trophies[l].m_Crown.gameObject.SetActive(flag);
+						m_Trophies[i].m_Crown.gameObject.SetActive(crowned);
 					}
 				}
 			}
@@ -385,16 +376,16 @@ namespace StartGameFE
 			m_GameType.interactable = !uiStartGame.Instance.IsPhotonServerConnected;
 			m_GameModes = GameDefinition.Instance.GetSupportedGameMode();
 			string[] supportedGameModeString = GameDefinition.GetSupportedGameModeString(m_GameModes);
-			int num = 0;
+			int selected = 0;
 			for (int i = 0; i < m_GameModes.Length; i++)
 			{
 				if (gameMode == m_GameModes[i])
 				{
-					num = i;
+					selected = i;
 				}
 			}
-			OnChangeValueGameType(num);
-			FTKUtil.FillDropdown(m_GameType, supportedGameModeString, FTKLocalizationUI.TableName.None, num);
+			OnChangeValueGameType(selected);
+			FTKUtil.FillDropdown(m_GameType, supportedGameModeString, FTKLocalizationUI.TableName.None, selected);
 		}
 
 		public void OnChangeValueDiff(int _v)
@@ -455,11 +446,11 @@ namespace StartGameFE
 				}
 				else if (m_IsResume)
 				{
-					GameSerialize.GameInfo gameInfo2 = GameSerialize.GetGameInfo(uiStartGame.Instance.m_ResumeFilename);
-					if (gameInfo2 != null)
+					GameSerialize.GameInfo gameInfo = GameSerialize.GetGameInfo(uiStartGame.Instance.m_ResumeFilename);
+					if (gameInfo != null)
 					{
-						ResumeBrowser.RunInfo ri2 = new ResumeBrowser.RunInfo(uiStartGame.Instance.m_ResumeFilename, gameInfo2);
-						uiStartGame.Instance.OnResumeGame(ri2);
+						ResumeBrowser.RunInfo ri = new ResumeBrowser.RunInfo(uiStartGame.Instance.m_ResumeFilename, gameInfo);
+						uiStartGame.Instance.OnResumeGame(ri);
 					}
 				}
 				else
@@ -476,11 +467,11 @@ namespace StartGameFE
 				m_CanvasGroup.interactable = false;
 				if (m_IsResume)
 				{
-					GameSerialize.GameInfo gameInfo3 = GameSerialize.GetGameInfo(uiStartGame.Instance.m_ResumeFilename);
-					if (gameInfo3 != null)
+					GameSerialize.GameInfo gameInfo = GameSerialize.GetGameInfo(uiStartGame.Instance.m_ResumeFilename);
+					if (gameInfo != null)
 					{
-						ResumeBrowser.RunInfo ri3 = new ResumeBrowser.RunInfo(uiStartGame.Instance.m_ResumeFilename, gameInfo3);
-						uiStartGame.Instance.OnResumeGame(ri3);
+						ResumeBrowser.RunInfo ri = new ResumeBrowser.RunInfo(uiStartGame.Instance.m_ResumeFilename, gameInfo);
+						uiStartGame.Instance.OnResumeGame(ri);
 					}
 				}
 				else if (uiStartGame.Instance.IsPhotonServerConnected)
@@ -509,9 +500,9 @@ namespace StartGameFE
 
 		public void CreateGame(bool _isResume)
 		{
-			string text = m_RoomMessage.text;
+			string roomMessage = m_RoomMessage.text;
 			FTKInput.Instance.Close(this);
-			SetPrefsString("RoomMsg", text);
+			SetPrefsString("RoomMsg", roomMessage);
 			SetPrefsString("CreateRoomPW", m_Password.text);
 			SetPrefsInt("CreateRoomHidden", 0);
 			if (_isResume)
@@ -520,7 +511,7 @@ namespace StartGameFE
 				GameSerialize.GameInfo gameInfo = GameSerialize.GetGameInfo(resumeFilename);
 				if (gameInfo != null)
 				{
-					CreateOnlineRoom(_isResume, text, false, m_Password.text, gameInfo.m_DiffType, gameInfo.m_TOD);
+					CreateOnlineRoom(_isResume, roomMessage, false, m_Password.text, gameInfo.m_DiffType, gameInfo.m_TOD);
 				}
 			}
 			else
@@ -531,9 +522,9 @@ namespace StartGameFE
 
 		public void CreateOnlineRoom()
 		{
-			string prefsString = GetPrefsString("CreateRoomPW", string.Empty);
-			bool num = GetPrefsInt("CreateRoomHidden", 0) == 1;
-			CreateOnlineRoom(false, m_RoomMessage.text, num, prefsString, GameFlow.Instance.m_GameDifficultyType);
+			string password = GetPrefsString("CreateRoomPW", string.Empty);
+			bool isHidden = GetPrefsInt("CreateRoomHidden", 0) == 1;
+			CreateOnlineRoom(false, m_RoomMessage.text, isHidden, password, GameFlow.Instance.m_GameDifficultyType);
 		}
 
 		public void CreateOnlineRoom(bool _isResume, string _roomMsg, bool _isHidden, string _pw, GameDifficulty.DifficultyType _diff, TimeOfDayProperties.TimeOfDay _resumeTOD = TimeOfDayProperties.TimeOfDay.Dawn)
@@ -562,15 +553,15 @@ namespace StartGameFE
 			roomOptions.CustomRoomProperties["gamedef"] = uiStartGame.Instance.m_GameDefName;
 			roomOptions.CustomRoomProperties["maxplayer"] = uiStartGame.Instance.m_ActualMaxCharCount;
 			GameFlow.Instance.m_Rules.SetHashTable(roomOptions.CustomRoomProperties);
-			string[] array = new string[9] { "pw", "creator", "diff", "diff2", "dev", "ver", "roomid", "gamedef", "maxplayer" };
-			string[] array2 = new string[array.Length + GameFlow.Instance.m_Rules.m_Params.Keys.Count];
-			array.CopyTo(array2, 0);
-			int num = array.Length;
+			string[] lobbyKeys = new string[] { "pw", "creator", "diff", "diff2", "dev", "ver", "roomid", "gamedef", "maxplayer" };
+			string[] lobbyProperties = new string[lobbyKeys.Length + GameFlow.Instance.m_Rules.m_Params.Keys.Count];
+			lobbyKeys.CopyTo(lobbyProperties, 0);
+			int next = lobbyKeys.Length;
 			foreach (GridEditor.FTK_gameParams.ID key in GameFlow.Instance.m_Rules.m_Params.Keys)
 			{
-				array2[num++] = key.ToString();
+				lobbyProperties[next++] = key.ToString();
 			}
-			roomOptions.CustomRoomPropertiesForLobby = array2;
+			roomOptions.CustomRoomPropertiesForLobby = lobbyProperties;
 			PhotonNetwork.CreateRoom(string.Empty, roomOptions);
 		}
 	}

@@ -66,71 +66,69 @@ namespace StartGameFE
 			if (m_ItemDisplay == null)
 			{
 				m_ItemDisplay = Object.Instantiate(FTKUI.Instance.m_ItemCardDisplay);
-				((Component)m_ItemDisplay).transform.SetParent(m_ItemDisplayTarget);
-				((Component)m_ItemDisplay).transform.localPosition = Vector3.zero;
-				((Component)m_ItemDisplay).transform.localScale = Vector3.one;
+				m_ItemDisplay.transform.SetParent(m_ItemDisplayTarget);
+				m_ItemDisplay.transform.localPosition = Vector3.zero;
+				m_ItemDisplay.transform.localScale = Vector3.one;
 			}
 			// Opening the store clears the new lore flag for the main screen.
 			PlayerPrefs.SetInt(MainScreen.NEW_LORE, 0);
 			m_LoreTotal.text = LorePersistence.Instance.GetLore().ToString();
 			m_AllCards.Clear();
-			((Component)m_ConfirmHud).gameObject.SetActive(false);
+			m_ConfirmHud.gameObject.SetActive(false);
 			// Categories sharing a sort priority are merged; the first one that has any items
 			// names the row and the rest add their items to it.
-			List<FTK_loreCategory> list = new List<FTK_loreCategory>(FTK_loreCategoryDB.GetDB().m_Array);
-			list = list.OrderBy((FTK_loreCategory a) => a.m_SortPriority).ToList();
-			Dictionary<int, List<FTK_loreCategory>> dictionary = new Dictionary<int, List<FTK_loreCategory>>();
-			foreach (FTK_loreCategory item in list)
+			List<FTK_loreCategory> categories = new List<FTK_loreCategory>(FTK_loreCategoryDB.GetDB().m_Array);
+			categories = categories.OrderBy((FTK_loreCategory a) => a.m_SortPriority).ToList();
+			Dictionary<int, List<FTK_loreCategory>> categoriesByPriority = new Dictionary<int, List<FTK_loreCategory>>();
+			foreach (FTK_loreCategory category in categories)
 			{
-				if (!dictionary.ContainsKey(item.m_SortPriority))
+				if (!categoriesByPriority.ContainsKey(category.m_SortPriority))
 				{
-					dictionary[item.m_SortPriority] = new List<FTK_loreCategory>();
+					categoriesByPriority[category.m_SortPriority] = new List<FTK_loreCategory>();
 				}
-				dictionary[item.m_SortPriority].Add(item);
+				categoriesByPriority[category.m_SortPriority].Add(category);
 			}
-			Dictionary<FTK_loreCategory.ID, List<FTK_loreItem.ID>> dictionary2 = new Dictionary<FTK_loreCategory.ID, List<FTK_loreItem.ID>>();
+			Dictionary<FTK_loreCategory.ID, List<FTK_loreItem.ID>> itemsByCategory = new Dictionary<FTK_loreCategory.ID, List<FTK_loreItem.ID>>();
 			FTK_loreCategory.ID key = FTK_loreCategory.ID.None;
-			foreach (List<FTK_loreCategory> value in dictionary.Values)
+			foreach (List<FTK_loreCategory> mergedCategories in categoriesByPriority.Values)
 			{
-				int num = 0;
-				foreach (FTK_loreCategory item2 in value)
+				int itemCount = 0;
+				foreach (FTK_loreCategory category in mergedCategories)
 				{
-					List<FTK_loreItem> list2 = new List<FTK_loreItem>();
+					List<FTK_loreItem> stagedItems = new List<FTK_loreItem>();
 					// Stages 0 to 3 are gathered first, then items with stage -1 are appended
 					// after them.
 					for (int i = 0; i <= 3; i++)
 					{
-						FTK_loreItem[] array = FTK_loreItemDB.GetDB().m_Array;
-						foreach (FTK_loreItem fTK_loreItem in array)
+						foreach (FTK_loreItem loreItem in FTK_loreItemDB.GetDB().m_Array)
 						{
-							if (fTK_loreItem.m_Category.ToString() == item2.m_ID && fTK_loreItem.m_UnlockStageIndex == i)
+							if (loreItem.m_Category.ToString() == category.m_ID && loreItem.m_UnlockStageIndex == i)
 							{
-								list2.Add(fTK_loreItem);
+								stagedItems.Add(loreItem);
 							}
 						}
 					}
 					// OrderBy is stable, so equal costs keep stage order.
-					list2 = list2.OrderBy((FTK_loreItem o) => o.m_LoreCost).ToList();
-					List<FTK_loreItem> list3 = new List<FTK_loreItem>();
-					FTK_loreItem[] array2 = FTK_loreItemDB.GetDB().m_Array;
-					foreach (FTK_loreItem fTK_loreItem2 in array2)
+					stagedItems = stagedItems.OrderBy((FTK_loreItem o) => o.m_LoreCost).ToList();
+					List<FTK_loreItem> unstagedItems = new List<FTK_loreItem>();
+					foreach (FTK_loreItem loreItem in FTK_loreItemDB.GetDB().m_Array)
 					{
-						if (fTK_loreItem2.m_Category.ToString() == item2.m_ID && fTK_loreItem2.m_UnlockStageIndex == -1)
+						if (loreItem.m_Category.ToString() == category.m_ID && loreItem.m_UnlockStageIndex == -1)
 						{
-							list3.Add(fTK_loreItem2);
+							unstagedItems.Add(loreItem);
 						}
 					}
-					list3 = list3.OrderBy((FTK_loreItem o) => o.m_LoreCost).ToList();
-					List<FTK_loreItem> list4 = new List<FTK_loreItem>(list2);
-					list4.AddRange(list3);
-					if (list4.Count > 0)
+					unstagedItems = unstagedItems.OrderBy((FTK_loreItem o) => o.m_LoreCost).ToList();
+					List<FTK_loreItem> items = new List<FTK_loreItem>(stagedItems);
+					items.AddRange(unstagedItems);
+					if (items.Count > 0)
 					{
-						if (num == 0)
+						if (itemCount == 0)
 						{
-							key = FTK_loreCategory.GetEnum(item2.m_ID);
-							dictionary2.Add(key, new List<FTK_loreItem.ID>());
+							key = FTK_loreCategory.GetEnum(category.m_ID);
+							itemsByCategory.Add(key, new List<FTK_loreItem.ID>());
 						}
-						foreach (FTK_loreItem item3 in list4)
+						foreach (FTK_loreItem item3 in items)
 						{
 							if (item3.m_Ignore)
 							{
@@ -152,87 +150,87 @@ namespace StartGameFE
 									continue;
 								}
 							}
-							dictionary2[key].Add(FTK_loreItem.GetEnum(item3.m_ID));
+							itemsByCategory[key].Add(FTK_loreItem.GetEnum(item3.m_ID));
 						}
 					}
-					num += list4.Count;
+					itemCount += items.Count;
 				}
 			}
-			CreateItemCardsWithNavigation(dictionary2);
+			CreateItemCardsWithNavigation(itemsByCategory);
 			FTKInput.Instance.SetFocus(this, null, true, uiStartGame.Instance.ShowStartPage, false);
 			if (m_AllCards.Count > 0)
 			{
 				m_AllCards[0].Select();
-				FTKInput.SetSelected(((Component)m_AllCards[0]).GetComponent<FTKSelectable>());
+				FTKInput.SetSelected(m_AllCards[0].GetComponent<FTKSelectable>());
 			}
 			m_Cancel = Close;
 		}
 
 		private void CreateItemCardsWithNavigation(Dictionary<FTK_loreCategory.ID, List<FTK_loreItem.ID>> _items)
 		{
-			// list holds the previous grid row and list2 the row being filled, so up and down
+			// previousRow holds the previous grid row and currentRow the row being filled, so up and down
 			// links can pair columns across rows, also across category breaks.
-			List<Transform> list = new List<Transform>();
-			List<Transform> list2 = new List<Transform>();
+			List<Transform> previousRow = new List<Transform>();
+			List<Transform> currentRow = new List<Transform>();
 			Transform previousItem = null;
 			foreach (FTK_loreCategory.ID key in _items.Keys)
 			{
-				GameObject obj = Object.Instantiate(m_RowPrefab);
-				obj.transform.SetParent(m_LoreRoot, false);
+				GameObject row = Object.Instantiate(m_RowPrefab);
+				row.transform.SetParent(m_LoreRoot, false);
 				string text = FTKHub.Localized<Google2u.TextMisc>(FTK_loreCategoryDB.Get(key).m_DisplayName);
-				obj.GetComponentInChildren<Text>().text = text;
-				foreach (FTK_loreItem.ID item2 in _items[key])
+				row.GetComponentInChildren<Text>().text = text;
+				foreach (FTK_loreItem.ID item in _items[key])
 				{
-					GameObject obj2 = Object.Instantiate(m_CardPrefab);
-					m_AllCards.Add(obj2.GetComponent<uiLoreCard>());
-					list2.Add(obj2.transform);
-					obj2.transform.SetParent(obj.transform, false);
-					obj2.GetComponent<uiLoreCard>().Show(FTK_loreItemDB.Get(item2), this);
-					uiItemIcon.SetNavigatePairLeftRight(previousItem, obj2.transform);
-					previousItem = obj2.transform;
-					int index = list2.Count - 1;
-					if (list2.Count <= list.Count)
+					GameObject card = Object.Instantiate(m_CardPrefab);
+					m_AllCards.Add(card.GetComponent<uiLoreCard>());
+					currentRow.Add(card.transform);
+					card.transform.SetParent(row.transform, false);
+					card.GetComponent<uiLoreCard>().Show(FTK_loreItemDB.Get(item), this);
+					uiItemIcon.SetNavigatePairLeftRight(previousItem, card.transform);
+					previousItem = card.transform;
+					int index = currentRow.Count - 1;
+					if (currentRow.Count <= previousRow.Count)
 					{
-						uiItemIcon.SetNavigatePairUpDown(list[index], list2[index]);
+						uiItemIcon.SetNavigatePairUpDown(previousRow[index], currentRow[index]);
 					}
-					else if (list2.Count > list.Count)
+					else if (currentRow.Count > previousRow.Count)
 					{
-						if (list.Count > 0)
+						if (previousRow.Count > 0)
 						{
-							Transform transform = list[list.Count - 1];
-							uiItemIcon.SetNavigate(list2[index], uiItemIcon.NavDir.up, transform);
-							if ((Object)((Component)transform).GetComponent<Selectable>().navigation.selectOnDown == (Object)null)
+							Transform previousRowEnd = previousRow[previousRow.Count - 1];
+							uiItemIcon.SetNavigate(currentRow[index], uiItemIcon.NavDir.up, previousRowEnd);
+							if (previousRowEnd.GetComponent<Selectable>().navigation.selectOnDown == null)
 							{
-								uiItemIcon.SetNavigate(transform, uiItemIcon.NavDir.down, list2[index]);
+								uiItemIcon.SetNavigate(previousRowEnd, uiItemIcon.NavDir.down, currentRow[index]);
 							}
 						}
 						else
 						{
-							uiItemIcon.SetNavigatePairUpDown(null, list2[index]);
+							uiItemIcon.SetNavigatePairUpDown(null, currentRow[index]);
 						}
 					}
 					// A full row becomes the previous row and left right chaining restarts, so
 					// rows do not wrap sideways.
-					if (list2.Count == m_ColumnCount)
+					if (currentRow.Count == m_ColumnCount)
 					{
 						previousItem = null;
-						list = new List<Transform>(list2);
-						list2.Clear();
+						previousRow = new List<Transform>(currentRow);
+						currentRow.Clear();
 					}
 				}
-				if (list2.Count > 0)
+				if (currentRow.Count > 0)
 				{
 					// With a short last row, previous row cards from the last column back to one
 					// before the new row's end point down to the new row's last card.
-					if (list2.Count < list.Count)
+					if (currentRow.Count < previousRow.Count)
 					{
-						for (int num = list.Count - 1; num >= list2.Count - 1; num--)
+						for (int i = previousRow.Count - 1; i >= currentRow.Count - 1; i--)
 						{
-							uiItemIcon.SetNavigatePairUpDown(list[num], list2[list2.Count - 1]);
+							uiItemIcon.SetNavigatePairUpDown(previousRow[i], currentRow[currentRow.Count - 1]);
 						}
 					}
-					list = new List<Transform>(list2);
-					list2.Clear();
+					previousRow = new List<Transform>(currentRow);
+					currentRow.Clear();
 				}
 				// Row ends also break the left right chain between categories.
 				previousItem = null;
@@ -243,16 +241,16 @@ namespace StartGameFE
 		{
 			foreach (FTK_loreCategory.ID key in _items.Keys)
 			{
-				GameObject obj = Object.Instantiate(m_RowPrefab);
-				obj.transform.SetParent(m_LoreRoot, false);
+				GameObject row = Object.Instantiate(m_RowPrefab);
+				row.transform.SetParent(m_LoreRoot, false);
 				string text = FTKHub.Localized<Google2u.TextMisc>(FTK_loreCategoryDB.Get(key).m_DisplayName);
-				obj.GetComponentInChildren<Text>().text = text;
-				foreach (FTK_loreItem.ID item2 in _items[key])
+				row.GetComponentInChildren<Text>().text = text;
+				foreach (FTK_loreItem.ID item in _items[key])
 				{
-					GameObject obj2 = Object.Instantiate(m_CardPrefab);
-					m_AllCards.Add(obj2.GetComponent<uiLoreCard>());
-					obj2.transform.SetParent(obj.transform, false);
-					obj2.GetComponent<uiLoreCard>().Show(FTK_loreItemDB.Get(item2), this);
+					GameObject card = Object.Instantiate(m_CardPrefab);
+					m_AllCards.Add(card.GetComponent<uiLoreCard>());
+					card.transform.SetParent(row.transform, false);
+					card.GetComponent<uiLoreCard>().Show(FTK_loreItemDB.Get(item), this);
 				}
 			}
 		}
@@ -268,22 +266,9 @@ namespace StartGameFE
 
 		public override void OnClose()
 		{
-			IEnumerator enumerator = m_LoreRoot.GetEnumerator();
-			try
+			foreach (Transform child in m_LoreRoot)
 			{
-				while (enumerator.MoveNext())
-				{
-					Transform transform = (Transform)enumerator.Current;
-					Object.Destroy(((Component)transform).gameObject);
-				}
-			}
-			finally
-			{
-				IDisposable disposable;
-				if ((disposable = enumerator as IDisposable) != null)
-				{
-					disposable.Dispose();
-				}
+				Object.Destroy(child.gameObject);
 			}
 			base.OnClose();
 		}
@@ -291,7 +276,7 @@ namespace StartGameFE
 		public void ShowCategoryDescription(uiLoreCard _loreCard)
 		{
 			string localizerEnum = FTK_loreCategoryDB.GetDB().GetEntry(_loreCard.m_LoreItem.m_Category).m_CategoryDescription;
-			m_CategoryDescription.text = FTKHub.Localized<Google2u.TextLoreStore>(((object)localizerEnum).ToString());
+			m_CategoryDescription.text = FTKHub.Localized<Google2u.TextLoreStore>(localizerEnum);
 		}
 
 		protected override void Update()
@@ -299,12 +284,12 @@ namespace StartGameFE
 			base.Update();
 			// On a selection change the scroll runs for two seconds; the earlier assignment of 1
 			// is overwritten.
-			if ((Object)m_SelectedCard != (Object)m_LastSelected)
+			if (m_SelectedCard != m_LastSelected)
 			{
 				m_ScrollTimer = 1f;
 				// Cards in the first category within the first column count plus two sit near the
 				// top, so the content eases back to y 0 instead.
-				if (((Component)m_LastSelected).transform.parent.GetSiblingIndex() == 0 && ((Component)m_LastSelected).transform.GetSiblingIndex() < m_ColumnCount + 2)
+				if (m_LastSelected.transform.parent.GetSiblingIndex() == 0 && m_LastSelected.transform.GetSiblingIndex() < m_ColumnCount + 2)
 				{
 					m_ScrollAction = ScrollFirstRow;
 				}
@@ -312,7 +297,7 @@ namespace StartGameFE
 				{
 					m_ScrollAction = delegate
 					{
-						CheckItemInScrollRect(((Component)m_LastSelected).transform, m_ScrollRect, m_SelectableParent);
+						CheckItemInScrollRect(m_LastSelected.transform, m_ScrollRect, m_SelectableParent);
 					};
 				}
 				m_SelectedCard = m_LastSelected;
@@ -327,33 +312,31 @@ namespace StartGameFE
 
 		private void ScrollFirstRow()
 		{
-			Vector3 localPosition = ((Component)m_SelectableParent).transform.localPosition;
+			Vector3 localPosition = m_SelectableParent.transform.localPosition;
 			// Moves by the remaining offset times rate times frame time; at rate 8 and 60 fps
 			// about 13% of the gap closes each frame.
 			localPosition.y += (0f - localPosition.y) * m_ScrollRate * Time.deltaTime;
-			((Component)m_SelectableParent).transform.localPosition = localPosition;
+			m_SelectableParent.transform.localPosition = localPosition;
 		}
 
 		private void CheckItemInScrollRect(Transform _itemTrans, ScrollRect _scrollRect, Transform _contentRoot)
 		{
-			Transform transform = _contentRoot;
-			Canvas component = ((Component)FTKUI.Instance.m_MainCanvas).GetComponent<Canvas>();
-			RectTransform component2 = ((Component)_scrollRect).GetComponent<RectTransform>();
-			Rect screenRect = FTKUtil.GetScreenRect(component2, component, false);
-			Rect screenRect2 = FTKUtil.GetScreenRect(((Component)_itemTrans).GetComponent<RectTransform>(), component, true);
+			Canvas canvas = FTKUI.Instance.m_MainCanvas.GetComponent<Canvas>();
+			Rect viewRect = FTKUtil.GetScreenRect(_scrollRect.GetComponent<RectTransform>(), canvas, false);
+			Rect itemRect = FTKUtil.GetScreenRect(_itemTrans.GetComponent<RectTransform>(), canvas, true);
 			// Screen space y grows upward: an item below the viewport raises the content, one
 			// above lowers it, each by a fraction of the overlap per frame.
-			if (screenRect2.yMin < screenRect.yMin)
+			if (itemRect.yMin < viewRect.yMin)
 			{
-				Vector3 position = ((Component)transform).transform.position;
-				position.y += (screenRect.yMin - screenRect2.yMin) * m_ScrollRate * Time.deltaTime;
-				((Component)transform).transform.position = position;
+				Vector3 position = _contentRoot.position;
+				position.y += (viewRect.yMin - itemRect.yMin) * m_ScrollRate * Time.deltaTime;
+				_contentRoot.position = position;
 			}
-			else if (screenRect2.yMax > screenRect.yMax)
+			else if (itemRect.yMax > viewRect.yMax)
 			{
-				Vector3 position2 = ((Component)transform).transform.position;
-				position2.y -= (screenRect2.yMax - screenRect.yMax) * m_ScrollRate * Time.deltaTime;
-				((Component)transform).transform.position = position2;
+				Vector3 position = _contentRoot.position;
+				position.y -= (itemRect.yMax - viewRect.yMax) * m_ScrollRate * Time.deltaTime;
+				_contentRoot.position = position;
 			}
 		}
 	}
