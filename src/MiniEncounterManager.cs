@@ -74,22 +74,22 @@ public class MiniEncounterManager : GameLogicManagerBase
 		{
 			// Removing the turn keeps a repeated update on the same round from spawning twice.
 			this.m_SpawnOnTurns.Remove(GameFlow.Instance.m_RoundCount);
-			base.StartCoroutine(this.SpawnMiniEncounter(new ContinueFSM(new Action(this.UpdateTurn2), ContinueFSM.WaitClients.Self)));
+			base.StartCoroutine(this.SpawnMiniEncounter(new ContinueFSM(new Action(this.UpdateTurnAfterSpawn), ContinueFSM.WaitClients.Self)));
 		}
 		else
 		{
-			this.UpdateTurn2();
+			this.UpdateTurnAfterSpawn();
 		}
 	}
 
-	private void UpdateTurn2()
+	private void UpdateTurnAfterSpawn()
 	{
 		MiniEncounter revealCultDevice = this.GetRevealCultDevice();
 		if (revealCultDevice != null)
 		{
 			FTK_talkingHead.ID generalMessageTalker = GameDefinition.Instance.m_GeneralMessageTalker;
 			string revealMessage = FTK_talkingHeadDB.Get(generalMessageTalker).m_RevealCultDevice;
-			MessageCoordinator.Instance.CoordinateMsg(new ContinueFSM(new Action(this.UpdateTurn3), ContinueFSM.WaitClients.Self), MessageCoordinator.MessageType.CultDeviceReveal, new object[]
+			MessageCoordinator.Instance.CoordinateMsg(new ContinueFSM(new Action(this.UpdateTurnAfterMessages), ContinueFSM.WaitClients.Self), MessageCoordinator.MessageType.CultDeviceReveal, new object[]
 			{
 				PhotonNetwork.player.ID,
 				revealCultDevice.m_HexLand.GetHexLandID(),
@@ -98,15 +98,15 @@ public class MiniEncounterManager : GameLogicManagerBase
 		}
 		else if (GameFlow.Instance.FullChaos)
 		{
-			base.StartCoroutine(this.SpawnVexorStatues(new ContinueFSM(new Action(this.UpdateTurn3), ContinueFSM.WaitClients.Self)));
+			base.StartCoroutine(this.SpawnVexorStatues(new ContinueFSM(new Action(this.UpdateTurnAfterMessages), ContinueFSM.WaitClients.Self)));
 		}
 		else
 		{
-			this.UpdateTurn3();
+			this.UpdateTurnAfterMessages();
 		}
 	}
 
-	private void UpdateTurn3()
+	private void UpdateTurnAfterMessages()
 	{
 		// Rolled only once the level has advanced, so spawn turns always belong to the level being
 		// played.
@@ -362,7 +362,7 @@ public class MiniEncounterManager : GameLogicManagerBase
 	{
 		// Clears the camera shift from the statue pan before the turn goes on.
 		OverworldCamera.Instance.m_RtsCamera.m_TargetShift = 0f;
-		this.UpdateTurn3();
+		this.UpdateTurnAfterMessages();
 	}
 
 	/// <summary>

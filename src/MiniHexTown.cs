@@ -334,10 +334,9 @@ public class MiniHexTown : MiniHexInfo
         // A staple listed in more than one source is stocked once.
         foreach (FTK_itembase.ID item in townStaples.Distinct())
         {
-            int num = FTK_itemsDB.GetDB().GetEntry(item)._shopStock;
-            int worth = FTK_itemsDB.GetDB().GetEntry(item)._goldValue;
-            m_ShopItemStock[item] = num;
-            m_ShopItemStockCurrent.Add(item, num);
+            int stock = FTK_itemsDB.GetDB().GetEntry(item)._shopStock;
+            m_ShopItemStock[item] = stock;
+            m_ShopItemStockCurrent.Add(item, stock);
         }
 
         for (int j = 0; j < GetTownDBEntry().m_Shops.Length; j++)

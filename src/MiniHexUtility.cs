@@ -63,9 +63,9 @@ public class MiniHexUtility : MiniHexInfo
 				break;
 			case FTK_utility.ID.Port:
 			{
-				List<FTK_itembase.ID> list = FTKUtil.ArrayToList(GameLogic.Instance.m_TownManager.m_PortStaples);
-				list.AddRange(GetBoatItemsForSale());
-				GameLogic.Instance.m_TownManager.CreateSpecificInventory(this, FTKUtil.ListToArray(list));
+				List<FTK_itembase.ID> portStock = FTKUtil.ArrayToList(GameLogic.Instance.m_TownManager.m_PortStaples);
+				portStock.AddRange(GetBoatItemsForSale());
+				GameLogic.Instance.m_TownManager.CreateSpecificInventory(this, FTKUtil.ListToArray(portStock));
 				SyncShopStock();
 				break;
 			}
@@ -79,19 +79,19 @@ public class MiniHexUtility : MiniHexInfo
 		{
 		case FTK_utility.ID.Port:
 		{
-			Transform transform = null;
+			Transform dockFacing = null;
 			// Picks the water neighbour with the largest z position, so the dock art faces that
 			// hex; null neighbours are skipped.
-			foreach (HexLand item in m_HexLand.m_Neighbors)
+			foreach (HexLand neighbor in m_HexLand.m_Neighbors)
 			{
-				if ((bool)item && item.IsWater() && (!transform || transform.position.z < item.transform.position.z))
+				if ((bool)neighbor && neighbor.IsWater() && (!dockFacing || dockFacing.position.z < neighbor.transform.position.z))
 				{
-					transform = item.transform;
+					dockFacing = neighbor.transform;
 				}
 			}
-			if ((bool)transform)
+			if ((bool)dockFacing)
 			{
-				m_AttachedObject.transform.LookAt(transform);
+				m_AttachedObject.transform.LookAt(dockFacing);
 			}
 			else
 			{
@@ -236,11 +236,11 @@ public class MiniHexUtility : MiniHexInfo
 		}
 		else
 		{
-			// flag means a message replaces the normal menu, flag2 offers the prismatic fish
-			// trade, and flag3 offers a boat launch.
-			bool flag = false;
-			bool flag2 = false;
-			bool flag3 = false;
+			// A message replaces the normal menu when showMessage is set; it may offer the
+			// prismatic fish trade or a boat launch.
+			bool showMessage = false;
+			bool offerFishTrade = false;
+			bool offerBoatLaunch = false;
 			OnlineText onlineText = new OnlineText();
 			switch (m_ID)
 			{
@@ -250,25 +250,25 @@ public class MiniHexUtility : MiniHexInfo
 				// prismatic fish is offered a trade before shopping.
 				if (!FTKHub.Instance.m_TimeOfDayProperties.IsItNight())
 				{
-					flag = true;
+					showMessage = true;
 					onlineText = new OnlineText(new OnlineText.Data("STR_ClosedDuringDay"), new OnlineText.Data(OnlineText.Data.Type.POIDisplay, m_HexLand.GetHexLandID(), true), OnlineText.FormatType.Format);
 				}
 				else if (_cow.HasInventoryItem(FTK_itembase.ID.conPrismaticFish))
 				{
-					flag = true;
-					flag2 = true;
+					showMessage = true;
+					offerFishTrade = true;
 					onlineText = new OnlineText(new OnlineText.Data("STR_PrismaticFish"), new OnlineText.Data(OnlineText.Data.Type.ItemDisplay, FTK_itembase.ID.conPrismaticFish, true), OnlineText.FormatType.Format);
 				}
 				break;
 			case FTK_utility.ID.KrakenWard:
 				if (GameLogic.Instance.m_WeatherManager.IsItRaining())
 				{
-					flag = true;
+					showMessage = true;
 					onlineText = new OnlineText(new OnlineText.Data("STR_KrakenWardRaining"), new OnlineText.Data(OnlineText.Data.Type.POIDisplay, m_HexLand.GetHexLandID(), true), OnlineText.FormatType.Format);
 				}
 				else if (m_UtilityActivated)
 				{
-					flag = true;
+					showMessage = true;
 					onlineText = new OnlineText(new OnlineText.Data("STR_KrakenWardActivated"), new OnlineText.Data(OnlineText.Data.Type.POIDisplay, m_HexLand.GetHexLandID(), true), OnlineText.FormatType.Format);
 				}
 				break;
@@ -279,35 +279,33 @@ public class MiniHexUtility : MiniHexInfo
 					// otherwise an error message is shown instead.
 					if (m_HexLand.HasVacantWaterNeighbor())
 					{
-						flag = true;
-						flag3 = true;
+						showMessage = true;
+						offerBoatLaunch = true;
 						onlineText = new OnlineText(new OnlineText.Data("STR_LaunchBoatMessage"), new OnlineText.Data("STR_boatGeneric", true, OnlineText.Data.LocTable.TextItem), OnlineText.FormatType.Format);
 					}
 					else
 					{
-						flag = true;
+						showMessage = true;
 						onlineText = new OnlineText("STR_LaunchBoatError");
 					}
 				}
 				break;
 			}
-			if (flag)
+			if (showMessage)
 			{
-				if (flag2)
+				if (offerFishTrade)
 				{
-					ContinueFSM a = new ContinueFSM(OnAcceptTradePrismaticFish);
-					ContinueFSM cfsm = _cfsm;
+					ContinueFSM accept = new ContinueFSM(OnAcceptTradePrismaticFish);
 					// The caller's continuation is kept so the trade or launch callbacks can
 					// resume the location flow after the choice.
 					m_StoredContinueFSM = _cfsm;
-					FTKUI.Instance.m_GlobalMessage.InitializeChoiceMessage(onlineText.GetText(), a, cfsm);
+					FTKUI.Instance.m_GlobalMessage.InitializeChoiceMessage(onlineText.GetText(), accept, _cfsm);
 				}
-				else if (flag3)
+				else if (offerBoatLaunch)
 				{
-					ContinueFSM a2 = new ContinueFSM(OnAcceptBoatLaunch);
-					ContinueFSM cfsm2 = _cfsm;
+					ContinueFSM accept = new ContinueFSM(OnAcceptBoatLaunch);
 					m_StoredContinueFSM = _cfsm;
-					FTKUI.Instance.m_GlobalMessage.InitializeChoiceMessage(onlineText.GetText(), a2, cfsm2);
+					FTKUI.Instance.m_GlobalMessage.InitializeChoiceMessage(onlineText.GetText(), accept, _cfsm);
 				}
 				else
 				{
@@ -492,8 +490,8 @@ public class MiniHexUtility : MiniHexInfo
 		}
 		// Stock is rebuilt on the first round of each day, when the round count is a multiple of
 		// RoundsPerDay.
-		int num = GameFlow.Instance.m_RoundCount % GameFlow.Instance.RoundsPerDay;
-		if (num == 0)
+		int roundOfDay = GameFlow.Instance.m_RoundCount % GameFlow.Instance.RoundsPerDay;
+		if (roundOfDay == 0)
 		{
 			PopulateShopItems();
 		}
@@ -525,10 +523,10 @@ public class MiniHexUtility : MiniHexInfo
 		{
 		case FTK_utility.ID.Port:
 		{
-			List<MiniHexServiceType> list = new List<MiniHexServiceType>();
-			list.Add(MiniHexServiceType.BoatRepair);
-			list.Add(MiniHexServiceType.BoatReclaim);
-			return list;
+			List<MiniHexServiceType> services = new List<MiniHexServiceType>();
+			services.Add(MiniHexServiceType.BoatRepair);
+			services.Add(MiniHexServiceType.BoatReclaim);
+			return services;
 		}
 		default:
 			return new List<MiniHexServiceType>();
@@ -566,11 +564,11 @@ public class MiniHexUtility : MiniHexInfo
 
 	private void ToggleKrakenWardRadius(bool _toggle)
 	{
-		List<HexLand> list = new List<HexLand>();
-		m_HexLand.GetRange(GameFlow.Instance.m_KrakenWardRadius, HexLand.SelectType.All, list);
-		foreach (HexLand item in list)
+		List<HexLand> hexesInRange = new List<HexLand>();
+		m_HexLand.GetRange(GameFlow.Instance.m_KrakenWardRadius, HexLand.SelectType.All, hexesInRange);
+		foreach (HexLand hex in hexesInRange)
 		{
-			item.m_KrakenImmune = _toggle;
+			hex.m_KrakenImmune = _toggle;
 		}
 	}
 }

@@ -69,8 +69,8 @@ public class MiniHexVolcano : MiniHexHazard
 	{
 		// The fire lasts 3 to 5 in its setting, since the integer Range excludes 6; the
 		// instantiation array gives the hex indices and this value.
-		int num = UnityEngine.Random.Range(3, 6);
-		GameObject obj = PhotonNetwork.InstantiateSceneObject("MMfire", _hexland.transform.position, Quaternion.identity, 0, new object[4] { false, _hexland.m_ParentIndex, _hexland.m_Index, num });
-		obj.GetComponent<MiniHexInfo>().RPCAllSelf("StateDataDeserialize", string.Empty, true);
+		int lifeTime = UnityEngine.Random.Range(3, 6);
+		GameObject fire = PhotonNetwork.InstantiateSceneObject("MMfire", _hexland.transform.position, Quaternion.identity, 0, new object[] { false, _hexland.m_ParentIndex, _hexland.m_Index, lifeTime });
+		fire.GetComponent<MiniHexInfo>().RPCAllSelf("StateDataDeserialize", string.Empty, true);
 	}
 }

@@ -378,14 +378,14 @@ public class MiscManager : GameLogicManagerBase
 
 	private void InstantiatePortal(HexLand _target, HexLand _destination)
 	{
-		GameObject gameObject = PhotonNetwork.InstantiateSceneObject("MMportal", _target.transform.position, Quaternion.identity, 0, new object[]
+		GameObject portal = PhotonNetwork.InstantiateSceneObject("MMportal", _target.transform.position, Quaternion.identity, 0, new object[]
 		{
 			false,
 			_target.m_ParentIndex,
 			_target.m_Index,
 			_destination.GetHexLandID()
 		});
-		gameObject.GetComponent<MiniHexInfo>().RPCAllSelf("StateDataDeserialize", new object[]
+		portal.GetComponent<MiniHexInfo>().RPCAllSelf("StateDataDeserialize", new object[]
 		{
 			string.Empty,
 			true

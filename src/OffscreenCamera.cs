@@ -353,9 +353,6 @@ public class OffscreenCamera : MonoBehaviour
                 targetCam.parent = null;
 
                 m_TargetObject.transform.parent = targetCam;
-                Vector3 temp1 = m_TargetObject.transform.localPosition;
-                Quaternion temp2 = m_TargetObject.transform.localRotation;
-                Vector3 temp3 = m_TargetObject.transform.localScale;
                 targetCam.transform.parent = transform;
                 targetCam.localPosition = Vector3.zero;
                 targetCam.localRotation = Quaternion.identity;
@@ -364,18 +361,18 @@ public class OffscreenCamera : MonoBehaviour
             {
                 // Found under CameraRoot: the target's pose relative to the node is copied into
                 // this camera's space, then the node is put back under its own parent.
-                Transform temp0 = targetCam.transform.parent;
+                Transform camParent = targetCam.transform.parent;
                 targetCam.transform.parent = null;
                 m_TargetObject.transform.parent = targetCam;
-                Vector3 temp1 = m_TargetObject.transform.localPosition;
-                Quaternion temp2 = m_TargetObject.transform.localRotation;
-                Vector3 temp3 = m_TargetObject.transform.localScale;
+                Vector3 localPosition = m_TargetObject.transform.localPosition;
+                Quaternion localRotation = m_TargetObject.transform.localRotation;
+                Vector3 localScale = m_TargetObject.transform.localScale;
 
                 m_TargetObject.transform.parent = transform;
-                m_TargetObject.transform.localPosition = temp1;
-                m_TargetObject.transform.localRotation = temp2;
-                m_TargetObject.transform.localScale = temp3;
-                targetCam.transform.parent = temp0;
+                m_TargetObject.transform.localPosition = localPosition;
+                m_TargetObject.transform.localRotation = localRotation;
+                m_TargetObject.transform.localScale = localScale;
+                targetCam.transform.parent = camParent;
             }
 
             bSet = true;

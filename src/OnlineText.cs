@@ -386,7 +386,7 @@ public class OnlineText
         // -- MP: need to serialized the string and send it over
         if( GameLogic.Instance.IsMultiplayer() )
         {
-            return GetText2();
+            return FormatText();
         }
 
         // -- not supposed to serialized in SP
@@ -397,15 +397,15 @@ public class OnlineText
             // serialization faults show up without a second client.
             byte[] bytes = OnlineText.Serialize(this);
             OnlineText serializeVersion = (OnlineText)OnlineText.Deserialize(bytes);
-            return serializeVersion.GetText2();
+            return serializeVersion.FormatText();
         }
         else
         {
-            return GetText2();
+            return FormatText();
         }
     }
 
-    private string GetText2()
+    private string FormatText()
     {
         switch(m_FormatType)
         {

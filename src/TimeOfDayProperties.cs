@@ -353,7 +353,7 @@ public class TimeOfDayProperties : BaseBehavior
             if (i == 0)
             {
                 var pIndex = 0;
-                if ((int)todIdx == 0)
+                if (todIdx == TimeOfDay.Dawn)
                     pIndex = (int)TimeOfDay.Night;
                 else
                     pIndex = (int)todIdx - 1;
@@ -373,7 +373,7 @@ public class TimeOfDayProperties : BaseBehavior
                 float alpha = (float)roundSpanCounter / (float)m_TODLightingValues[todIdx].m_LightingDuration.RoundSpan;
                 m_LightingValuesEachRound[i].Lerp(currentLightValue, m_TODLightingValues[todIdx].m_LightingValues, alpha);
 
-                if ((int)todIdx <= 2)
+                if (todIdx <= TimeOfDay.MidDay)
                 {
                     Color col = Color.Lerp(VisualParams.Instance.m_DawnColor, VisualParams.Instance.m_MidDayColor, alpha);
                     m_RoundColor[i] = col;

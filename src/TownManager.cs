@@ -105,8 +105,8 @@ public class TownManager : MonoBehaviour
 
     static void AddStock(MiniHexInfo _poi, FTK_itembase.ID _item, bool _stock)
     {
-        int num = _stock ? FTK_itemsDB.GetDB().GetEntry(_item)._shopStock : 1;
-        _poi.m_ShopItemStock[_item] = num;
-        _poi.m_ShopItemStockCurrent.Add(_item, num);
+        int count = _stock ? FTK_itemsDB.GetDB().GetEntry(_item)._shopStock : 1;
+        _poi.m_ShopItemStock[_item] = count;
+        _poi.m_ShopItemStockCurrent.Add(_item, count);
     }
 }

@@ -387,37 +387,37 @@ public class uiStartGame : FTKNetworkMC, OnOffManager.ISingleton
         // A failed response leaves the normal diorama and keeps the current lore availability.
         if (m_CloudCallbackResponse.success)
         {
-            foreach (ApiCloudState menu_state in m_CloudCallbackResponse.data)
+            foreach (ApiCloudState cloudState in m_CloudCallbackResponse.data)
             {
                 // Categories compare case-insensitively. A MAIN_START_DIO state of 1 picks the
                 // holiday diorama; any other value keeps the normal one.
-                if (menu_state.Category.ToUpper() == "MAIN_START_DIO")
+                if (cloudState.Category.ToUpper() == "MAIN_START_DIO")
                 {
-                    if (menu_state.State == 1)
+                    if (cloudState.State == 1)
                     {
                         m_DioramaType = SelectScreenCamera.DioramaType.Xmas;
                         Debug.Log("Title Dio = " + m_DioramaType);
                     }
                 }
-                else if (menu_state.Category.ToUpper() == "LORE_ITEM")
+                else if (cloudState.Category.ToUpper() == "LORE_ITEM")
                 {
-                    foreach (FTK_loreItem _anyLoreItem in FTK_loreItemDB.GetDB().m_Array)
+                    foreach (FTK_loreItem loreItem in FTK_loreItemDB.GetDB().m_Array)
                     {
-                        if (_anyLoreItem.m_IsCheckCloud && _anyLoreItem.m_ID.ToLower() == menu_state.StateId.ToLower())
+                        if (loreItem.m_IsCheckCloud && loreItem.m_ID.ToLower() == cloudState.StateId.ToLower())
                         {
-                            FTK_loreItem.ID _enum = FTK_loreItem.GetEnum(_anyLoreItem.m_ID);
+                            FTK_loreItem.ID loreID = FTK_loreItem.GetEnum(loreItem.m_ID);
                             // Any nonzero state makes the item available. A newly available item
                             // that is still locked raises the new-lore flag.
-                            bool _loretystate = (menu_state.State != 0) ? true : false;
-                            LorePersistence.Instance.m_CloudAvailable[_enum] = _loretystate;
-                            if (_loretystate)
+                            bool available = cloudState.State != 0;
+                            LorePersistence.Instance.m_CloudAvailable[loreID] = available;
+                            if (available)
                             { 
-                                if (!_anyLoreItem.IsUnlock())
+                                if (!loreItem.IsUnlock())
                                 {
                                     GameLogic.Instance.SetNewLore();
                                 }
                             }
-                            Debug.LogFormat("Lorestore item {0} available == {1}",_anyLoreItem.m_ID,_loretystate);
+                            Debug.LogFormat("Lorestore item {0} available == {1}",loreItem.m_ID,available);
                             break;
                         }
                     }
@@ -426,7 +426,7 @@ public class uiStartGame : FTKNetworkMC, OnOffManager.ISingleton
         }
     }
 
-    void MigrateSaveFiles2(string _gameDef, GameLogic.GameMode _gameType)
+    void MigrateSaveFile(string _gameDef, GameLogic.GameMode _gameType)
     {
         string file = GetSaveFileFullName(_gameDef, _gameType);
         if (System.IO.File.Exists(file))
@@ -458,13 +458,11 @@ public class uiStartGame : FTKNetworkMC, OnOffManager.ISingleton
 
     void MigrateSaveFiles()
     {
-        List<string> gamenames = new List<string>();
-
         foreach (GameDefinition def in GameDefManager.Instance.m_GameDefinitions.Values)
         {
-            MigrateSaveFiles2(def.name, GameLogic.GameMode.SinglePlayer);
-            MigrateSaveFiles2(def.name, GameLogic.GameMode.Multiplayer);
-            MigrateSaveFiles2(def.name, GameLogic.GameMode.LocalMultiplayer);
+            MigrateSaveFile(def.name, GameLogic.GameMode.SinglePlayer);
+            MigrateSaveFile(def.name, GameLogic.GameMode.Multiplayer);
+            MigrateSaveFile(def.name, GameLogic.GameMode.LocalMultiplayer);
         }
     }
 
@@ -788,11 +786,11 @@ public class uiStartGame : FTKNetworkMC, OnOffManager.ISingleton
         // after every other client has answered, through AllButSelf.
         if (share_stats && PhotonNetwork.playerList.Length > 1)
         {
-            System.Action func1 = () =>
+            System.Action continueCaller = () =>
             {
                 _cfsm.Continue();
             };
-            RPCAllButSelf("SyncStatsRPC", new ContinueFSM(func1, ContinueFSM.WaitClients.AllButSelf), _unlocks);
+            RPCAllButSelf("SyncStatsRPC", new ContinueFSM(continueCaller, ContinueFSM.WaitClients.AllButSelf), _unlocks);
         }
         else
         {
@@ -2700,7 +2698,7 @@ public class uiStartGame : FTKNetworkMC, OnOffManager.ISingleton
 
     public int GetNumUnassignedSlot()
     {
-        int num = 0;
+        int count = 0;
         // When resuming this counts slots that have an owner. For a new game every created UI
         // counts.
         if (m_IsResuming)
@@ -2709,10 +2707,10 @@ public class uiStartGame : FTKNetworkMC, OnOffManager.ISingleton
             {
                 if (ui.m_PhotonID != -1)
                 {
-                    ++num;
+                    ++count;
                 }
             }
-            return num;
+            return count;
         }
         else
         {
