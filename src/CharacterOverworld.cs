@@ -668,8 +668,8 @@ public partial class CharacterOverworld : FTKNetworkNonMC
 			}
 			else if( m_WaitForRespawn )
 			{
-				bool OwTN = m_HexLand.IsWater();
-				if(OwTN == true)
+				bool onWater = m_HexLand.IsWater();
+				if(onWater == true)
 				{
 					// If a dead player is on water, the party scatters only when everyone in the
 					// boat hex is dead; otherwise the movement is still finished.

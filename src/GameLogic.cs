@@ -162,9 +162,9 @@ public class GameLogic : FTKNetworkNonMC
                 counts[realm] = count + 1;
             }
         }
-        foreach (KeyValuePair<GridEditor.FTK_realm.ID, int> count in counts)
+        foreach (KeyValuePair<GridEditor.FTK_realm.ID, int> realmCount in counts)
         {
-            m_RealmAverageCenters[count.Key] /= count.Value;
+            m_RealmAverageCenters[realmCount.Key] /= realmCount.Value;
         }
     }
 

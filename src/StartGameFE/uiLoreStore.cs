@@ -275,8 +275,8 @@ namespace StartGameFE
 
 		public void ShowCategoryDescription(uiLoreCard _loreCard)
 		{
-			string localizerEnum = FTK_loreCategoryDB.GetDB().GetEntry(_loreCard.m_LoreItem.m_Category).m_CategoryDescription;
-			m_CategoryDescription.text = FTKHub.Localized<Google2u.TextLoreStore>(localizerEnum);
+			string descriptionKey = FTK_loreCategoryDB.GetDB().GetEntry(_loreCard.m_LoreItem.m_Category).m_CategoryDescription;
+			m_CategoryDescription.text = FTKHub.Localized<Google2u.TextLoreStore>(descriptionKey);
 		}
 
 		protected override void Update()

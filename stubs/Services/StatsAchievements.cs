@@ -17,7 +17,7 @@ namespace StatsAchievements
 
         public static IOSQL.sPlayerStatistic GetPlayerStatistic(Enum _statistic)
         {
-            return new IOSQL.sPlayerStatistic { Value = gStatistics.TryGetValue(_statistic, out int value) ? value : (int?)null };
+            return new IOSQL.sPlayerStatistic { Value = gStatistics.TryGetValue(_statistic, out int value) ? value : null };
         }
 
         public static void TryPlayerAchievementSetAchieved(Enum _achievement, bool _achieved)

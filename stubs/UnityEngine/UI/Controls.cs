@@ -194,12 +194,12 @@ namespace UnityEngine.UI
     public class InputField : Selectable
     {
         [Serializable]
-        public class SubmitEvent : UnityEvent<string>
+        public class OnChangeEvent : UnityEvent<string>
         {
         }
 
         public string text = string.Empty;
-        public SubmitEvent onValueChanged = new SubmitEvent();
+        public OnChangeEvent onValueChanged = new OnChangeEvent();
         public bool isFocused { get; private set; }
 
     }
