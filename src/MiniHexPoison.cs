@@ -67,16 +67,16 @@ public class MiniHexPoison : MiniHexHazard
 
         DecayHexRPC(GridEditor.FTK_hexDecayTime.ID.VeryFast);
 
-        int tempPoisonLvl = 1;
+        int poisonLvl = 1;
         
         // Only poisons a hero below level 1, so a hero who is already poisoned keeps their current
         // level.
-        if (_cow.m_CharacterStats.m_PoisonLvl < tempPoisonLvl)
+        if (_cow.m_CharacterStats.m_PoisonLvl < poisonLvl)
         {
             // Only the owning client applies poison, and not while loading, so it is applied once.
             if (_cow.m_PhotonView.isMine && !_cow.m_IsLoading)
             {
-                _cow.m_CharacterStats.SetPoison(tempPoisonLvl, true, true);
+                _cow.m_CharacterStats.SetPoison(poisonLvl, true, true);
             }
             // The sound plays on every client unless the hero is immune.
             if (!_cow.m_CharacterStats.HasImmunity(ProficiencyBase.Category.Poison))

@@ -79,13 +79,13 @@ public class MiniHexPortal : MiniHexInfo
 
     public override PoiProfile GetPOIProfile()
     {
-        PoiProfile profiles = new PoiProfile();
+        PoiProfile profile = new PoiProfile();
 
-        profiles.m_Title = GetPOIDisplayValue();
-        profiles.m_Effect = FTKHub.Localized<Google2u.TextInfo>("STR_" + GetIDString() + "Effect");
-        profiles.m_EffectColor = VisualParams.Instance.m_ColorTints.m_CharacterModTypeColor[GridEditor.FTK_characterModifier.ModType.StatMod];
+        profile.m_Title = GetPOIDisplayValue();
+        profile.m_Effect = FTKHub.Localized<Google2u.TextInfo>("STR_" + GetIDString() + "Effect");
+        profile.m_EffectColor = VisualParams.Instance.m_ColorTints.m_CharacterModTypeColor[GridEditor.FTK_characterModifier.ModType.StatMod];
 
-        return profiles;
+        return profile;
     }
 
     public override void SetMenuEntryAppearance(CharacterOverworld _cow, bool _isStartOfTurn, uiLocationMenuEntry _entry, bool _isPeep)

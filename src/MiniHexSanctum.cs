@@ -196,48 +196,48 @@ public class MiniHexSanctum : MiniHexInfo
 
     public override PoiProfile GetPOIProfile()
     {
-        PoiProfile profiles = new PoiProfile();
+        PoiProfile profile = new PoiProfile();
 
-        profiles.m_Title = GetPOIDisplayValue();
-        profiles.m_EffectColor = VisualParams.Instance.m_ColorTints.m_CharacterModTypeColor[GridEditor.FTK_characterModifier.ModType.StatMod];
+        profile.m_Title = GetPOIDisplayValue();
+        profile.m_EffectColor = VisualParams.Instance.m_ColorTints.m_CharacterModTypeColor[GridEditor.FTK_characterModifier.ModType.StatMod];
 
         
 
         // Claimed beats destroyed, which beats the modifier text, when choosing the effect line.
         if (m_SanctumClaimed)
         {
-            profiles.m_Effect = FTKHub.Localized<Google2u.TextMisc>("STR_SanctumIsDevoted");
+            profile.m_Effect = FTKHub.Localized<Google2u.TextMisc>("STR_SanctumIsDevoted");
         }
         else
         {
             // Tests whether the broken model object exists, not m_SanctumBroken.
             if (m_BrokenSanctum)
             {
-                profiles.m_Effect = FTKHub.Localized<Google2u.TextMisc>("STR_SanctumIsDestroyed");
+                profile.m_Effect = FTKHub.Localized<Google2u.TextMisc>("STR_SanctumIsDestroyed");
             }
             else
             {
-                profiles.m_Effect = GetModDisplay(m_ID, m_Grand, true);
-                profiles.m_EffectColor = VisualParams.Instance.m_ColorTints.m_CharacterModTypeColor[GridEditor.FTK_characterModifier.ModType.DefendAttackOther];
+                profile.m_Effect = GetModDisplay(m_ID, m_Grand, true);
+                profile.m_EffectColor = VisualParams.Instance.m_ColorTints.m_CharacterModTypeColor[GridEditor.FTK_characterModifier.ModType.DefendAttackOther];
             }
         }
 
         if (m_Grand)  //If grand make the sanctum name gold
         {
-            profiles.m_TitleColor = VisualParams.Instance.m_ColorTints.m_Gold;
+            profile.m_TitleColor = VisualParams.Instance.m_ColorTints.m_Gold;
         }
 
         // Claimed shows as cleared; a deactivated, unclaimed sanctum shows as locked.
         if (m_SanctumClaimed)
         {
-            profiles.m_StateCleared = true;
+            profile.m_StateCleared = true;
         }
         else if (m_Deactivated)
         {
-            profiles.m_StateLocked = true;
+            profile.m_StateLocked = true;
         }
 
-        return profiles;
+        return profile;
     }
 
     public static GridEditor.FTK_characterModifier.ID GetSanctumModifierID(GridEditor.FTK_sanctumStats.ID _id, bool _isGrand)
@@ -283,7 +283,7 @@ public class MiniHexSanctum : MiniHexInfo
     public override void PreShowLocationMenu(CharacterOverworld _cow, bool _isStartTurn, ContinueFSM _cfsm)
     {
         bool block = false;
-        OnlineText away = new OnlineText();
+        OnlineText text = new OnlineText();
         CharacterOverworld devotedPlayer = GetDevotedPlayer();
 
         // The order matters: broken first, then this hero is the paragon, then another hero is,
@@ -291,12 +291,12 @@ public class MiniHexSanctum : MiniHexInfo
         if (m_SanctumBroken)
         {
             block = true;
-            away = new OnlineText("STR_BrokenSanctum", OnlineText.FormatType.None);
+            text = new OnlineText("STR_BrokenSanctum", OnlineText.FormatType.None);
         }
         else if (devotedPlayer == _cow)
         {
             block = true;
-            away = new OnlineText(
+            text = new OnlineText(
                             new OnlineText.Data("STR_YouAreParagon", false, OnlineText.Data.LocTable.TextMisc),
                             new OnlineText.Data(OnlineText.Data.Type.POIDisplay,
                                 m_HexLand.GetHexLandID(), true, OnlineText.Data.LocTable.TextMisc),
@@ -305,7 +305,7 @@ public class MiniHexSanctum : MiniHexInfo
         else if (devotedPlayer != null && devotedPlayer != _cow)
         {
             block = true;
-            away = new OnlineText(
+            text = new OnlineText(
                             new OnlineText.Data("STR_AlreadyHaveParagon", false, OnlineText.Data.LocTable.TextMisc),
                             new OnlineText.Data(OnlineText.Data.Type.POIDisplay,
                                 m_HexLand.GetHexLandID(), true, OnlineText.Data.LocTable.TextMisc),
@@ -316,7 +316,7 @@ public class MiniHexSanctum : MiniHexInfo
         else if (devotedPlayer == null && _cow.m_CharacterStats.m_MySanctumID != GridEditor.FTK_sanctumStats.ID.None)
         {
             block = true;
-            away = new OnlineText(
+            text = new OnlineText(
                             new OnlineText.Data("STR_AlreadyHaveSanctum", false, OnlineText.Data.LocTable.TextMisc),
                             new OnlineText.Data(OnlineText.Data.Type.POIDisplay,
                                 _cow.m_CharacterStats.m_DevotedSanctum.m_HexLand.GetHexLandID(), true, OnlineText.Data.LocTable.TextMisc),
@@ -328,7 +328,7 @@ public class MiniHexSanctum : MiniHexInfo
         if (block)
         {
             MessageCoordinator.Instance.CoordinateMsg(_cfsm, MessageCoordinator.MessageType.GlobalMessageCOW,
-                away, 0f);
+                text, 0f);
         }
         else
         {

@@ -67,7 +67,7 @@ public class MiniHexStoneHero : MiniHexInfo
         m_ID = (FTK_stoneHero.ID)m_PhotonView.instantiationData[(int)InstantiationDataStoneHero.StoneHeroID];
         m_StoneHeroType = (StoneHeroType)m_PhotonView.instantiationData[(int)InstantiationDataStoneHero.StoneHeroType];
         // art asset
-        AttachGameObject(Instantiate(GetDBEntry().m_ArtAsset) as GameObject);
+        AttachGameObject(Instantiate(GetDBEntry().m_ArtAsset));
         SetStoneHeroType(m_StoneHeroType);
     }
 
@@ -444,7 +444,7 @@ public class MiniHexStoneHero : MiniHexInfo
                 {
                     // The check against XP till next level runs before UpdateXP. A gain that
                     // reaches the next level skips the statue animation here.
-                    int xpAdd = GetStatueXP(_gameDef, realm, m_PartyXp); ;
+                    int xpAdd = GetStatueXP(_gameDef, realm, m_PartyXp);
                     // skip the bonus animation when the xp reaches the next level
                     if (xpAdd >= member.m_CharacterStats.GetXpTillNextPlayerLevel())
                     {

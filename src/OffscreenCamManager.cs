@@ -40,7 +40,7 @@ public class OffscreenCamManager : MonoBehaviour
         }
         else
         {
-            OffscreenCamera newCam = (OffscreenCamera)GameObject.Instantiate(m_OffscreenCameraPrefab);
+            OffscreenCamera newCam = GameObject.Instantiate(m_OffscreenCameraPrefab);
             m_CameraTable[name] = newCam;
             newCam.transform.parent = transform;
             newCam.transform.localRotation = Quaternion.identity;

@@ -164,12 +164,12 @@ public StoryQuest	m_RelatedQuest;
 		m_PostQuestEvents = _postQuestEvents;
 		
 		// Only container quest types collect their children. Every child transform must carry a
-		// StoryQuest, or the cast result is null and adding it throws.
+		// StoryQuest, or GetComponent returns null and adding it throws.
 		if(m_Type == Quest.Type.Multi || m_Type == Quest.Type.MultiSequential || m_Type == Quest.Type.RandomPickOne || m_Type == Quest.Type.RandomPickOneSideQuest)
 		{
 			foreach (Transform c in transform)
 			{
-				StoryQuest queststory = (StoryQuest) c.GetComponent<StoryQuest>();
+				StoryQuest queststory = c.GetComponent<StoryQuest>();
 				// Children are keyed by GameObject name, so two siblings with the same name leave
 				// only the last one in the table.
 				m_SubQuests[queststory.name] = queststory;
@@ -186,7 +186,7 @@ public StoryQuest	m_RelatedQuest;
 		{
 			// The first child is the template dungeon sub-quest. It is reused for the first main
 			// dungeon and cloned for each further one.
-			StoryQuest _subQuestDungeonFab = (StoryQuest) transform.GetChild(0).GetComponent<StoryQuest>();
+			StoryQuest _subQuestDungeonFab = transform.GetChild(0).GetComponent<StoryQuest>();
 			
 			List<MiniHexInfo> _mainDungeons = new List<MiniHexInfo>();
 			// Only dungeon mini hexes of type Main_Quest get a sub-quest. If there are none, the
@@ -212,7 +212,7 @@ public StoryQuest	m_RelatedQuest;
 				}
 				else
 				{
-					_newSubQuest = (StoryQuest)GameObject.Instantiate(_subQuestDungeonFab);
+					_newSubQuest = GameObject.Instantiate(_subQuestDungeonFab);
 					_newSubGO = _newSubQuest.gameObject;
 					_newSubGO.name = _subQuestDungeonFab.name + "_" + i;
 				}

@@ -61,17 +61,17 @@ public class WaitForClientAcknowledge
 		// sometime client end up with same pid but different turnIndex
 		// so reconstruct the allClient
 		// discard the extra instance
-		Dictionary<int, int> _temp = new Dictionary<int, int>();
+		Dictionary<int, int> _turnIndexByPhotonID = new Dictionary<int, int>();
 		for(int i=0;i<_playIDs.Length;++i)
 		{
-			_temp[_playIDs[i].PhotonID] = _playIDs[i].TurnIndex;
+			_turnIndexByPhotonID[_playIDs[i].PhotonID] = _playIDs[i].TurnIndex;
 		}
 
-		m_AllClients = new FTKPlayerID[_temp.Keys.Count];
+		m_AllClients = new FTKPlayerID[_turnIndexByPhotonID.Keys.Count];
 		int index = 0;
-		foreach(var key in _temp.Keys)
+		foreach(var key in _turnIndexByPhotonID.Keys)
 		{
-			m_AllClients[index] = new FTKPlayerID(_temp[key], key);
+			m_AllClients[index] = new FTKPlayerID(_turnIndexByPhotonID[key], key);
 			index++;
 		}
 	}

@@ -144,13 +144,12 @@ public class uiEncounterMenu : MonoBehaviour, uiWorldSpaceZoom.IWorldSpaceZoom
         {
             if (m_ThisMiniHex is MiniEncounter)
             {
-                MiniEncounter temp = (MiniEncounter)m_ThisMiniHex;
-                // Visiting a mini encounter marks it as known, and does so only once.
-                if (temp.m_Known == false)
-                {
-                    temp.SetAsKnown();
-                }
                 MiniEncounter miniEncounter = (MiniEncounter)m_ThisMiniHex;
+                // Visiting a mini encounter marks it as known, and does so only once.
+                if (miniEncounter.m_Known == false)
+                {
+                    miniEncounter.SetAsKnown();
+                }
                 // An event ID of 0 means no entry sound is set, so a default plays, chosen by
                 // whether the hex is water or land.
                 if (miniEncounter.GetDBEntry().m_EnterPoiEvent.m_EventID != 0)

@@ -506,9 +506,7 @@ public class uiPopupMenu : FTKInputFocus, IPointerClickHandler
         {
             ShowButton(Action.Sell, false);
         }
-        // The new list is immediately replaced by GetLinkedPlayers' result.
-        List<CharacterOverworld> _linkToCows = new List<CharacterOverworld>();
-        _linkToCows = m_Cow.GetLinkedPlayers(false);
+        List<CharacterOverworld> _linkToCows = m_Cow.GetLinkedPlayers(false);
 
         int _ix = 0;
         foreach (CharacterOverworld _c in FTKHub.Instance.m_CharacterOverworlds)

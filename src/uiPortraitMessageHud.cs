@@ -13,7 +13,7 @@ public class uiPortraitMessageHud : FTKClickAnywhereFocus, uiWorldSpaceZoom.IWor
 {
     private delegate void DeactivateFinished();
     PlayMakerFSM m_ReceivingFSM;
-    ContinueFSM m_ContiueFSM;
+    ContinueFSM m_ContinueFSM;
     string m_ExpectedEvent;
 
 
@@ -42,13 +42,13 @@ public class uiPortraitMessageHud : FTKClickAnywhereFocus, uiWorldSpaceZoom.IWor
     /// Resets state for a new message; the button only becomes clickable when it is both shown and
     /// interactable.
     /// </summary>
-    public void InitializeMessage(FTK_talkingHead _ID, string _message, System.Action _onMessageClosed, float _delay, bool _showButton,bool _interactableButton, GameObject _zoomFrom, string _audioEvent)
+    public void InitializeMessage(FTK_talkingHead _talker, string _message, System.Action _onMessageClosed, float _delay, bool _showButton,bool _interactableButton, GameObject _zoomFrom, string _audioEvent)
     {
         m_IsFullyOpened = false;
         m_OnMessageClosed = _onMessageClosed;
-        m_Portrait.sprite = _ID.m_Portrait;
-        m_Speaker.text = _ID.GetDisplayName();
-        m_SpeakerTitle.text = _ID.GetDisplayTitle();
+        m_Portrait.sprite = _talker.m_Portrait;
+        m_Speaker.text = _talker.GetDisplayName();
+        m_SpeakerTitle.text = _talker.GetDisplayTitle();
         m_Message.text = _message;
         
         if (_showButton)
@@ -112,7 +112,7 @@ public class uiPortraitMessageHud : FTKClickAnywhereFocus, uiWorldSpaceZoom.IWor
             Activate(new ContinueFSM(UseOkayButton, ContinueFSM.WaitClients.Self), true, true);
         }
     }
-    IEnumerator DeactivateMessagePanel(float _delay, DeactivateFinished _deactiveFinished)
+    IEnumerator DeactivateMessagePanel(float _delay, DeactivateFinished _deactivateFinished)
     {
         // Cleared at once, before the delay, so the dialog reads as not open while closing.
         m_IsFullyOpened = false;
@@ -123,9 +123,9 @@ public class uiPortraitMessageHud : FTKClickAnywhereFocus, uiWorldSpaceZoom.IWor
             yield return null;
         }
         while (_time < _delay);
-        if (_deactiveFinished != null)
+        if (_deactivateFinished != null)
         {
-            _deactiveFinished();
+            _deactivateFinished();
         }
         // The callback runs before the panel is hidden.
         m_MessagePanel.gameObject.SetActive(false);
@@ -148,9 +148,9 @@ public class uiPortraitMessageHud : FTKClickAnywhereFocus, uiWorldSpaceZoom.IWor
     }
     void OkayButton()
     {
-        if (m_ContiueFSM != null)
+        if (m_ContinueFSM != null)
         {
-            m_ContiueFSM.Continue();
+            m_ContinueFSM.Continue();
         }
         if (m_ReceivingFSM)
         {
@@ -175,7 +175,7 @@ public class uiPortraitMessageHud : FTKClickAnywhereFocus, uiWorldSpaceZoom.IWor
     }
     void ResetMessage()
     {
-        m_ContiueFSM = null;
+        m_ContinueFSM = null;
         m_ReceivingFSM = null;
         m_OnMessageClosed = null;
         m_ExpectedEvent = string.Empty;
