@@ -9,7 +9,7 @@ using StatsAchievements;
 public partial class CharacterOverworld : FTKNetworkNonMC
 {
 
-	private void AddPostionList( List<Vector3> _list, Vector3 _pos )
+	private void AddPositionList( List<Vector3> _list, Vector3 _pos )
 	{
 		foreach( Vector3 pos in _list )
 		{
@@ -28,12 +28,12 @@ public partial class CharacterOverworld : FTKNetworkNonMC
 		{
 			foreach( int id in _quest.m_SubQuestIDs )
 			{
-				AddPostionList( _list, GameLogic.Instance.m_QuestTable[id].GetCurrentDestinationLocation() );
+				AddPositionList( _list, GameLogic.Instance.m_QuestTable[id].GetCurrentDestinationLocation() );
 			}
 		}
 		else
 		{
-			AddPostionList( _list, _quest.GetCurrentDestinationLocation() );
+			AddPositionList( _list, _quest.GetCurrentDestinationLocation() );
 		}
 	}
 
@@ -461,12 +461,6 @@ public partial class CharacterOverworld : FTKNetworkNonMC
 			
 				SetCameraTarget( true );
 			
-				FollowHelper fh = null;
-				if( m_HexLand.GetPOI() )
-					fh = m_HexLand.GetPOI().m_FollowHelper;
-				else
-					fh = m_FollowHelper;
-
 				CheckCameraToTargetDist checkDist = new CheckCameraToTargetDist( 0.1f );
 				while( !checkDist.CloseEnough() )
 				{
@@ -858,7 +852,7 @@ public partial class CharacterOverworld : FTKNetworkNonMC
 	private void ShipWreckMessage(ContinueFSM _cfsm)
 	{			
 		GridEditor.FTK_talkingHead.ID talkHead = GameDefinition.Instance.m_GeneralMessageTalker;
-		OnlineText shipWreckText =  new OnlineText( new OnlineText.Data(GridEditor.FTK_talkingHeadDB.Get(talkHead).m_ShipWrecked, false , OnlineText.Data.LocTable.TextMisc ) , new OnlineText.Data(OnlineText.Data.Type.ItemDisplay, (GridEditor.FTK_itembase.ID)GridEditor.FTK_itembase.ID.townTeleport , true , OnlineText.Data.LocTable.TextMisc), OnlineText.FormatType.FormatItalic );
+		OnlineText shipWreckText =  new OnlineText( new OnlineText.Data(GridEditor.FTK_talkingHeadDB.Get(talkHead).m_ShipWrecked, false , OnlineText.Data.LocTable.TextMisc ) , new OnlineText.Data(OnlineText.Data.Type.ItemDisplay, GridEditor.FTK_itembase.ID.townTeleport , true , OnlineText.Data.LocTable.TextMisc), OnlineText.FormatType.FormatItalic );
 		
 		MessageCoordinator.Instance.CoordinateMsg( _cfsm, MessageCoordinator.MessageType.GeneralPortraitMsg, new object[]{ talkHead, shipWreckText }  );
 	}

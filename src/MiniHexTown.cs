@@ -113,13 +113,13 @@ public class MiniHexTown : MiniHexInfo
                     new OnlineText.Data("STR_LaunchBoatMessage", false, OnlineText.Data.LocTable.TextMisc),
                     new OnlineText.Data("STR_boatGeneric", true, OnlineText.Data.LocTable.TextItem),
                     OnlineText.FormatType.Format);
-                    ContinueFSM confrmFSM = new ContinueFSM(OnAcceptBoatLaunch, ContinueFSM.WaitClients.Self);
+                    ContinueFSM confirmFSM = new ContinueFSM(OnAcceptBoatLaunch, ContinueFSM.WaitClients.Self);
                     ContinueFSM declineFSM = _cfsm;
                     // The original FSM is stored, so the launch can continue it after one or more
                     // choices.
                     m_StoredContinueFSM = _cfsm;
 
-                    FTKUI.Instance.m_GlobalMessage.InitializeChoiceMessage(text.GetText(), confrmFSM, declineFSM, 0.0f, true);
+                    FTKUI.Instance.m_GlobalMessage.InitializeChoiceMessage(text.GetText(), confirmFSM, declineFSM, 0.0f, true);
                 }
                 else
                 {
@@ -253,7 +253,7 @@ public class MiniHexTown : MiniHexInfo
     public override float GetCostMultiplier(CharacterOverworld _cow)
     {
         float multiplier = GameDefinition.Instance.GetRealmProperties(m_HexLand.m_HexInfo.m_Realm).m_TownCostMultiplier
-                                       + _cow.m_CharacterStats.ShopPriceModifier; ;
+                                       + _cow.m_CharacterStats.ShopPriceModifier;
 
         if (HauntManager.IsBanditKingActive())
         {

@@ -360,14 +360,14 @@ public class MiscManager : GameLogicManagerBase
 	[PunRPC]
 	public void CreateTwoPortalsRPC(HexLandID _portalID1, HexLandID _portalID2, ContinueFSM _cfsm)
 	{
-		HexLand hexLand = _portalID1.GetHexLand();
-		HexLand hexLand2 = _portalID2.GetHexLand();
+		HexLand portal1 = _portalID1.GetHexLand();
+		HexLand portal2 = _portalID2.GetHexLand();
 		// Links both hexes only when both are empty, and always continues the FSM so the caller
 		// never stalls.
-		if (hexLand.m_POI == null && hexLand2.m_POI == null)
+		if (portal1.m_POI == null && portal2.m_POI == null)
 		{
-			this.InstantiatePortal(hexLand, hexLand2);
-			this.InstantiatePortal(hexLand2, hexLand);
+			this.InstantiatePortal(portal1, portal2);
+			this.InstantiatePortal(portal2, portal1);
 		}
 		else
 		{

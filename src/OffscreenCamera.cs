@@ -166,16 +166,15 @@ public class OffscreenCamera : MonoBehaviour
     }
     void InstantiateTarget(MiniHexInfo _poi, CharacterEventListener.DisplayLayer _layer)
     {
-        HexLand hexLand = _poi.m_HexLand;
         if ( _poi is MiniHexTown)
         {
             MiniHexTown town = (MiniHexTown)_poi;
-            m_TargetObject = (GameObject)Instantiate(town.GetTownDBEntry().m_RenderAsset);
+            m_TargetObject = Instantiate(town.GetTownDBEntry().m_RenderAsset);
 
         }
         else
         {
-            m_TargetObject = (GameObject)Instantiate(_poi.m_AttachedObject);
+            m_TargetObject = Instantiate(_poi.m_AttachedObject);
 
             // Only enemy markers get the intro combat animation; the avatar keeps a back reference
             // to this camera.
@@ -247,7 +246,7 @@ public class OffscreenCamera : MonoBehaviour
     }
     void InstantiateTarget(CharacterEventListener _avatar, CharacterEventListener.DisplayLayer _layer, int _layerFlag, bool _isPoseState)
     {
-        CharacterEventListener avatar = (CharacterEventListener)Instantiate(_avatar);
+        CharacterEventListener avatar = Instantiate(_avatar);
         // AlwaysAnimate is needed because the offscreen renderer is not seen by the main camera,
         // and culling would otherwise freeze the animator.
         avatar.m_Animator.cullingMode = AnimatorCullingMode.AlwaysAnimate;
@@ -523,8 +522,8 @@ public class OffscreenCamera : MonoBehaviour
         {
             if (m_TargetType == TargetType.Normal)
             {
-                m_TargetObject.gameObject.SetActive(false);
-                GameObject deleteTarget = m_TargetObject.gameObject;
+                m_TargetObject.SetActive(false);
+                GameObject deleteTarget = m_TargetObject;
                 // A target under a separate camera node is destroyed together with that node; this
                 // pairs with SetTargetPosition.
                 if (m_TargetObject.transform.parent != null && m_TargetObject.transform.parent != m_TargetTransform && m_TargetObject.transform.parent != transform)

@@ -316,7 +316,7 @@ public class OnlineText
             m_LocTable = (LocTable)iTemp;
             short sTemp = 0;
             Protocol.Deserialize(out sTemp, _bytes, ref _offset);
-            m_KeyInfoRichText = sTemp == 0 ? false : true;
+            m_KeyInfoRichText = sTemp != 0;
 
             // The payload is read from the running offset with no length prefix, so each type's
             // reader must consume exactly what its writer produced.
@@ -454,9 +454,9 @@ public class OnlineText
         return string.Empty;
     }
 
-    public static byte[] Serialize(System.Object questObj)
+    public static byte[] Serialize(System.Object _obj)
     {
-        OnlineText onlineText = (OnlineText)questObj;
+        OnlineText onlineText = (OnlineText)_obj;
         List<byte[]> dataBytesList = new List<byte[]>();
         int nDataLen = 0;
         foreach (OnlineText.Data data in onlineText.m_Data)

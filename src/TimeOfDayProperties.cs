@@ -261,8 +261,6 @@ public class TimeOfDayProperties : BaseBehavior
     /// </summary>
     static void CalculateLightingValues(Dictionary<TimeOfDay, TODLightingValue> _values, int _useDayRound)
     {
-        // This float is never used below.
-        float total = GameFlow.Instance.RoundsPerDay;
         int nightRounds = GameFlow.Instance.RoundsPerDay - _useDayRound;
         int totalDaySpan = 0;
         int totalNightSpan = 0;
@@ -486,7 +484,7 @@ public class TimeOfDayProperties : BaseBehavior
         else if (m_CurrentTOD == TimeOfDay.Night && m_TimeOfDayForRound[idx] == TimeOfDay.Dawn)
         {
             var msg = FTKHub.Localized<Google2u.TextMisc>("STR_newDayBegun");
-            FTKUI.Instance.DisplayMessageAlert(new string[2] { msg, string.Empty });
+            FTKUI.Instance.DisplayMessageAlert(new string[] { msg, string.Empty });
         }
                 
         if (FTKHub.Instance.m_ActiveDiorama && FTKHub.Instance.m_ActiveDiorama.gameObject.activeSelf)

@@ -276,12 +276,12 @@ public class uiStartGame : FTKNetworkMC, OnOffManager.ISingleton
         string date = string.Format("_{0}_{1}_{2}", time.Year, time.Month, time.Day);
 
         int num_iter = 0;
-        string path_sep = GetSavePathSlash();
+        string savePathSlash = GetSavePathSlash();
         string real_name = GameDefinition.Instance.GetSaveFileID();
         while (true)
         {
             string filename = real_name + date + "_" + num_iter.ToString() + ".run";
-            string new_path = path_sep + filename;
+            string new_path = savePathSlash + filename;
             if (System.IO.File.Exists(new_path))
             {
                 ++num_iter;
@@ -908,7 +908,7 @@ public class uiStartGame : FTKNetworkMC, OnOffManager.ISingleton
         for (int i = 0; i < m_ActualMaxCharCount; ++i)
         {
             string defaultName = uiQuickPlayerCreate.GetCharacterName(i);
-            uiQuickPlayerCreate ui = m_CreateCharacterRoot.CreateUI(i, defaultName, string.Empty);
+            m_CreateCharacterRoot.CreateUI(i, defaultName, string.Empty);
         }
     }
 
@@ -922,7 +922,7 @@ public class uiStartGame : FTKNetworkMC, OnOffManager.ISingleton
             {
                 string uiString = SerializationHelpers.SerializeToContent<PlayerSerialize, FullSerializerSerializer>(m_GameSerialize.m_PlayerSerialize[i]);
                 string charName = m_GameSerialize.m_PlayerSerialize[i].m_CharacterName;
-                uiQuickPlayerCreate ui = m_CreateCharacterRoot.CreateUI(i, charName, uiString);
+                m_CreateCharacterRoot.CreateUI(i, charName, uiString);
             }
         }
 
@@ -1088,7 +1088,7 @@ public class uiStartGame : FTKNetworkMC, OnOffManager.ISingleton
                     {
                         string uiString = SerializationHelpers.SerializeToContent<PlayerSerialize, FullSerializerSerializer>(m_GameSerialize.m_PlayerSerialize[i]);
                         string charName = m_GameSerialize.m_PlayerSerialize[i].m_CharacterName;
-                        uiQuickPlayerCreate ui = m_CreateCharacterRoot.CreateUI(i, charName, uiString);
+                        m_CreateCharacterRoot.CreateUI(i, charName, uiString);
 
                         WaitForClientRPCComplete(CreateUIsSync, CreateUIFinished);
                     }
@@ -2011,17 +2011,17 @@ public class uiStartGame : FTKNetworkMC, OnOffManager.ISingleton
                 // A player still listed in m_PotentialPlayers left on their own. A player who is
                 // not listed was removed by TrimPotentialPlayers, so that departure counts toward
                 // m_WaitRemovalConfirmCount instead.
-                bool bIsOutsider = false;
+                bool bIsListed = false;
                 for (int i = 0; i < m_PotentialPlayers.Count; ++i)
                 {
                     if (m_PotentialPlayers[i].m_PhotonPlayerID == otherPlayer.ID)
                     {
-                        bIsOutsider = true;
+                        bIsListed = true;
                         break;
                     }
                 }
 
-                if (!bIsOutsider)
+                if (!bIsListed)
                 {
                     m_WaitRemovalConfirmCount--;
                     if (m_WaitRemovalConfirmCount == 0)
@@ -2274,18 +2274,18 @@ public class uiStartGame : FTKNetworkMC, OnOffManager.ISingleton
                 {
                     if (p.GetButtonDown("SelectSlot"))
                     {
-                        int keyID = 0;
+                        int controllerID = 0;
                         // The last joystick with a button held down gives the device id. If none
                         // reports a button, the id stays 0.
                         foreach (var rcj in p.controllers.Joysticks)
                         {
                             if (rcj.GetAnyButton())
                             {
-                                keyID = rcj.id;
+                                controllerID = rcj.id;
                             }
                         }
 
-                        Instance.TryClaimNextSlot(GetNextUnclaimSlot(), PhotonNetwork.player.ID, AssignDevice.Type.Controller, keyID);
+                        Instance.TryClaimNextSlot(GetNextUnclaimSlot(), PhotonNetwork.player.ID, AssignDevice.Type.Controller, controllerID);
                         break;
                     }
                 }
