@@ -168,8 +168,8 @@ namespace StartGameFE
 
 		private void CreateItemCardsWithNavigation(Dictionary<FTK_loreCategory.ID, List<FTK_loreItem.ID>> _items)
 		{
-			// previousRow holds the previous grid row and currentRow the row being filled, so up and down
-			// links can pair columns across rows, also across category breaks.
+			// previousRow holds the previous grid row and currentRow the row being filled, so up and
+			// down links can pair columns across rows, also across category breaks.
 			List<Transform> previousRow = new List<Transform>();
 			List<Transform> currentRow = new List<Transform>();
 			Transform previousItem = null;
